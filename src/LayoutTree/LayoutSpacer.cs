@@ -1,0 +1,9 @@
+namespace LayoutTree
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    internal class LayoutSpacer
+    {
+    }
+}

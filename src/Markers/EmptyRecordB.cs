@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+using Rendering;
+
+namespace Markers
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class EmptyRecordB
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class PlaceholderModel
+    {
+    }
+}

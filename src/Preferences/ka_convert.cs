@@ -1,0 +1,160 @@
+using System;
+using System.Xml.Schema;
+
+using System.Drawing;
+
+namespace Preferences
+{
+    /// <summary>
+    /// 倍数と解像度
+    /// </summary>
+    public class LayoutConstants
+    {
+        /// <summary>
+        /// Zero acts as the not-yet-set marker, so the default is assigned lazily on first read.
+        /// </summary>
+        private static float scale = 0;
+        //倍率
+        public static float DefaultScale
+        {
+            get
+            {
+                if (scale == 0)
+                {
+                    scale = 1.0416666F;
+                }
+                return scale;
+            }
+        }
+    }
+    public class ValueParser
+    {
+        /// <summary>
+        /// 文字列を整数に変換
+        /// </summary>
+        public static int ParseInt(string text)
+        {
+            // Only exactly "" maps to zero, while null reaches Convert, which returns 0 for null.
+            // Whitespace or invalid text throws.
+            if (text == "") { return 0; }
+            return Convert.ToInt32(text);
+        }
+        public static int ParseInt(string text, int fromBase)
+        {
+            if (text == "") { return 0; }
+            return Convert.ToInt32(text, fromBase);
+        }
+        /// <summary>
+        /// 文字列を浮動小数点数に変換
+        /// </summary>
+        public static float ParseFloat(string text)
+        {
+            if (text == "") { return 0; }
+            return Convert.ToSingle(text);
+        }
+        /// <summary>
+        /// 文字列を浮動小数点数に変換
+        /// </summary>
+        public static double ParseDouble(string text)
+        {
+            if (text == "") { return 0; }
+            return Convert.ToDouble(text);
+        }
+        /// <summary>
+        /// 文字列を10進数に変換
+        /// </summary>
+        public static decimal ParseDecimal(string text)
+        {
+            if (text == "") { return new decimal(0); }
+            return Convert.ToDecimal(text);
+        }
+
+        /// <summary>
+        /// 文字列を色に
+        /// </summary>
+        public static Color ParseColor(string text)
+        {
+            // The color is expected as "R,G,B" with each part from 0 to 255, matching FormatColor.
+            // Fewer than three parts throws, and alpha is always 255.
+            if (text == "") { return Color.White; }
+
+            string[] sakusei = text.Split(new char[] { ',' });
+
+            return Color.FromArgb(Convert.ToByte(sakusei[0]), Convert.ToByte(sakusei[1]), Convert.ToByte(sakusei[2]));
+        }
+        /// <summary>
+        /// 文字列を真偽値に
+        /// </summary>
+        public static bool ParseBool(string text)
+        {
+            if (text == "") { return false; }
+
+            return Convert.ToBoolean(text);
+        }
+        /// <summary>
+        /// 色を文字列に
+        /// </summary>
+        public static string FormatColor(Color color)
+        {
+            return color.R.ToString() + "," + color.G.ToString() + "," + color.B.ToString();
+        }
+
+        /// <summary>
+        /// 文字列をフォントに
+        /// </summary>
+        public static Font ParseFont(string text)
+        {
+            // The font is expected as "name,size,style", matching FormatFont. Both conversions use
+            // the current culture, so a comma decimal separator in the size would break the split.
+            string[] sakusei = text.Split(new char[] { ',' });
+
+            return new Font(sakusei[0], Single.Parse(sakusei[1]), (System.Drawing.FontStyle)Int32.Parse(sakusei[2]));
+        }
+        /// <summary>
+        /// 整数型を４文字の１６進数の文字列に
+        /// </summary>
+        public static string ToHex4(int number)
+        {
+            // Numbers are padded to at least four lowercase hex digits. For example 255 gives
+            // "00ff". Longer values are not truncated, and negative numbers give eight digits.
+            string str = Convert.ToString(number, 16);
+            int strLength = str.Length;
+
+            int space = 4 - strLength;
+            if (space > 0)
+            {
+                str = (new String('0', space)) + str;
+            }
+            return str;
+        }
+        /// <summary>
+        /// フォントを文字列に
+        /// </summary>
+        public static string FormatFont(Font font)
+        {
+            string mojiretsu = font.Name;
+            float siz = font.Size;
+            int style = (int)font.Style;
+
+
+            return mojiretsu + "," + siz.ToString() + "," + style.ToString();
+        }
+    }
+    #region 列挙
+    public static class ViewSettings
+    {
+        #region 列挙
+        /// <summary>
+        /// 行追加か要素追加か
+        /// </summary>
+        public enum Mode
+        {
+          Primary,
+          Secondary,
+        }
+        #endregion
+
+        public static Mode CurrentMode;
+    }
+    #endregion
+}

@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Xml;
+
+namespace Serialization
+{
+    /// <summary>
+    /// Reads and writes the XML for a class diagram. Child nodes are read by position, so the order
+    /// written must match the order read.
+    /// </summary>
+    public class DiagramSerializer
+    {
+        // ============================================================
+        //  properties
+        // ============================================================
+        public string Content        // 読み込み元ファイルのパス
+        {
+            get
+            {
+                return this.content;
+            }
+            set
+            {
+                this.content = value;
+            }
+        }
+
+        private string content = "";
+
+        
+        // ============================================================
+        //  methods
+        // ============================================================        
+        public global::ClassItems.ClassItem ReadDiagram(XmlNode xmlNode)
+        {
+            List<global::Comments.ShapeBase> objectList = new List<global::Comments.ShapeBase>();
+            global::ClassItems.ClassItem diagramData = new global::ClassItems.ClassItem();
+            global::Rendering.RenderSettings xmlLoader = new global::Rendering.RenderSettings();
+            // Resources must exist before ApplyScale below uses them.
+            xmlLoader.CreateResources();
+
+            //// =============================================================
+            //// １．使う情報使う形で、取り出す。
+            ////     （ロードダイアログとか ゴリゴリの UI はここでは出来ないので）
+            //// =============================================================
+            
+            // 1.1 タイトルを設定する
+            XmlNode infoNode = xmlNode.ChildNodes[0];
+            // Positions 0 to 5 hold name, scale, language, class list, comment list and line list.
+            diagramData.Name = infoNode.InnerText;
+            
+            // 1.2 表示倍率
+            XmlNode rateNode = xmlNode.ChildNodes[1];
+            ((global::Abstractions.DiagramItemData)diagramData).Scale = Convert.ToSingle(rateNode.InnerText);
+
+            // 1.3 xml読み込みプロパティセットする
+            xmlLoader.ApplyScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
+
+            // 1.4 繋がりのあるコードの言語設定
+            XmlNode languageNode = xmlNode.ChildNodes[2];
+            // The language is stored as its integer value; an unknown number still casts without
+            // an error.
+            diagramData.Kind = (global::TextDemo.AboutForm.LanguageOptions.Language)Convert.ToInt32(languageNode.InnerText);
+
+
+            // 1.5 クラス情報等の図を設定する
+            foreach (XmlNode objInfoNode in xmlNode.ChildNodes[3].ChildNodes)
+            {
+                // 1.5.1 オブジェクトの付加情報を取得して、クラス情報設定する
+                //     座標(x,y)
+                float x = Convert.ToSingle(objInfoNode.ChildNodes[1].InnerText);
+                // Convert uses the current culture, so a file written where the decimal mark is a
+                // comma reads wrongly elsewhere.
+                float y = Convert.ToSingle(objInfoNode.ChildNodes[2].InnerText);
+                
+                float wd = Convert.ToSingle(objInfoNode.ChildNodes[3].InnerText);
+                float he = Convert.ToSingle(objInfoNode.ChildNodes[4].InnerText);
+                
+                // Class node children 1 to 4 are x, y, width and height; child 0 is not read here.
+                global::Comments.BoxShape classInfo = new global::Comments.BoxShape(x, y, wd, he, 1);
+
+                //     シーケンスNo
+                int sequenceNo = Convert.ToInt32(objInfoNode.ChildNodes[5].InnerText);
+                //     クラス名
+                string className = objInfoNode.ChildNodes[6].InnerText;
+                //     代表処理名
+                string methodName = objInfoNode.ChildNodes[7].InnerText;
+                //     プロパティ名
+                string propertyName = objInfoNode.ChildNodes[8].InnerText;
+                //     色(ARGBの表現で保存)
+                string argbColor = objInfoNode.ChildNodes[9].InnerText;
+                
+                classInfo.SequenceNo = sequenceNo;
+                classInfo.ClassName = className;
+                classInfo.MethodName = methodName;
+                classInfo.PropertyName = propertyName;
+
+                // A missing or empty colour falls back to white.
+                if (string.IsNullOrEmpty(argbColor))
+                {
+                    // 項目がなく、Nullだったら白
+                    classInfo.FillColor = Color.White;
+                }
+                else
+                {
+                    classInfo.FillColor = this.ParseColor(argbColor);
+                }
+
+                // ReadXml runs after the fields above are set, so it can override them from the
+                // same node.
+                classInfo.ReadXml(objInfoNode);
+
+                // 1.5.2 クラス情報をリストに登録する。
+                objectList.Add(classInfo);
+            }
+
+            // Comments are added after all classes, so list indexes follow the order the writer
+            // uses for ZOrder.
+            foreach (XmlNode commentNode in xmlNode.ChildNodes[4].ChildNodes)
+            {
+                float x = Convert.ToSingle(commentNode.ChildNodes[0].InnerText);
+                float y = Convert.ToSingle(commentNode.ChildNodes[1].InnerText);
+                float wd = Convert.ToSingle(commentNode.ChildNodes[2].InnerText);
+                float he = Convert.ToSingle(commentNode.ChildNodes[3].InnerText);
+                // コメント
+                string commentTxt = commentNode.ChildNodes[4].InnerText;
+                // 色(ARGBの表現で保存)
+                string argbColor = commentNode.ChildNodes[5].InnerText;
+
+                global::Comments.CommentItem commentInfo = new global::Comments.CommentItem(x, y, wd, he, 1);
+                commentInfo.CommentString = commentTxt;
+
+                if (string.IsNullOrEmpty(argbColor))
+                {
+                    // 項目がなく、Nullだったら白
+                    commentInfo.FillColor = Color.White;
+                }
+                else
+                {
+                    commentInfo.FillColor = this.ParseColor(argbColor);
+                }
+
+                objectList.Add(commentInfo);
+            }
+
+
+            foreach (XmlNode relInfoNode in xmlNode.ChildNodes[5].ChildNodes)
+            {
+                // Start and End are indexes into the combined list of classes then comments; a bad
+                // index throws.
+                int startIndex = Convert.ToInt32(relInfoNode.Attributes["Start"].Value);
+                int endIndex = Convert.ToInt32(relInfoNode.Attributes["End"].Value);
+
+                global::Comments.ShapeBase source = objectList[startIndex];
+                global::Comments.ShapeBase target = objectList[endIndex];
+
+                // 表示倍率、指定で、コネクタ登録する。
+
+                this.CreateConnector(relInfoNode, source, target);
+
+                // Scale is applied to both ends again for each line, so a shape with many lines is
+                // scaled once per line.
+                source.Controller.ApplyScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
+                target.Controller.ApplyScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
+            }
+
+            diagramData.Shapes = objectList;
+
+            return diagramData;
+        }
+        /// <summary>
+        /// Expects "r,g,b"; alpha is not read, so colours load fully opaque even though the text is
+        /// called ARGB.
+        /// </summary>
+        private Color ParseColor(string argbColor)
+        {
+            string[] strColor = argbColor.Split(',');
+
+            return Color.FromArgb(Convert.ToInt32(strColor[0]), // red
+                Convert.ToInt32(strColor[1]),  // green
+                Convert.ToInt32(strColor[2])); // blue
+        }
+
+        /// <summary>
+        /// コネクタ情報生成
+        /// 後からこの処理引用しやすいように、個々で実装
+        /// </summary>
+        /// <param name="relInfoNode">コネクト情報のXMLNode</param>
+        /// <param name="source">コネクタ起動元情報</param>
+        /// <param name="target">コネクタ終点情報</param>
+        private void CreateConnector(XmlNode relInfoNode, global::Comments.ShapeBase source, global::Comments.ShapeBase target)
+        {
+            // Every loaded line is an ArrowHead whatever its stored type.
+            global::Connectors.Connector connectLine = new global::Connectors.ArrowHead();
+            connectLine.StartAnchor = source;
+            connectLine.EndAnchor = target;
+
+            //    始点矢印
+            connectLine.IsStartMoved = Convert.ToBoolean(relInfoNode.ChildNodes[0].InnerText);
+            //    終点矢印
+            connectLine.IsEndMoved = Convert.ToBoolean(relInfoNode.ChildNodes[1].InnerText);
+            //    線パターン
+            connectLine.ConnectorType = (global::Rendering.DiagramEnums.EndKind)Convert.ToInt32(relInfoNode.ChildNodes[2].InnerText);
+            //    終点矢印パターン
+            connectLine.StartSide = (global::Rendering.DiagramEnums.Layering)Convert.ToInt32(relInfoNode.ChildNodes[3].InnerText);
+            //    始点の矢印パターン
+            connectLine.EndSide = (global::Rendering.DiagramEnums.Layering)Convert.ToInt32(relInfoNode.ChildNodes[4].InnerText);
+            //    直線のみ？
+            connectLine.IsCustomDashed = Convert.ToBoolean(relInfoNode.ChildNodes[7].InnerText);
+            //    始点座標
+            string[] beforePts = relInfoNode.ChildNodes[5].InnerText.Split(',');
+            float[] befores = new float[2];
+            befores[0] =  Convert.ToSingle(beforePts[0]);
+            befores[1] = Convert.ToSingle(beforePts[1]);
+            connectLine.StartOffset = new PointF(befores[0], befores[1]);
+            //    終点座標
+            string[] afterPts = relInfoNode.ChildNodes[6].InnerText.Split(',');
+            float[] afters = new float[2];
+            afters[0] = Convert.ToSingle(afterPts[0]);
+            afters[1] = Convert.ToSingle(afterPts[1]);
+
+            connectLine.EndOffset = new PointF(afters[0], afters[1]);
+
+            // Lines start unlocked after loading.
+            connectLine.IsLocked = false; // ロード直後は方向性ベクトル指定はやめておく
+
+            // The line is registered on both ends, so either shape can reach it.
+            source.Controller.AddOutgoing(connectLine);
+            target.Controller.AddIncoming(connectLine);
+        }
+
+
+        public void WriteDiagram(XmlTextWriter w, global::ClassItems.ClassItem data)
+        {
+            // Elements are written in the order ReadDiagram expects by position: Name,
+            // DisplayRate, Language, ClassList, CommentList, LineList.
+            w.WriteStartElement("DiagramData");
+            w.WriteStartAttribute("type");
+            w.WriteString("Class");
+            w.WriteEndAttribute();
+
+            // =============================================================
+            // 保存情報
+            // =============================================================
+            // 1.1
+            w.WriteStartElement("Name");
+            w.WriteString(((global::Abstractions.DiagramItemData)data).Name);
+            w.WriteEndElement();
+            
+            // 1.2
+            w.WriteStartElement("DisplayRate");
+            // Scale.ToString uses the current culture, matching Convert.ToSingle on load only on
+            // the same culture.
+            w.WriteString(((global::Abstractions.DiagramItemData)data).Scale.ToString());
+            w.WriteEndElement();
+
+            // 1.3
+            w.WriteStartElement("Language");
+            w.WriteString(((int)data.Kind).ToString());
+            w.WriteEndElement();
+
+
+            // 1.5
+            List<global::Comments.ShapeBase> source = data.Shapes;
+            List<global::Comments.BoxShape> wkClassList = new List<global::Comments.BoxShape>();
+            List<global::Comments.CommentItem> wkCommnetList = new List<global::Comments.CommentItem>();
+
+            // 1.5.1 クラスとコメントを２つに分ける
+            foreach (global::Comments.ShapeBase obj in source)
+            {
+                // Anything that is not a BoxShape is cast to CommentItem; any other shape type
+                // throws here.
+                if (obj is global::Comments.BoxShape)
+                {
+                    wkClassList.Add((global::Comments.BoxShape)obj);
+                }
+                else
+                {
+                    wkCommnetList.Add((global::Comments.CommentItem)obj);
+                }
+            }
+
+            w.WriteStartElement("ClassList");
+
+            {
+                // One counter runs over both lists, so comments continue after classes, e.g. 3
+                // classes get 0 to 2 and the first comment gets 3.
+                int commCount = -1;
+                foreach (global::Comments.BoxShape aaClass in wkClassList)
+                {
+                    commCount++;
+                    // ZOrder is the index the loader uses for Start and End, so it must be set
+                    // before any lines are written.
+                    aaClass.ZOrder = commCount;
+                    aaClass.WriteXml(w);
+                }
+
+                w.WriteEndElement();
+
+                w.WriteStartElement("CommentList");
+
+                foreach (global::Comments.CommentItem aaComment in wkCommnetList)
+                {
+                    commCount++;
+                    aaComment.ZOrder = commCount;
+                    aaComment.WriteXml(w);
+                }
+
+                w.WriteEndElement();
+            
+                w.WriteStartElement("LineList");
+
+                if (source != null)
+                {
+                    // Every shape's controller writes its own lines into LineList.
+                    foreach (global::Comments.ShapeBase obj in source)
+                    {
+                        obj.Controller.WriteXml(w);
+                    }
+                }
+
+                w.WriteEndElement();
+
+                w.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Connectors;
+using Comments;
+using System.Windows.Forms;
+using Markers;
+
+using Preferences;
+namespace UmlEditor.TreeNodes
+{
+    /// <summary>
+    /// 図形のマーカー情報を保持するツリーノード
+    /// </summary>
+    public class ShapeDetails : BaseTreeNode
+    {
+        #region 内部変数定義
+        private List<Markers.NodeMarker> nodeMarkers;
+        private List<Markers.EdgeMarker> edgeMarkers;
+        #endregion
+
+        /// <summary>
+        /// Holds node markers, despite the name.
+        /// </summary>
+        public List<Markers.NodeMarker> DiagramKind
+        {
+            set { nodeMarkers = value; }
+            get { return nodeMarkers; }
+        }
+
+        /// <summary>
+        /// Holds edge markers, despite the name.
+        /// </summary>
+        public List<Markers.EdgeMarker> Elements
+        {
+            set { edgeMarkers = value; }
+            get { return edgeMarkers; }
+        }
+    }
+}
