@@ -80,13 +80,13 @@ namespace AttributeEditing {
 
                 // Stored widths are applied after the defaults above, so saved widths override the
                 // fixed values.
-                this.SetColumnWidths(classdiagram.vh);
-                this.FillRows(classdiagram.m_);
+                this.SetColumnWidths(classdiagram.MemberColumnLength);
+                this.FillRows(classdiagram.Members);
 
                 // The first field's modifiers are reported as the initial selection; an empty or
                 // null list reports index -1 with an empty string.
-                if (classdiagram.m_ != null && classdiagram.m_.Count != 0) {
-                    this.NotifySelectionChanged(0, classdiagram.m_[0].Modifiers);
+                if (classdiagram.Members != null && classdiagram.Members.Count != 0) {
+                    this.NotifySelectionChanged(0, classdiagram.Members[0].Modifiers);
                 } else {
                     this.NotifySelectionChanged(-1, "");
                 }
@@ -218,7 +218,7 @@ namespace AttributeEditing {
             if (e.ColumnIndex == 2) {
                 if (this.nameConverter != null) {
                     string head = Convert.ToString(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue);
-                    string conv = this.nameConverter.iiii(head);
+                    string conv = this.nameConverter.Map(head);
                     this[e.ColumnIndex, e.RowIndex].Value = conv;
                 }
             }

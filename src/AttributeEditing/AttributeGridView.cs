@@ -97,7 +97,7 @@ namespace AttributeEditing
 				Columns[8].SortMode = DataGridViewColumnSortMode.NotSortable;
 
 				// 列幅を設定
-				SetColumnWidths(definition.ColumnWidths);
+				SetColumnWidths(definition.PropertyColumnLength);
 
 				// Row numbering and selection notifications are suspended inside ShowItems while
 				// the loaded items are added.

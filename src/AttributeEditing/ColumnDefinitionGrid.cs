@@ -196,7 +196,7 @@ namespace AttributeEditing
                 if (this.nameConverter != null)
                 {
                     string l_dataType = System.Convert.ToString(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue);
-                    string l_converted = this.nameConverter.iiii(l_dataType);
+                    string l_converted = this.nameConverter.Map(l_dataType);
                     // Setting Value writes the converted name over what the user typed.
                     this[e.ColumnIndex, e.RowIndex].Value = l_converted;
                 }

@@ -105,12 +105,12 @@ namespace AttributeEditing {
                 this.Columns[6].SortMode = DataGridViewColumnSortMode.NotSortable;
                 this.Columns[7].SortMode = DataGridViewColumnSortMode.NotSortable;
 
-                this.SetColumnWidths(classdiagram.u_);
-                this.FillRows(classdiagram.o_);
+                this.SetColumnWidths(classdiagram.MethodColumnLength);
+                this.FillRows(classdiagram.Methods);
 
                 //最初の項目一覧を表示
-                if (classdiagram.o_ != null && classdiagram.o_.Count != 0) {
-                    this.NotifySelectionChanged(0, classdiagram.o_[0].Modifiers);
+                if (classdiagram.Methods != null && classdiagram.Methods.Count != 0) {
+                    this.NotifySelectionChanged(0, classdiagram.Methods[0].Modifiers);
                 }
                 else {
                     this.NotifySelectionChanged(-1, "");
@@ -273,8 +273,8 @@ namespace AttributeEditing {
             ItemSettings.ParameterSettingForm dlg = new ItemSettings.ParameterSettingForm();
             // The model list is padded with empty methods until rowindex is valid; with 2 entries
             // and rowindex 3, entries at 2 and 3 are added.
-            for (int i = this.shape.o_.Count; i < rowindex + 1; i++) {
-                this.shape.o_.Add(new MethodSignature());
+            for (int i = this.shape.Methods.Count; i < rowindex + 1; i++) {
+                this.shape.Methods.Add(new MethodSignature());
             }
 
             // The stored parameter list is preferred; if there is none, the dialog starts from the
@@ -295,11 +295,11 @@ namespace AttributeEditing {
                 return;
             }
 
-            this.shape.o_[rowindex].Parameters = dlg.GetItems();
-            this.shape.o_[rowindex].ExtraText = dlg.ParameterSummary;
+            this.shape.Methods[rowindex].Parameters = dlg.GetItems();
+            this.shape.Methods[rowindex].ExtraText = dlg.ParameterSummary;
             // Writing column 5 raises CellValueChanged, which clears the Tag, so the Tag is set
             // again afterwards; reversing these two lines would lose the dialog's list.
-            this[5, rowindex].Value = this.shape.o_[rowindex].ExtraText;
+            this[5, rowindex].Value = this.shape.Methods[rowindex].ExtraText;
             Rows[rowindex].Tag = dlg.GetItems();
         }
 
@@ -313,7 +313,7 @@ namespace AttributeEditing {
             if (e.ColumnIndex == 2) {
                 if (this.nameConverter != null) {
                     string head = Convert.ToString(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue);
-                    string conv = this.nameConverter.iiii(head);
+                    string conv = this.nameConverter.Map(head);
                     this[e.ColumnIndex, e.RowIndex].Value = conv;
                 }
             }

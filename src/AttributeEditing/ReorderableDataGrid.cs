@@ -53,7 +53,7 @@ namespace AttributeEditing
 			nameConverter = CreateStrategy(AppSettings.Language);
 		}
 
-		public void SetNameStrategy(LanguageOptions.TargetLanguage language)
+		public void SetNameStrategy(OutputLanguage.Kind language)
 		{
 			nameConverter = CreateStrategy(language);
 		}
@@ -61,33 +61,33 @@ namespace AttributeEditing
 		/// <summary>
 		/// 言語に応じた型名の変換を生成
 		/// </summary>
-		protected TypeNameMapper CreateStrategy(LanguageOptions.TargetLanguage paramType)
+		protected TypeNameMapper CreateStrategy(OutputLanguage.Kind paramType)
 		{
 			// An unlisted language leaves the mapper null, and callers then skip type-name
 			// conversion.
 			TypeNameMapper mapper = null;
 
-			if(paramType == LanguageOptions.TargetLanguage.Cpp)
+			if(paramType == OutputLanguage.Kind.Cpp)
 			{
 				mapper = new CppTypeMapper();
 			}
-			else if(paramType == LanguageOptions.TargetLanguage.CppString)
+			else if(paramType == OutputLanguage.Kind.CppString)
 			{
 				mapper = new CppStringTypeMapper();
 			}
-			else if(paramType == LanguageOptions.TargetLanguage.General)
+			else if(paramType == OutputLanguage.Kind.General)
 			{
 				mapper = new GeneralTypeMapper();
 			}
-			else if(paramType == LanguageOptions.TargetLanguage.Java)
+			else if(paramType == OutputLanguage.Kind.Java)
 			{
 				mapper = new JavaTypeMapper();
 			}
-			else if(paramType == LanguageOptions.TargetLanguage.Vba)
+			else if(paramType == OutputLanguage.Kind.Vba)
 			{
 				mapper = new VbaTypeMapper();
 			}
-			else if(paramType == LanguageOptions.TargetLanguage.VbScript)
+			else if(paramType == OutputLanguage.Kind.VbScript)
 			{
 				mapper = new VbScriptTypeMapper();
 			}

@@ -12,7 +12,7 @@ namespace Comments {
 	/// </summary>
 	public class BoxShape : ShapeBase {
 		// フィールド
-		private ModifierValidation.ModifierRulesBase modifierRules;
+		private ModifierValidation.ModifierRules modifierRules;
 		private Int32 selectedMemberIndex;
 		private Int32 selectedPropertyIndex;
 		private Int32 selectedMethodIndex;
@@ -276,9 +276,9 @@ namespace Comments {
 				g.DrawString(memberShown, this.style.BoldFont, Brushes.Black,
 					new PointF(left + textOffset, y), this.nearFormat);
 
-				// HasModifiers answers in the order of the keywords passed in, so [0] is the
+				// MatchModifiers answers in the order of the keywords passed in, so [0] is the
 				// static flag here. Static rows are underlined.
-				if (member.HasModifiers(new List<string>() { this.modifierRules.StaticKeyword })[0]) {
+				if (member.MatchModifiers(new List<string>() { this.modifierRules.StaticKeyword })[0]) {
 					System.Drawing.SizeF memberSize = GraphicsHelpers.TextMeasurer.MeasureSize(g, memberShown, this.style.BoldFont);
 
 					g.DrawLine(underlinePen, left + textOffset, y + memberSize.Height - underlineOffset,
@@ -314,7 +314,7 @@ namespace Comments {
 
 				// [0] is static and [1] abstract. Abstract rows are drawn in italics, and static
 				// rows get the underline.
-				List<Boolean> propertyFlags = property.HasModifiers(new List<string>() {
+				List<Boolean> propertyFlags = property.MatchModifiers(new List<string>() {
 					this.modifierRules.StaticKeyword, this.modifierRules.AbstractKeyword
 				});
 
@@ -359,7 +359,7 @@ namespace Comments {
 				g.DrawString(method.AccessSymbol, this.style.BoldFont, Brushes.Black,
 					new PointF(left + accessOffset, y + rowHeight / 2.0f - 1.0f), this.centerFormat);
 
-				List<Boolean> methodFlags = method.HasModifiers(new List<string>() {
+				List<Boolean> methodFlags = method.MatchModifiers(new List<string>() {
 					this.modifierRules.StaticKeyword, this.modifierRules.AbstractKeyword
 				});
 
@@ -704,9 +704,38 @@ namespace Comments {
 			copy.CanResizeWidth = this.canResizeWidth;
 			copy.CanResizeHeight = this.canResizeHeight;
 
-			copy.Controller = this.Controller.CopyWith(settings);
+			copy.Controller = this.Controller.CreateCopy(settings);
 
 			return copy;
+		}
+
+		/// <summary>
+		/// Parses a line typed for the selected row with the parser for that row's kind and puts
+		/// the result into the row. Returns false, changing nothing, when the line does not parse.
+		/// </summary>
+		public bool IsValidInput(string text) {
+			if (this.selectedMemberIndex != -1) {
+				Model.MemberEntry member = new CodeParsing.MemberParser().ParseField(text);
+				if (member == null) {
+					return false;
+				}
+				this.members[this.selectedMemberIndex] = member;
+			} else if (this.selectedPropertyIndex != -1) {
+				Model.PropertyModel property = new CodeParsing.DeclarationParser().ParseProperty(text);
+				if (property == null) {
+					return false;
+				}
+				this.properties[this.selectedPropertyIndex] = property;
+			} else if (this.selectedMethodIndex != -1) {
+				Model.MethodSignature method = new CodeParsing.SignatureParser().Parse(text);
+				if (method == null) {
+					return false;
+				}
+				this.methods[this.selectedMethodIndex] = method;
+			} else {
+				return false;
+			}
+			return true;
 		}
 
 		/// <summary>

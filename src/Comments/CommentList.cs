@@ -45,7 +45,7 @@ namespace Comments
                 shape.Scale = scale;
                 if (shape.CanResizeWidth) shape.UpdateWidth(g, scale);
                 if (shape.CanResizeHeight) shape.UpdateHeight();
-                shape.Controller.ApplyScale(scale);
+                shape.Controller.SetScale(scale);
             }
         }
 
@@ -92,8 +92,8 @@ namespace Comments
                 // with the state they already have.
                 if (shape is BoxShape)
                 {
-                    ((BoxShape)shape).Redraw(g);
-                    shape.Controller.Recalculate();
+                    ((BoxShape)shape).AutoSize(g);
+                    shape.Controller.UpdateAll();
                 }
             }
             foreach (ShapeBase shape in items)
@@ -213,7 +213,7 @@ namespace Comments
                     shape.IsEnabled = true;
                     selectedShapes.Add(shape);
                 }
-                selectedConnectors = shape.Controller.SelectInRect(area);
+                selectedConnectors.AddRange(shape.Controller.SelectInRectangle(area));
             }
         }
         /// <summary>

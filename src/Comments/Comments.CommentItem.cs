@@ -128,6 +128,17 @@ namespace Comments
             }
         }
 
+        protected override float CalculateWidth(Graphics g, double zoom)
+        {
+            // The widest line, with the text inset on the left and the folded corner on the right.
+            float width = 0f;
+            foreach (string line in lines)
+            {
+                width = Math.Max(width, GraphicsHelpers.TextMeasurer.MeasureWidth(g, line, this.style.BoldFont));
+            }
+            return width + 26f * this.scale * this.scale2;
+        }
+
         protected override float CalculateHeight()
         {
             return 20f;
@@ -170,7 +181,7 @@ namespace Comments
             // This assigns the same list object, so the clone and the original share their text
             // lines.
             clone.Scale = this.Scale;
-            clone.Controller = this.Controller.Clone(settings);
+            clone.Controller = this.Controller.CreateCopy(settings);
             clone.FillColor = this.fillColor;
             return clone;
         }

@@ -210,10 +210,10 @@ namespace Comments {
             // 接続線を描画する
             this.DrawController(g);
 
-            // Handles appear only in Selecting mode on an enabled shape. A highlighted shape gets
-            // only the red frame. Both frames sit 6 outside the bounds, which matches where
-            // GetHandleRect places the handles.
-            if ((int)Preferences.ViewSettings.CurrentMode == (int)DiagramEditing.DiagramPanel.PanelMode.Selecting && this.isEnabled == true) {
+            // Handles appear on screen (Primary; printing switches to Secondary) on an enabled
+            // shape. A highlighted shape gets only the red frame. Both frames sit 6 outside the
+            // bounds, which matches where GetHandleRect places the handles.
+            if (Preferences.ViewSettings.CurrentMode == Preferences.ViewSettings.Mode.Primary && this.isEnabled == true) {
 
                 // 選択枠を描画する
                 g.DrawRectangle(this.style.DashedBlackPen, x - 6, y - 6, width + 12, height + 12);

@@ -63,7 +63,7 @@ namespace Connectors
             {
                 lockState = Rendering.DiagramEnums.LockState.Unlocked;
             }
-            else if ((horizontal == Rendering.DiagramEnums.ConnectorKind.Bezier) || (horizontal == Rendering.DiagramEnums.ConnectorKind.Orthogonal))
+            else if ((horizontal == Rendering.DiagramEnums.ConnectorKind.Bezier) || (horizontal == Rendering.DiagramEnums.ConnectorKind.Polyline))
             {
                 lockState = Rendering.DiagramEnums.LockState.Hidden;
             }
@@ -94,7 +94,7 @@ namespace Connectors
                         ret = this.RouteOffsetUp(start, end, vertical);
                     }
                 }
-                else if ((horizontal == Rendering.DiagramEnums.ConnectorKind.Curve) || (horizontal == Rendering.DiagramEnums.ConnectorKind.Orthogonal))
+                else if ((horizontal == Rendering.DiagramEnums.ConnectorKind.Curve) || (horizontal == Rendering.DiagramEnums.ConnectorKind.Polyline))
                 {
                     ret = this.RouteOffsetRight(start, end, horizontal);
                 }
@@ -148,7 +148,7 @@ namespace Connectors
                         ret = this.RouteOffsetUp(start, end, vertical);
                     }
                 }
-                else if ((horizontal == Rendering.DiagramEnums.ConnectorKind.Curve) || (horizontal == Rendering.DiagramEnums.ConnectorKind.Orthogonal))
+                else if ((horizontal == Rendering.DiagramEnums.ConnectorKind.Curve) || (horizontal == Rendering.DiagramEnums.ConnectorKind.Polyline))
                 {
                     ret = this.RouteOffsetLeft(start, end, horizontal);
                 }
@@ -303,7 +303,7 @@ namespace Connectors
                     }
                     else
                     {
-                        return Rendering.DiagramEnums.ConnectorKind.Orthogonal;
+                        return Rendering.DiagramEnums.ConnectorKind.Polyline;
                     }
 
                 }
@@ -313,7 +313,7 @@ namespace Connectors
                 }
                 else
                 {
-                    return Rendering.DiagramEnums.ConnectorKind.Orthogonal;
+                    return Rendering.DiagramEnums.ConnectorKind.Polyline;
                 }
             }
             else if ((start.CenterY <= end.Bottom) || (start.Top <= end.CenterY))
@@ -336,7 +336,7 @@ namespace Connectors
             retpt.Y = start.Top;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Down;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Down;
             // Half the vertical gap between the boxes. For example, start.Top 200 and end.Bottom
             // 100 give a = 50, so the horizontal segment runs at y = 150.
             float a = (start.Top - end.Bottom) / 2;
@@ -347,7 +347,7 @@ namespace Connectors
             retpt.Y = end.Bottom;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Up;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Up;
             sideA = Rendering.DiagramEnums.Layering.Front;
             sideB = Rendering.DiagramEnums.Layering.Top;
             // The offset points sit gap outside each box edge on the same center column, with the
@@ -370,7 +370,7 @@ namespace Connectors
             retpt.Y = start.Bottom;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Up;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Up;
 
             // For example, start.Bottom 100 and end.Top 200 give a = 50, so the bend runs at y =
             // 150.
@@ -382,7 +382,7 @@ namespace Connectors
             retpt.Y = end.Top;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Down;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Down;
             sideA = Rendering.DiagramEnums.Layering.Top;
             sideB = Rendering.DiagramEnums.Layering.Front;
             pointA = this.UnprojectPoint(start, start.CenterX, start.Bottom+gap, sideA);
@@ -452,9 +452,9 @@ namespace Connectors
             retpt.Y = end.Bottom;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Down;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Down;
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Up;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Up;
             sideA = Rendering.DiagramEnums.Layering.Front;
             sideB = Rendering.DiagramEnums.Layering.Top;
             pointA = this.UnprojectPoint(start, (float)x, start.Top - gap, sideA);
@@ -519,21 +519,21 @@ namespace Connectors
             retpt.Y = start.Bottom;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Up;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Up;
 
             retpt = new System.Drawing.PointF();
             retpt.X = (float)x;
             retpt.Y = end.Top;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Down;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Down;
 
             retpt = new System.Drawing.PointF();
             retpt.X = (float)x;
             retpt.Y = start.Bottom;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Down;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Down;
             sideA = Rendering.DiagramEnums.Layering.Top;
             sideB = Rendering.DiagramEnums.Layering.Front;
             pointA = this.UnprojectPoint(start, (float)x, start.Bottom + gap, sideA);
@@ -565,14 +565,14 @@ namespace Connectors
             retpt.Y = start.Top;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Down;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Down;
 
             retpt = new System.Drawing.PointF();
             retpt.X = (float)x;
             retpt.Y = end.Bottom;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Up;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Up;
             sideA = Rendering.DiagramEnums.Layering.Front;
             sideB = Rendering.DiagramEnums.Layering.Top;
             pointA = this.UnprojectPoint(start, (float)x, start.Top - gap, sideA);
@@ -602,14 +602,14 @@ namespace Connectors
             retpt.Y = start.Bottom;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Up;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Up;
 
             retpt = new System.Drawing.PointF();
             retpt.X = (float)x;
             retpt.Y = end.Top;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Down;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Down;
 
             sideA = Rendering.DiagramEnums.Layering.Top;
             sideB = Rendering.DiagramEnums.Layering.Front;
@@ -630,7 +630,7 @@ namespace Connectors
             retpt.Y = start.CenterY;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Right;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Right;
             // For example, start.Right 100 and end.Left 200 give a = 50, so the vertical segment
             // runs at x = 150.
             float a = (end.Left - start.Right) / 2;
@@ -641,7 +641,7 @@ namespace Connectors
             retpt.Y = end.CenterY;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Left;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Left;
             sideA = Rendering.DiagramEnums.Layering.Overlay;
             sideB = Rendering.DiagramEnums.Layering.Middle;
             pointA = this.UnprojectPoint(start, start.Right + gap, start.CenterY, sideA);
@@ -660,7 +660,7 @@ namespace Connectors
             retpt.Y = start.CenterY;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Left;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Left;
             // For example, start.Left 200 and end.Right 100 give a = 50, so the bend runs at x =
             // 150.
             float a = (start.Left - end.Right) / 2;
@@ -671,7 +671,7 @@ namespace Connectors
             retpt.Y = end.CenterY;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Right;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Right;
             sideA = Rendering.DiagramEnums.Layering.Middle;
             sideB = Rendering.DiagramEnums.Layering.Overlay;
             pointA = this.UnprojectPoint(start, start.Left-gap, start.CenterY, sideA);
@@ -744,14 +744,14 @@ namespace Connectors
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Right;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Right;
 
             retpt = new System.Drawing.PointF();
             retpt.X = end.Left;
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Left;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Left;
             sideA = Rendering.DiagramEnums.Layering.Overlay;
             sideB = Rendering.DiagramEnums.Layering.Middle;
             pointA = this.UnprojectPoint(start,start.Right+gap, (float)y, sideA);
@@ -820,13 +820,13 @@ namespace Connectors
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Left;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Left;
             retpt = new System.Drawing.PointF();
             retpt.X = end.Right;
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Right;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Right;
             sideA = Rendering.DiagramEnums.Layering.Middle;
             sideB = Rendering.DiagramEnums.Layering.Overlay;
             pointA = this.UnprojectPoint(start, start.Left-gap, (float)y, sideA);
@@ -856,13 +856,13 @@ namespace Connectors
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Right;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Right;
             retpt = new System.Drawing.PointF();
             retpt.X = end.Left;
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Left;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Left;
             sideA = Rendering.DiagramEnums.Layering.Overlay;
             sideB = Rendering.DiagramEnums.Layering.Middle;
             pointA = this.UnprojectPoint(start, start.Right+gap, (float)y, sideA);
@@ -891,13 +891,13 @@ namespace Connectors
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorA.Point = retpt;
-            anchorA.Direction = Rendering.DiagramEnums.ArrowDirection.Left;
+            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Left;
             retpt = new System.Drawing.PointF();
             retpt.X = end.Right;
             retpt.Y = (float)y;
             ret.Add(retpt);
             anchorB.Point = retpt;
-            anchorB.Direction = Rendering.DiagramEnums.ArrowDirection.Right;
+            anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Right;
             sideA = Rendering.DiagramEnums.Layering.Middle;
             sideB = Rendering.DiagramEnums.Layering.Overlay;
             pointA = this.UnprojectPoint(start, start.Left - gap, (float)y, sideA);

@@ -272,8 +272,7 @@ namespace Connectors
         /// </summary>
         public void DeleteSelected()
         {
-            // Marks selected lines locked, then empties the whole list, removing unselected lines
-            // too.
+            // Marks selected lines locked, then removes the locked ones.
             foreach (Connector line in lines)
             {
                 if (line.IsDashed)
@@ -283,7 +282,10 @@ namespace Connectors
             }
             for (int index = lines.Count - 1; 0 <= index; index--)
             {
-                lines.RemoveAt(index);
+                if (lines[index].IsLocked)
+                {
+                    lines.RemoveAt(index);
+                }
             }
         }
         #endregion

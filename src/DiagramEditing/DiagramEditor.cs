@@ -160,8 +160,8 @@ namespace DiagramEditing {
                     // 再描画する
                     this.RefreshCanvas();
 
-                    // Frameに背景色をする必要があるので識別用に使用
-                    this.IsDirty = true;
+                    // 変更ありにする
+                    this.Dirty = true;
 
                 }
 
@@ -187,8 +187,8 @@ namespace DiagramEditing {
                     // 再描画する
                     this.RefreshCanvas();
 
-                    // Frameに背景色をする必要があるので識別用に使用
-                    this.IsDirty = true;
+                    // 変更ありにする
+                    this.Dirty = true;
 
                 }
 
@@ -310,7 +310,7 @@ namespace DiagramEditing {
 
                 if (shape is Comments.BoxShape) { // クラス図
 
-                    box = (Comments.BoxShape)((Comments.BoxShape)shape).CloneWithSettings(settings);
+                    box = (Comments.BoxShape)((Comments.BoxShape)shape).Duplicate(settings);
                     copy.Shapes.Add(box);
 
 
@@ -340,7 +340,7 @@ namespace DiagramEditing {
 
                 // 移動先の位置を取得する
                 Comments.BoxShape box = (Comments.BoxShape)this.SelectedElements[0];
-                box.MoveSelection(e);
+                box.HandleKeyDown(e);
                 Rendering.DiagramItem item = box.GetSelectedItem();
 
                 // 表示用の枠を移動する
@@ -373,9 +373,9 @@ namespace DiagramEditing {
 
                 // Any key other than Up selects the next item.
                 if (e.KeyCode == System.Windows.Forms.Keys.Up) {
-                    ((Comments.BoxShape)this.SelectedElements[0]).SelectPrevious();
+                    ((Comments.BoxShape)this.SelectedElements[0]).RefreshController();
                 } else {
-                    ((Comments.BoxShape)this.SelectedElements[0]).SelectNext();
+                    ((Comments.BoxShape)this.SelectedElements[0]).MoveDown();
                 }
 
                 // 移動先の位置を取得する
@@ -416,7 +416,7 @@ namespace DiagramEditing {
             this.Name = "ClassDiagramEditor";
             this.ElementsSelected += new DiagramPanel.ElementsSelectedHandler(this.OnElementsSelected);
             this.LineSelected += new DiagramPanel.LineSelectedHandler(this.OnLineSelected);
-            this.BackgroundSelected += new DiagramPanel.ActionHandler(this.OnBackgroundSelected);
+            this.ContextMenuRequested += new DiagramPanel.ActionHandler(this.OnBackgroundSelected);
             this.ResumeLayout(false);
         }
     }

@@ -592,12 +592,13 @@ namespace DiagramEditing
 
                 // The line is registered on both ends: outgoing on the source, incoming on the
                 // target.
-                activeShape.Controller.AddOutgoing(li);
-                el.Controller.AddIncoming(li);
+                activeShape.Controller.AddNode(li);
+                el.Controller.AddLine(li);
 
                 // Line mode ends after one successful connection; releasing over empty space keeps
                 // it active.
                 ActiveLineType = LineKind.None;
+                Dirty = true;
             }
             Painter.ClearHighlights();
             Painter.DrawSelectedLast(Canvas, ZoomFactor);
@@ -844,7 +845,7 @@ namespace DiagramEditing
                         }
                         if (el is Comments.BoxShape)
                         {
-                            ((Comments.BoxShape)el).SelectRowAt(Canvas, ((Comments.ScaledShape)el).BaseTop, draw_point.Y);
+                            ((Comments.BoxShape)el).SelectAt(Canvas, ((Comments.ScaledShape)el).BaseTop, draw_point.Y);
                             if (ActiveInlineEditor != null)
                             {
                                 Rendering.DiagramItem ii = ((Comments.BoxShape)el).GetSelectedItem();
@@ -869,7 +870,7 @@ namespace DiagramEditing
                             li.IsDashed = true;
                             // The line is selected either way, but dragging is enabled only when a
                             // handle is hit.
-                            if (li.HitTestHandle(draw_point.X, draw_point.Y) != ConnectorHandle.None)
+                            if (li.HitTestHandle(draw_point.X, draw_point.Y) != DiagramEnums.HitKind.None)
                             {
                                 CurrentMode = PanelMode.Interacting;
                             }
@@ -896,6 +897,7 @@ namespace DiagramEditing
                     Comments.BoxShape el = new Comments.BoxShape(draw_point.X, draw_point.Y,
                         cl_size.Width, cl_size.Height, ZoomFactor, renderSettings);
                     Painter.Add(el);
+                    Dirty = true;
                     RenderAll();
                     return;
                 } 
@@ -909,6 +911,7 @@ namespace DiagramEditing
                     Comments.CommentItem el = new Comments.CommentItem(draw_point.X, draw_point.Y,
                         if_size.Width, if_size.Height, ZoomFactor, renderSettings);
                     Painter.Add(el);
+                    Dirty = true;
                     RenderAll();
                     return;
                 } 
@@ -1011,6 +1014,116 @@ namespace DiagramEditing
                 CurrentMode = PanelMode.Idle;
             }
         }
+
+        /// <summary>
+        /// 図面コントロールのマウス移動イベント
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public void OnPanelMouseMove(object sender, MouseEventArgs e)
+        {
+            Point draw_point = new Point(e.X + scrollPanel.HorizontalScroll.Value, e.Y + scrollPanel.VerticalScroll.Value);
+
+            switch (CurrentMode)
+            {
+                case PanelMode.Connecting:
+                    DrawConnectionLine(draw_point.X, draw_point.Y);
+                    break;
+                case PanelMode.Selecting:
+                    if (e.Button == MouseButtons.Left)
+                    {
+                        RenderDragPreview(draw_point.X, draw_point.Y);
+                        Dirty = true;
+                    }
+                    break;
+                case PanelMode.MovingShape:
+                    Diagram(draw_point.X, draw_point.Y);
+                    Dirty = true;
+                    break;
+                case PanelMode.Interacting:
+                    MoveSelectedLine(draw_point.X, draw_point.Y);
+                    Dirty = true;
+                    break;
+                case PanelMode.RubberBand:
+                    DrawSelectionRectangle(draw_point.X, draw_point.Y);
+                    break;
+                case PanelMode.PlacingRectangle:
+                    DrawRectanglePreview(draw_point.X, draw_point.Y);
+                    break;
+                case PanelMode.PlacingEllipse:
+                    DrawWidePreview(draw_point.X, draw_point.Y);
+                    break;
+                case PanelMode.Idle:
+                case PanelMode.Relocating:
+                    // 選択図形のハンドル上ならサイズ変更待ちにする
+                    PanelMode hoverMode = PanelMode.Idle;
+                    foreach (Comments.ShapeBase el in SelectedElements)
+                    {
+                        DiagramEnums.LineType handle = el.HitTestHandle(draw_point.X, draw_point.Y, ZoomFactor);
+                        if (handle != DiagramEnums.LineType.Solid)
+                        {
+                            if (CurrentMode != PanelMode.Relocating)
+                            {
+                                el.SetResizeHandle(Canvas, ZoomFactor, handle);
+                                el.RefreshController();
+                                RenderAll();
+                            }
+                            activeShape = el;
+                            hoverMode = PanelMode.Relocating;
+                            break;
+                        }
+                    }
+                    CurrentMode = hoverMode;
+                    scrollPanel.Cursor = hoverMode == PanelMode.Relocating ? Cursors.SizeAll : Cursors.Default;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 図面コントロールのダブルクリックイベント
+        /// クラス名の上は名前の入力、コメントは本文の入力
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public void OnPanelDoubleClick(object sender, EventArgs e)
+        {
+            Point client = scrollPanel.PointToClient(Control.MousePosition);
+            Point draw_point = new Point(client.X + scrollPanel.HorizontalScroll.Value, client.Y + scrollPanel.VerticalScroll.Value);
+
+            Comments.ShapeBase shape = Painter.HitTest(draw_point.X, draw_point.Y);
+            if (shape is Comments.BoxShape)
+            {
+                Comments.BoxShape box = (Comments.BoxShape)shape;
+                if (box.HitTest(draw_point.X, draw_point.Y, ZoomFactor) != DiagramEnums.Orientation2.Vertical)
+                {
+                    return;
+                }
+                CloseEditors();
+                titleEditor = new TitleEditor();
+                titleEditor.Parent = scrollPanel;
+                titleEditor.Font = renderSettings.MainFont;
+                titleEditor.Left = (int)box.BaseLeft + scrollPanel.AutoScrollPosition.X;
+                titleEditor.Top = (int)box.BaseTop + scrollPanel.AutoScrollPosition.Y;
+                titleEditor.Width = (int)box.BaseRight;
+                titleEditor.Text = box.ClassName;
+                titleEditor.Submitted += delegate (string text)
+                {
+                    box.ClassName = text;
+                    CloseEditors();
+                    Dirty = true;
+                    RenderAll();
+                };
+                titleEditor.BringToFront();
+                titleEditor.Show();
+                titleEditor.Focus();
+                titleEditor.SelectAll();
+            }
+            else if (shape is Comments.CommentItem)
+            {
+                CloseEditors();
+                ShowMultiLineInput((Comments.CommentItem)shape);
+            }
+        }
         #endregion
 
         /// <summary>
@@ -1067,6 +1180,7 @@ namespace DiagramEditing
             ActiveInlineEditor.Submitted -= new ColumnInput.SubmitHandler(DirtyChanged);
             ActiveInlineEditor.Dispose();
             ActiveInlineEditor = null;
+            Dirty = true;
             this.RenderBackdrop();
         }
 
@@ -1076,7 +1190,7 @@ namespace DiagramEditing
         /// <param name="item">クラス図面</param>
         private void ShowMultiLineInput(Comments.CommentItem item)
         {
-            float pentagonOffset = LayoutConstants.DefaultScale;
+            float pentagonOffset = Preferences.LayoutConstants.DefaultScale;
             float hScroll = scrollPanel.HorizontalScroll.Value;
             float vScroll = scrollPanel.VerticalScroll.Value;
             List<string> strList = item.Scale;
@@ -1101,7 +1215,7 @@ namespace DiagramEditing
         /// <param name="item">クラス図面</param>
         private void UpdateMultiLineInput(Comments.CommentItem item)
         {
-            float pentagonOffset = LayoutConstants.DefaultScale;
+            float pentagonOffset = Preferences.LayoutConstants.DefaultScale;
             float hScroll = scrollPanel.HorizontalScroll.Value;
             float vScroll = scrollPanel.VerticalScroll.Value;
             float attrSize = item.LineHeight;
@@ -1225,6 +1339,7 @@ namespace DiagramEditing
                     if (el is Comments.CommentItem)
                     {
                         ((Comments.CommentItem)el).Scale = strList;
+                        Dirty = true;
                     }
                 }
             }
@@ -1269,8 +1384,9 @@ namespace DiagramEditing
         public void RemoveSelectedLine()
         {
             // Both ends refresh their connectors before the canvas redraws.
-            activeConnector.StartAnchor.Controller.UpdateConnectors();
-            activeConnector.EndAnchor.Controller.UpdateConnectors();
+            activeConnector.StartAnchor.Controller.DeleteSelected();
+            activeConnector.EndAnchor.Controller.DeleteSelected();
+            Dirty = true;
             RefreshCanvas();
         }
 

@@ -40,7 +40,7 @@ namespace DocumentTabs {
             editor = view;
             // Keeps a clone of the attached editor as the snapshot RestoreView returns to.
             currentView = (DiagramEditing.DiagramEditor)editor.Clone();
-            editor.DirtyChanged += new DiagramEditing.DiagramPanel.DirtyChangedHandler(OnDirtyChanged);
+            editor.DirtyFlagChanged += new DiagramEditing.DiagramPanel.DirtyChangedHandler(OnDirtyChanged);
             Controls.Add(view);
             isDirty = true;
             // Requires SetDocument to have run first, since document is cast and read here.
@@ -82,8 +82,7 @@ namespace DocumentTabs {
 
         private void OnDirtyChanged(bool modified) {
             ((UmlEditor.TreeNodes.BaseTreeNode)document).IsModified = modified;
-            // Always passes true, so the title shows the asterisk even when modified is false.
-            UpdateTitle(true);
+            UpdateTitle(modified);
         }
 
         private void InitializeComponent() {

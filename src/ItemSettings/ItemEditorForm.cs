@@ -52,7 +52,7 @@ namespace ItemSettings
 
             // Setting the same index the tab already has raises no SelectedIndexChanged, so the
             // panels are arranged explicitly by initControls right after.
-            tabControl1.SelectedIndex = itemSetting.s_;
+            tabControl1.SelectedIndex = itemSetting.SelectedMode;
 
             this.initControls();
 
@@ -63,7 +63,7 @@ namespace ItemSettings
                 // saved layout is applied.
                 tsbtnCodeDisplay.CheckedChanged -= new EventHandler(tsbtnCodeDisplay_CheckedChanged);
 
-                if (AppSettings2.gq)
+                if (AppSettings2.CodeDisplay)
                 {
                     tsbtnCodeDisplay.Checked = true;
 
@@ -235,14 +235,14 @@ namespace ItemSettings
         /// </summary>
         private void frmItemSetting_Load(object sender, EventArgs e)
         {
-            this.Left   = AppSettings2.gr;
-            this.Top    = AppSettings2.ijij;
-            this.Width  = AppSettings2.ijji;
-            this.Height = AppSettings2.gs;
+            this.Left   = AppSettings2.ItemLeft;
+            this.Top    = AppSettings2.ItemTop;
+            this.Width  = AppSettings2.ItemWidth;
+            this.Height = AppSettings2.ItemHeight;
 			
 			// The splitter position is restored after the size, since its allowed range depends on
 			// the form width.
-			splitTop.SplitterDistance = AppSettings2.ijii;
+			splitTop.SplitterDistance = AppSettings2.ItemSplitDistance;
         }
 
         private void openFileCode(string file)
@@ -267,20 +267,20 @@ namespace ItemSettings
         private void frmItemSetting_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The selected tab is kept so the dialog reopens on it.
-            setting.s_ = tabControl1.SelectedIndex;
+            setting.SelectedMode = tabControl1.SelectedIndex;
 
-            AppSettings2.gq = tsbtnCodeDisplay.Checked;
+            AppSettings2.CodeDisplay = tsbtnCodeDisplay.Checked;
 
-            AppSettings2.gr = this.Left;
-            AppSettings2.ijij = this.Top;
-            AppSettings2.ijji = this.Width;
-            AppSettings2.gs = this.Height;
+            AppSettings2.ItemLeft = this.Left;
+            AppSettings2.ItemTop = this.Top;
+            AppSettings2.ItemWidth = this.Width;
+            AppSettings2.ItemHeight = this.Height;
 
-            AppSettings2.ijii = splitTop.SplitterDistance;
+            AppSettings2.ItemSplitDistance = splitTop.SplitterDistance;
 
-            setting.vh = dataMemberName.GetColumnWidths();
-            setting.t_ = dataProperty.GetColumnWidths();
-            setting.u_ = dataMethodName.GetColumnWidths();
+            setting.MemberColumnLength = dataMemberName.GetColumnWidths();
+            setting.PropertyColumnLength = dataProperty.GetColumnWidths();
+            setting.MethodColumnLength = dataMethodName.GetColumnWidths();
         }
         #endregion ///////////////////////////////////////////////////////////////
 
@@ -311,7 +311,7 @@ namespace ItemSettings
 
                 // Window width is the widest grid plus a stored panel width, e.g. grid 650 and 400
                 // gives 1050; the splitter is then put at the grid edge.
-                this.Width = this.getGridWidth() + AppSettings2.gt;
+                this.Width = this.getGridWidth() + AppSettings2.CodeAreaWidth;
 
                 splitTop.SplitterDistance = this.getGridWidth();
             }
@@ -320,7 +320,7 @@ namespace ItemSettings
                 int pos = splitTop.SplitterDistance;
                 // The code panel width is stored before collapsing, because a collapsed panel no
                 // longer reports a useful width.
-                AppSettings2.gt = splitTop.Panel2.Width;
+                AppSettings2.CodeAreaWidth = splitTop.Panel2.Width;
                 splitTop.Panel2Collapsed = true;
                 // Width shrinks to the splitter position plus 16, e.g. 650 becomes 666.
                 this.Width = splitTop.SplitterDistance + 16;
@@ -487,13 +487,13 @@ namespace ItemSettings
         private void saveItems_Click(object sender, EventArgs e)
         {
             List<MemberEntry> memberList = dataMemberName.ClearRows();
-            setting.m_ = memberList;
+            setting.Members = memberList;
 
             List<PropertyModel> propertyList = dataProperty.ClearRows();
-            setting.n_ = propertyList;
+            setting.Properties = propertyList;
 
             List<MethodSignature> methodList = dataMethodName.MoveDown();
-            setting.o_ = methodList;
+            setting.Methods = methodList;
 
             this.Close();
         }
@@ -547,6 +547,73 @@ namespace ItemSettings
                 this.addItemEvent(txtAdddItem.Text);
                 txtAdddItem.Select();
             }
+        }
+
+        /// <summary>
+        /// 宣言を１つ解析して、メソッド、プロパティ、フィールドの該当するグリッドに行を追加する。
+        /// 追加した行の修飾子をチェックボックスに反映する
+        /// </summary>
+        private void addItemEvent(string text)
+        {
+            CodeParsing.CodeLineParser parser = new CodeParsing.CodeLineParser();
+            if (text.Trim() == "")
+            {
+                return;
+            }
+            if (parser.ContainsOpenParen(text))
+            {
+                MethodSignature method = new CodeParsing.SignatureParser().Parse(text);
+                if (method == null)
+                {
+                    return;
+                }
+                tabControl1.SelectedIndex = 2;
+                dataMethodName.AddRow(method);
+                dataMethodName.NotifySelectionChanged(dataMethodName.Rows.Count - 1, method.Modifiers);
+            }
+            else if (text.Contains("{"))
+            {
+                PropertyModel property = new CodeParsing.DeclarationParser().ParseProperty(text);
+                if (property == null)
+                {
+                    return;
+                }
+                tabControl1.SelectedIndex = 1;
+                dataProperty.AddItem(property);
+                dataProperty.NotifySelectionChanged(dataProperty.Rows.Count - 1, property.Modifiers);
+            }
+            else
+            {
+                MemberEntry field = new CodeParsing.MemberParser().ParseField(text);
+                if (field == null)
+                {
+                    return;
+                }
+                tabControl1.SelectedIndex = 0;
+                dataMemberName.AddRow(field);
+                dataMemberName.NotifySelectionChanged(dataMemberName.Rows.Count - 1, field.Modifiers);
+            }
+        }
+
+        /// <summary>
+        /// コード表示欄の横の余白をクリックすると、その行の宣言を追加する
+        /// </summary>
+        private void label1_MouseDown(object sender, MouseEventArgs e)
+        {
+            System.Drawing.Point point = rtbCode.PointToClient(label1.PointToScreen(e.Location));
+            int line = rtbCode.GetLineFromCharIndex(rtbCode.GetCharIndexFromPosition(new System.Drawing.Point(1, point.Y)));
+            if (line < 0 || rtbCode.Lines.Length <= line)
+            {
+                return;
+            }
+            CodeParsing.CodeLineParser parser = new CodeParsing.CodeLineParser();
+            string text = rtbCode.Lines[line];
+            // 引数が複数行に渡るメソッドは閉じ括弧までつなげる
+            if (parser.ContainsOpenParen(text) && !parser.ContainsCloseParen(text))
+            {
+                text = parser.GetCodeBlock(line, rtbCode);
+            }
+            this.addItemEvent(text);
         }
         #endregion  ///////////////////////////////////////////////////////////////
 
@@ -740,7 +807,7 @@ namespace ItemSettings
             // grid uses column 8 and the method grid column 7.
             string memberValue = (string)dataMemberName.Rows[rowIndex].Cells[6].Value;
 
-            ModifierRulesBase am = new ModifierRules();
+            ModifierRules am = new ModifierRules();
 
             CheckBox cb = (CheckBox)sender;
 
@@ -781,7 +848,7 @@ namespace ItemSettings
 
             string propertyValue = (string)dataProperty.Rows[rowIndex].Cells[8].Value;
             
-            ModifierRulesBase am = new ModifierRules();
+            ModifierRules am = new ModifierRules();
 
             CheckBox cb = (CheckBox)sender;
 
@@ -819,7 +886,7 @@ namespace ItemSettings
             
             string methodValue = (string)dataMethodName.Rows[rowIndex].Cells[7].Value;
             
-            ModifierRulesBase am = new ModifierRules();
+            ModifierRules am = new ModifierRules();
 
             CheckBox cb = (CheckBox)sender;
 

@@ -61,7 +61,7 @@ namespace Serialization
             XmlNode languageNode = xmlNode.ChildNodes[2];
             // The language is stored as its integer value; an unknown number still casts without
             // an error.
-            diagramData.Kind = (global::TextDemo.AboutForm.LanguageOptions.Language)Convert.ToInt32(languageNode.InnerText);
+            diagramData.Kind = (global::Preferences.UmlTypes.ElementType)Convert.ToInt32(languageNode.InnerText);
 
 
             // 1.5 クラス情報等の図を設定する
@@ -80,21 +80,19 @@ namespace Serialization
                 // Class node children 1 to 4 are x, y, width and height; child 0 is not read here.
                 global::Comments.BoxShape classInfo = new global::Comments.BoxShape(x, y, wd, he, 1);
 
-                //     シーケンスNo
+                //     編集画面のタブ
                 int sequenceNo = Convert.ToInt32(objInfoNode.ChildNodes[5].InnerText);
-                //     クラス名
+                //     列幅
                 string className = objInfoNode.ChildNodes[6].InnerText;
-                //     代表処理名
                 string methodName = objInfoNode.ChildNodes[7].InnerText;
-                //     プロパティ名
                 string propertyName = objInfoNode.ChildNodes[8].InnerText;
                 //     色(ARGBの表現で保存)
                 string argbColor = objInfoNode.ChildNodes[9].InnerText;
                 
-                classInfo.SequenceNo = sequenceNo;
-                classInfo.ClassName = className;
-                classInfo.MethodName = methodName;
-                classInfo.PropertyName = propertyName;
+                classInfo.SelectedMode = sequenceNo;
+                classInfo.MemberColumnLength = className;
+                classInfo.PropertyColumnLength = methodName;
+                classInfo.MethodColumnLength = propertyName;
 
                 // A missing or empty colour falls back to white.
                 if (string.IsNullOrEmpty(argbColor))
@@ -161,8 +159,8 @@ namespace Serialization
 
                 // Scale is applied to both ends again for each line, so a shape with many lines is
                 // scaled once per line.
-                source.Controller.ApplyScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
-                target.Controller.ApplyScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
+                source.Controller.SetScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
+                target.Controller.SetScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
             }
 
             diagramData.Shapes = objectList;
@@ -191,8 +189,8 @@ namespace Serialization
         /// <param name="target">コネクタ終点情報</param>
         private void CreateConnector(XmlNode relInfoNode, global::Comments.ShapeBase source, global::Comments.ShapeBase target)
         {
-            // Every loaded line is an ArrowHead whatever its stored type.
-            global::Connectors.Connector connectLine = new global::Connectors.ArrowHead();
+            // The stored type picks the class that draws its end, as DiagramPanel.CreateConnection does.
+            global::Connectors.Connector connectLine = this.CreateLine((global::Rendering.DiagramEnums.EndKind)Convert.ToInt32(relInfoNode.ChildNodes[2].InnerText));
             connectLine.StartAnchor = source;
             connectLine.EndAnchor = target;
 
@@ -226,10 +224,25 @@ namespace Serialization
             connectLine.IsLocked = false; // ロード直後は方向性ベクトル指定はやめておく
 
             // The line is registered on both ends, so either shape can reach it.
-            source.Controller.AddOutgoing(connectLine);
-            target.Controller.AddIncoming(connectLine);
+            source.Controller.AddNode(connectLine);
+            target.Controller.AddLine(connectLine);
         }
 
+
+        private global::Connectors.Connector CreateLine(global::Rendering.DiagramEnums.EndKind kind)
+        {
+            switch (kind)
+            {
+                case global::Rendering.DiagramEnums.EndKind.Custom: return new global::Connectors.FilledArrow();
+                case global::Rendering.DiagramEnums.EndKind.Plain: return new global::Connectors.OpenArrow();
+                case global::Rendering.DiagramEnums.EndKind.Diamond: return new global::Connectors.DiamondEnd();
+                case global::Rendering.DiagramEnums.EndKind.Triangle: return new global::Connectors.TriangleEnd();
+                case global::Rendering.DiagramEnums.EndKind.Arrow: return new global::Connectors.WhiteArrowEnd();
+                case global::Rendering.DiagramEnums.EndKind.OpenArrow: return new global::Connectors.OpenArrowEnd();
+                case global::Rendering.DiagramEnums.EndKind.Nothing: return new global::Connectors.NoneEnd();
+                default: return new global::Connectors.ArrowHead();
+            }
+        }
 
         public void WriteDiagram(XmlTextWriter w, global::ClassItems.ClassItem data)
         {

@@ -71,9 +71,9 @@ namespace TextDemo
             // The form stays hidden while settings, projects and tabs are loaded below.
             this.Visible = false;
 
-            this.lineToolStrip1.InitializeItems();
+            this.lineToolStrip1.InitializeRelationButtons();
             //表示タイプツールストリップは非表示初期表示
-            this.displayTypeToolStrip1.NormalButtom();
+            this.displayTypeToolStrip1.InitializeItems();
             this.tree.SetTabControl(this.tabControl);
             this.tree.Select();
 
@@ -96,10 +96,10 @@ namespace TextDemo
 
             try
             {
-                ProjectListFile p = new ProjectListFile();
+                FileListStore p = new FileListStore();
                 // selectedIndex is the tab index written by Save in frmMain_FormClosing. It stays
                 // -1 if loading throws.
-                prjList = p.Load(out selectedIndex);
+                prjList = p.LoadFileList(out selectedIndex);
             }
             catch (Exception ex)
             {
@@ -123,11 +123,11 @@ namespace TextDemo
             if (AppSettings.ClassDiagramButuri)
             {
                 // The stored display type decides which button starts selected.
-                this.displayTypeToolStrip1.SelectForward();
+                this.displayTypeToolStrip1.SelectPhysicalName();
             }
             else
             {
-                this.displayTypeToolStrip1.SelectNormal();
+                this.displayTypeToolStrip1.SelectLogicalName();
             }
 
             //印刷用
@@ -150,15 +150,15 @@ namespace TextDemo
             AppSettings2 u = new AppSettings2();
             // Reads the saved window bounds and splitter position into the static fields of
             // AppSettings2.
-            u.Load(Application.StartupPath);
+            u.LoadFromFolder(Application.StartupPath);
 
             // StartPosition is Manual, so these saved coordinates are used as they are.
-            this.Left = AppSettings2.p_X;
-            this.Top = AppSettings2.p_Y;
-            this.Width = AppSettings2.p_Width;
-            this.Height = AppSettings2.p_Height;
+            this.Left = AppSettings2.MainLeft;
+            this.Top = AppSettings2.MainTop;
+            this.Width = AppSettings2.MainWidth;
+            this.Height = AppSettings2.MainHeight;
 
-            this.splitContainer1.SplitterDistance = AppSettings2.p_TVBarPos;
+            this.splitContainer1.SplitterDistance = AppSettings2.MainSplitterDistance;
 
             // The split container stays hidden until frmMain_Load has lined up the tool strips,
             // and is shown again there.
@@ -204,10 +204,10 @@ namespace TextDemo
             // others.
             try
             {
-                ProjectListFile t = new ProjectListFile();
+                FileListStore t = new FileListStore();
                 // The selected tab index is stored with the list and handed back to LoadProjects
                 // at start-up.
-                t.Save(projectList, this.tabControl.SelectedIndex);
+                t.SaveFileList(projectList, this.tabControl.SelectedIndex);
             }
             catch (Exception ex)
             {
@@ -217,18 +217,18 @@ namespace TextDemo
 
 
             //表示位置
-            AppSettings2.p_X = this.Left;
-            AppSettings2.p_Y = this.Top;
-            AppSettings2.p_Width = this.Width;
-            AppSettings2.p_Height = this.Height;
-            AppSettings2.p_TVBarPos = this.splitContainer1.SplitterDistance;
+            AppSettings2.MainLeft = this.Left;
+            AppSettings2.MainTop = this.Top;
+            AppSettings2.MainWidth = this.Width;
+            AppSettings2.MainHeight = this.Height;
+            AppSettings2.MainSplitterDistance = this.splitContainer1.SplitterDistance;
 
             // Saves the bounds and splitter position captured above, which
             // Display_position_change_width_set_process reads at the next start-up.
             try
             {
                 AppSettings2 u = new AppSettings2();
-                u.Save(Application.StartupPath);
+                u.SaveToFolder(Application.StartupPath);
             }
             catch (Exception ex)
             {
@@ -438,6 +438,22 @@ namespace TextDemo
             obj.ShowDialog();
         }
 
+        /// <summary>
+        /// コード出力メニュー選択イベント。
+        /// </summary>
+        /// <param name="sender">The source of the event. </param>
+        /// <param name="e">The <see cref="T:System.EventArgs"></see> instance containing the event data. </param>
+        private void mnuCode_Click(object sender, EventArgs e)
+        {
+            if (this.mpanel == null)
+            {
+                return;
+            }
+            UmlEditor.Formatting.CodeOutputForm obj = new UmlEditor.Formatting.CodeOutputForm();
+            obj.SetFigures(this.mpanel.Shapes);
+            obj.ShowDialog();
+        }
+
 
         /// <summary>
         /// ズームインクリック処理。
@@ -455,7 +471,7 @@ namespace TextDemo
             {
                 return;
             }
-            this.zoomingToolStrip1.Percent = _per;
+            this.zoomingToolStrip1.ZoomValue = _per;
         }
 
         /// <summary>
@@ -475,7 +491,7 @@ namespace TextDemo
             // (1.2).
             float _per = ((int)Math.Floor((float.Parse(this.mpanel.ZoomText.Substring(0, this.mpanel.ZoomText.Length - 1)) / 10)) * 10 - 10) / 100.00f;
 
-            this.zoomingToolStrip1.Percent = _per;
+            this.zoomingToolStrip1.ZoomValue = _per;
         }
 
 
@@ -487,7 +503,7 @@ namespace TextDemo
         private void zoomingToolStrip1_ZoomingChanged(object sender, EventArgs e)
         {
             // mpanel must be set whenever the zoom strip raises this event.
-            this.mpanel.Zoom = this.zoomingToolStrip1.Percent;
+            this.mpanel.Zoom = this.zoomingToolStrip1.ZoomValue;
             this.zoomLabel.Text = this.mpanel.ZoomText;    //倍率ラベル
         }
 
@@ -503,7 +519,7 @@ namespace TextDemo
 
             if (this.mpanel != null)
             {
-                this.mpanel.LineType = (DiagramPanel.LineKind)kyori;
+                this.mpanel.LineType = (DiagramEditing.DiagramPanel.LineKind)kyori;
             }
         }
 
@@ -533,8 +549,8 @@ namespace TextDemo
             // A node without a Tag has no tab yet, so a new tab is created for it.
             if (e.Tag == null)
             {
-                this.mpanel = this.tabControl.NewTabAdd((ClassDiagramNode)e);
-                this.zoomingToolStrip1.Percent = this.mpanel.Zoom;
+                this.mpanel = this.tabControl.AddDiagramTab((ClassDiagramNode)e);
+                this.zoomingToolStrip1.ZoomValue = this.mpanel.Zoom;
             }
             else
             {
@@ -553,7 +569,7 @@ namespace TextDemo
                     // Restores the zoom that was saved in Scale when the tab was closed.
                     this.mpanel.Zoom = e.Scale;
                 }
-                this.zoomingToolStrip1.Percent = e.Scale;
+                this.zoomingToolStrip1.ZoomValue = e.Scale;
             }
 
             // The zoom controls start disabled and are enabled on the first node selection.
@@ -666,7 +682,7 @@ namespace TextDemo
                 this.tree.SelectedNode = prj;
             }
             //倍率変更処理
-            this.zoomingToolStrip1.Percent = (float)this.mpanel.Zoom;
+            this.zoomingToolStrip1.ZoomValue = (float)this.mpanel.Zoom;
         }
 
         /// <summary>
@@ -823,8 +839,8 @@ namespace TextDemo
             this.zoomingToolStrip1.Enabled = false;
             this.zoomingToolStrip1.Name = "zoomingToolStrip1";
             this.zoomingToolStrip1.Size = new Size(100, 22);
-            this.zoomingToolStrip1.Percent = 1f;
-            this.zoomingToolStrip1.ZoomingChanged += new EventHandler(this.zoomingToolStrip1_ZoomingChanged);
+            this.zoomingToolStrip1.ZoomValue = 1f;
+            this.zoomingToolStrip1.ZoomValueChanged += new EventHandler(this.zoomingToolStrip1_ZoomingChanged);
             // 
             // toolStripZoomIn
             // 
@@ -893,14 +909,12 @@ namespace TextDemo
             this.mnuCode.Name = "mnuCode";
             this.mnuCode.Size = new Size(152, 22);
             this.mnuCode.Text = "コード出力";
-            this.mnuCode.Visible = false;
             this.mnuCode.Click += new EventHandler(this.mnuCode_Click);
             // 
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new Size(149, 6);
-            this.toolStripSeparator1.Visible = false;
             // 
             // mnuOption
             // 
@@ -1008,7 +1022,7 @@ namespace TextDemo
             this.displayTypeToolStrip1.Name = "displayTypeToolStrip1";
             this.displayTypeToolStrip1.Size = new Size(58, 25);
             this.displayTypeToolStrip1.TabIndex = 2;
-            this.displayTypeToolStrip1.DisplayTypeChanged += new DisplayTypeStrip.DisplayTypeChangedHandler(this.SetPageForwardToggle);
+            this.displayTypeToolStrip1.NameModeChanged += new DisplayTypeStrip.DisplayTypeChangedHandler(this.SetPageForwardToggle);
             // 
             // lineToolStrip1
             // 

@@ -16,7 +16,7 @@ namespace TextDemo
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // Run blocks until the main form closes; the process ends then.
-            Application.Run(new MainForm());
+            Application.Run(new MainForm2());
         }
     }
 }

@@ -33,7 +33,7 @@ namespace UmlEditor.Formatting {
 		/// Writes one file per BoxShape, named after its class.
 		/// </summary>
 		private void OnOutputClick(object sender, EventArgs e) {
-			string folder = "D:\\Project\\TorreRix\\03_開発\\出力";
+			string folder = Preferences.AppSettings.CodeFolder;
 			string className = string.Empty;
 			string fileName = string.Empty;
 			CodeFormatter formatter = null;

@@ -29,5 +29,34 @@ namespace UmlEditor.Formatting
 
             else return "";
         }
+
+        /// <summary>
+        /// クラス図形からソースコードを作成します。
+        /// </summary>
+        /// <param name="shape">クラス図形</param>
+        /// <returns>ソースコード</returns>
+        public override string Format(Comments.BoxShape shape)
+        {
+            this.shape = shape;
+            System.Text.StringBuilder code = new System.Text.StringBuilder();
+            code.AppendLine(this.GetAccessModifier("+") + " class " + this.shape.ClassName);
+            code.AppendLine("{");
+            foreach (Model.MemberEntry member in this.shape.Members)
+            {
+                code.AppendLine(this.Indent(1) + member.ToDeclaration().Trim());
+            }
+            foreach (Model.PropertyModel property in this.shape.Properties)
+            {
+                code.AppendLine(this.Indent(1) + property.BuildDeclaration().Trim());
+            }
+            foreach (Model.MethodSignature method in this.shape.Methods)
+            {
+                code.AppendLine(this.Indent(1) + method.BuildSignature().Trim());
+                code.AppendLine(this.Indent(1) + "{");
+                code.AppendLine(this.Indent(1) + "}");
+            }
+            code.Append("}");
+            return code.ToString();
+        }
     }
 }
