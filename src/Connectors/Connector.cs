@@ -208,7 +208,7 @@ namespace Connectors
         }
 
         /// <summary>
-        /// 座標が端点ハンドル、線のどちらにあるか。端点ならその端をドラッグ対象にする
+        /// 座標が端点ハンドルの上にあるか。あればその端をドラッグ対象にする
         /// </summary>
         public DiagramEnums.HitKind HitTestHandle(int x, int y)
         {
@@ -223,7 +223,7 @@ namespace Connectors
                 this.draggingStart = false;
                 return DiagramEnums.HitKind.Endpoint;
             }
-            return this.HitTestSegment(x, y) != null ? DiagramEnums.HitKind.Body : DiagramEnums.HitKind.None;
+            return DiagramEnums.HitKind.None;
         }
 
         private static bool IsNear(PointF point, int x, int y)
