@@ -551,7 +551,7 @@ namespace ItemSettings
 
         /// <summary>
         /// 宣言を１つ解析して、メソッド、プロパティ、フィールドの該当するグリッドに行を追加する。
-        /// 追加した行の修飾子をチェックボックスに反映する
+        /// 追加した行を選択して、その修飾子をチェックボックスに反映する
         /// </summary>
         private void addItemEvent(string text)
         {
@@ -569,7 +569,7 @@ namespace ItemSettings
                 }
                 tabControl1.SelectedIndex = 2;
                 dataMethodName.AddRow(method);
-                dataMethodName.NotifySelectionChanged(dataMethodName.Rows.Count - 1, method.Modifiers);
+                dataMethodName.CurrentCell = dataMethodName[1, dataMethodName.Rows.Count - 2];
             }
             else if (text.Contains("{"))
             {
@@ -580,7 +580,7 @@ namespace ItemSettings
                 }
                 tabControl1.SelectedIndex = 1;
                 dataProperty.AddItem(property);
-                dataProperty.NotifySelectionChanged(dataProperty.Rows.Count - 1, property.Modifiers);
+                dataProperty.CurrentCell = dataProperty[1, dataProperty.Rows.Count - 2];
             }
             else
             {
@@ -591,7 +591,7 @@ namespace ItemSettings
                 }
                 tabControl1.SelectedIndex = 0;
                 dataMemberName.AddRow(field);
-                dataMemberName.NotifySelectionChanged(dataMemberName.Rows.Count - 1, field.Modifiers);
+                dataMemberName.CurrentCell = dataMemberName[1, dataMemberName.Rows.Count - 2];
             }
         }
 

@@ -6,12 +6,13 @@ namespace Preferences {
 
         public enum Kind {
             CSharp = 0,
+            /// <summary>汎用の型名（C#と同じ bool、int、string など）</summary>
+            General = CSharp,
             Cpp = 1,
             CppString = 2,
-            General = 3,
-            Java = 4,
-            Vba = 5,
-            VbScript = 6,
+            Java = 3,
+            Vba = 4,
+            VbScript = 5,
         }
     }
 }

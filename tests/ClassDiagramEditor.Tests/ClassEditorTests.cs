@@ -1,0 +1,52 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ClassDiagramEditor.Tests
+{
+    public class ClassEditorTests
+    {
+        private static void Type(ItemSettings.ItemEditorForm editor, string line)
+        {
+            TextBox box = (TextBox)Harness.Get(editor, "txtAdddItem");
+            box.Text = line;
+            Harness.Call(editor, "txtAdddItem_KeyDown", box, new KeyEventArgs(Keys.Enter));
+        }
+
+        [Fact]
+        public void DeclarationsTypedIntoTheDialogBecomeRowsOfTheClass()
+        {
+            using (Harness h = new Harness())
+            using (ItemSettings.ItemEditorForm editor = new ItemSettings.ItemEditorForm())
+            {
+                Comments.BoxShape box = (Comments.BoxShape)h.Place("Class", 20, 20);
+                editor.LoadState(box);
+                editor.Show();
+                Type(editor, "private static int count = 0;");
+                Type(editor, "public string Name { get; set; }");
+                Type(editor, "public virtual bool Open(int id, string path)");
+
+                // The new row's modifiers show in the check boxes, and a clashing one is refused.
+                CheckBox staticBox = (CheckBox)Harness.Get(editor, "chkMember1");
+                CheckBox constBox = (CheckBox)Harness.Get(editor, "chkMember3");
+                Assert.True(staticBox.Checked);
+                constBox.Checked = true;
+                Harness.Call(editor, "chkMemberKyouChk_MouseUp", constBox, Harness.Mouse(MouseButtons.Left, 0, 0));
+                Assert.False(constBox.Checked);
+                Assert.Contains("Static", ((ErrorProvider)Harness.Get(editor, "errorProvider1")).GetError((Control)Harness.Get(editor, "chkMember5")));
+
+                // A short type code completes to the language's type name.
+                AttributeEditing.AttributeGrid fields = (AttributeEditing.AttributeGrid)Harness.Get(editor, "dataMemberName");
+                fields[2, 0].Value = "l";
+                Harness.Call(fields, "OnCellEndEdit", fields, new DataGridViewCellEventArgs(2, 0));
+
+                Harness.Call(editor, "btnSave_Click", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, editor.DialogResult);
+                Assert.Equal("private long count = 0;", box.Members[0].ToDeclaration());
+                Assert.Equal("Static", box.Members[0].Modifiers);
+                Assert.Equal("public string Name{ get; set;};", box.Properties[0].BuildDeclaration());
+                Assert.Equal("Open( id: int, path: string) : bool", box.Methods[0].BuildCallSignature());
+            }
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using Xunit;
+using LineKind = DiagramEditing.DiagramPanel.LineKind;
+
+namespace ClassDiagramEditor.Tests
+{
+    public class PersistenceTests
+    {
+        [Fact]
+        public void SavedProjectOpensAsItWasDrawn()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "persistence-test.nnu");
+            using (Harness h = new Harness())
+            {
+                Comments.BoxShape box = (Comments.BoxShape)h.Place("Class", 20, 20);
+                box.ClassName = "Account";
+                box.Members.Add(new CodeParsing.MemberParser().ParseField("private static int count = 0;"));
+                box.Methods.Add(new CodeParsing.SignatureParser().Parse("public void Open(int id, string name)"));
+                box.Properties.Add(new CodeParsing.DeclarationParser().ParseProperty("public string Name { get; set; }"));
+                box.FillColor = Color.FromArgb(255, 255, 224);
+                box.SelectedMode = 2;
+                box.MemberColumnLength = "40,80,80,80,60";
+                Comments.CommentItem note = (Comments.CommentItem)h.Place("Comment", 300, 300);
+                note.CommentString = "first,second";
+                Comments.ShapeBase other = h.Place("Class", 300, 20);
+                foreach (LineKind kind in new[] { LineKind.Aggregation, LineKind.Generalization, LineKind.Realization })
+                {
+                    h.Editor.LineType = kind;
+                    h.Drag(50, 50, 350, 50);
+                }
+                h.Editor.LineType = LineKind.Inheritance;
+                h.Drag(350, 50, 350, 320);
+
+                Harness.Call(h.Tree, "WriteProjectFile", path, h.Tree.Nodes[0]);
+                Harness.Call(h.Tree, "OpenProject", path);
+                List<Comments.ShapeBase> shapes = ((UmlEditor.TreeNodes.ClassDiagramNode)h.Tree.Nodes[1].Nodes[0]).Elements;
+
+                Comments.BoxShape read = (Comments.BoxShape)shapes[0];
+                Assert.Equal("Account", read.ClassName);
+                Assert.Equal(new RectangleF(20, 20, 100, 130), new RectangleF(read.BaseLeft, read.BaseTop, read.BaseRight, read.BaseBottom));
+                Assert.Equal(box.FillColor.ToArgb(), read.FillColor.ToArgb());
+                Assert.Equal(2, read.SelectedMode);
+                Assert.Equal("40,80,80,80,60", read.MemberColumnLength);
+                Assert.Equal(box.Members[0].ToDeclaration(), read.Members[0].ToDeclaration());
+                Assert.Equal(box.Properties[0].BuildDeclaration(), read.Properties[0].BuildDeclaration());
+                Assert.Equal(box.Methods[0].BuildSignature(), read.Methods[0].BuildSignature());
+                Assert.Equal("first,second", ((Comments.CommentItem)shapes[2]).CommentString);
+
+                List<Connectors.Connector> lines = (List<Connectors.Connector>)Harness.Get(shapes[1].Controller, "lines");
+                Assert.Equal(new[] { typeof(Connectors.FilledArrow), typeof(Connectors.DiamondEnd), typeof(Connectors.OpenArrowEnd) },
+                    lines.ConvertAll(l => l.GetType()));
+                Assert.True(lines[2].IsCustomDashed);
+                Assert.Same(shapes[0], lines[0].StartAnchor);
+                Assert.IsType<Connectors.NoneEnd>(((List<Connectors.Connector>)Harness.Get(shapes[2].Controller, "lines"))[0]);
+                List<PointF> drawn = ((List<Connectors.Connector>)Harness.Get(other.Controller, "lines"))[0].GetRoute();
+                List<PointF> reread = lines[0].GetRoute();
+                Assert.Equal(new[] { drawn[0], drawn[drawn.Count - 1] }, new[] { reread[0], reread[reread.Count - 1] });
+            }
+            File.Delete(path);
+        }
+    }
+}
