@@ -64,7 +64,9 @@ namespace ClassDiagramEditor.Tests
 
         public static object Call(object target, string method, params object[] args)
         {
-            return Find(target.GetType(), t => t.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)).Invoke(target, args);
+            return Find(target.GetType(), t => Array.Find(t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                m => m.Name == method && m.GetParameters().Length == args.Length
+                    && Array.TrueForAll(m.GetParameters(), p => args[p.Position] == null || p.ParameterType.IsInstanceOfType(args[p.Position])))).Invoke(target, args);
         }
 
         private static T Find<T>(Type type, Func<Type, T> lookup) where T : class
