@@ -42,5 +42,60 @@ namespace ClassDiagramEditor.Tests
                 Assert.False(h.Editor.HasActiveEditor());
             }
         }
+
+
+        private static void Key(Harness h, Keys key)
+        {
+            Harness.Call(h.Form, "frmMain_KeyDown", null, new KeyEventArgs(key));
+        }
+
+        [Fact]
+        public void RowsAreEditedInPlaceMovedWithKeysAndCommentsTakeTheirText()
+        {
+            using (Harness h = new Harness())
+            {
+                Comments.BoxShape box = (Comments.BoxShape)h.Place("Class", 20, 20);
+                foreach (string field in new[] { "private int a;", "private int b;", "private int c;" })
+                {
+                    box.Members.Add(new CodeParsing.MemberParser().ParseField(field));
+                }
+                Rendering.RenderSettings style = (Rendering.RenderSettings)Harness.Get(h.Editor, "renderSettings");
+                int firstRow = (int)(20 + style.GetGridStep() + 5 + style.GetRowHeight() / 2);
+                h.Drag(60, firstRow, 60, firstRow);
+
+                // Enter opens the inline editor; text that does not parse is refused.
+                Key(h, Keys.Return);
+                DiagramEditing.ColumnInput input = (DiagramEditing.ColumnInput)Harness.Get(h.Editor, "ActiveInlineEditor");
+                input.SetText("not a declaration");
+                Harness.Call(input, "textBox_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal("形式が不正です", ((ErrorProvider)Harness.Get(input, "errorProvider")).GetError((Control)Harness.Get(input, "textBox")));
+                Assert.Equal("private int a;", box.Members[0].ToDeclaration());
+                input.SetText("protected long total = 5;");
+                Harness.Call(input, "textBox_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal("protected long total = 5;", box.Members[0].ToDeclaration());
+                Assert.Null(Harness.Get(h.Editor, "ActiveInlineEditor"));
+
+                // Down moves the selection; Ctrl+Down moves the row.
+                Key(h, Keys.Down);
+                Assert.Equal(1, box.GetSelectedItem().Order);
+                Key(h, Keys.Down | Keys.Control);
+                Assert.Equal(new[] { "total", "c", "b" }, box.Members.ConvertAll(m => m.PhysicalName));
+                Assert.Equal(2, box.GetSelectedItem().Order);
+
+                // Double-clicking a comment edits its text; Esc keeps it.
+                Comments.CommentItem note = (Comments.CommentItem)h.Place("Comment", 300, 300);
+                h.Drag(320, 340, 320, 340);
+                Cursor.Position = h.Editor.PointToScreen(new Point(320, 340));
+                h.Editor.OnPanelDoubleClick(null, System.EventArgs.Empty);
+                DiagramEditing.MultiLineInput text = (DiagramEditing.MultiLineInput)Harness.Get(h.Editor, "multiLineInput");
+                text.SetText("remember");
+                Key(h, Keys.Escape);
+                Assert.Equal("remember", note.CommentString);
+
+                // Delete removes the selected shape.
+                Key(h, Keys.Delete);
+                Assert.Equal(new Comments.ShapeBase[] { box }, h.Editor.Shapes);
+            }
+        }
     }
 }
