@@ -43,7 +43,6 @@ namespace ClassDiagramEditor.Tests
             }
         }
 
-
         private static void Key(Harness h, Keys key)
         {
             Harness.Call(h.Form, "frmMain_KeyDown", null, new KeyEventArgs(key));
