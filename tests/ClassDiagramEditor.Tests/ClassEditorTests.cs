@@ -40,10 +40,18 @@ namespace ClassDiagramEditor.Tests
                 fields[2, 0].Value = "l";
                 Harness.Call(fields, "OnCellEndEdit", fields, new DataGridViewCellEventArgs(2, 0));
 
+                // Clicking the gutter beside a line of the code pane adds that declaration.
+                RichTextBox code = (RichTextBox)Harness.Get(editor, "rtbCode");
+                Label gutter = (Label)Harness.Get(editor, "label1");
+                code.Text = "class A\n{\n    protected double rate;\n}";
+                System.Drawing.Point line = gutter.PointToClient(code.PointToScreen(code.GetPositionFromCharIndex(code.GetFirstCharIndexFromLine(2))));
+                Harness.Call(editor, "label1_MouseDown", gutter, Harness.Mouse(MouseButtons.Left, 2, line.Y + 2));
+
                 Harness.Call(editor, "btnSave_Click", null, EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, editor.DialogResult);
                 Assert.Equal("private long count = 0;", box.Members[0].ToDeclaration());
                 Assert.Equal("Static", box.Members[0].Modifiers);
+                Assert.Equal("protected double rate;", box.Members[1].ToDeclaration());
                 Assert.Equal("public string Name{ get; set;};", box.Properties[0].BuildDeclaration());
                 Assert.Equal("Open( id: int, path: string) : bool", box.Methods[0].BuildCallSignature());
             }
