@@ -1430,6 +1430,15 @@ namespace DiagramEditing
         }
 
         /// <summary>
+        /// サイズ変更時に描画バッファを取り直す
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            ReallocateBuffer();
+        }
+
+        /// <summary>
         /// イメージに対して補間
         /// (※子供クラス専用　親クラスからしか呼ばない様に)
         /// </summary>
