@@ -556,7 +556,8 @@ namespace ItemSettings
         private void addItemEvent(string text)
         {
             CodeParsing.CodeLineParser parser = new CodeParsing.CodeLineParser();
-            if (text.Trim() == "")
+            text = text.Trim();
+            if (text == "")
             {
                 return;
             }
@@ -593,6 +594,8 @@ namespace ItemSettings
                 dataMemberName.AddRow(field);
                 dataMemberName.CurrentCell = dataMemberName[1, dataMemberName.Rows.Count - 2];
             }
+            // 追加した宣言は、Enterの改行が入った後で消して次の入力に備える
+            this.BeginInvoke((MethodInvoker)delegate { txtAdddItem.Clear(); });
         }
 
         /// <summary>
