@@ -89,6 +89,16 @@ namespace Connectors
                 this.needsFirstRoute = true;
                 return;
             }
+            this.TakeEnds(router);
+            this.needsFirstRoute = false;
+            this.points = route;
+        }
+
+        /// <summary>
+        /// 経路計算の結果から、両端の辺、倍率を除いたオフセット、接点を受け取る
+        /// </summary>
+        private void TakeEnds(ConnectorBase router)
+        {
             this.startSide = router.SideA;
             this.endSide = router.SideB;
             this.startOffset = new PointF(router.PointA.X / this.scale, router.PointA.Y / this.scale);
@@ -96,8 +106,6 @@ namespace Connectors
             this.anchorA = router.AnchorA;
             this.anchorB = router.AnchorB;
             this.endLocation = router.AnchorB;
-            this.needsFirstRoute = false;
-            this.points = route;
         }
 
         /// <summary>
@@ -118,11 +126,7 @@ namespace Connectors
             this.points = router.Route(this.startAnchor.GetBounds(), this.endAnchor.GetBounds(),
                 this.ScaledOffset(this.startOffset), this.ScaledOffset(this.endOffset),
                 this.isStartMoved, this.isEndMoved, this.startSide, this.endSide, this.scale);
-            this.startOffset = new PointF(router.PointA.X / this.scale, router.PointA.Y / this.scale);
-            this.endOffset = new PointF(router.PointB.X / this.scale, router.PointB.Y / this.scale);
-            this.anchorA = router.AnchorA;
-            this.anchorB = router.AnchorB;
-            this.endLocation = router.AnchorB;
+            this.TakeEnds(router);
             return this.points;
         }
 
