@@ -76,22 +76,19 @@ namespace Connectors
         public bool IsLocked { get { return isLocked; } set { isLocked = value; } }
 
         /// <summary>
-        /// 2つの外郭から最初の経路を引く
+        /// 2つの外郭から最初の経路を引く。倍率が変わったときは、最初の描画で引き直す
         /// </summary>
         public void UpdateRoute(ElementBounds start, ElementBounds end)
         {
             ConnectorRouter router = new ConnectorRouter();
             List<PointF> route = router.RouteConnector(start, end, this.scale);
             this.points = null;
-            if (route.Count == 0)
+            // 重なった図形の間には線を引かない
+            if (route.Count != 0)
             {
-                // 重なった図形の間には線を引かない。離れたら引き直す
-                this.needsFirstRoute = true;
-                return;
+                this.TakeEnds(router);
+                this.points = route;
             }
-            this.TakeEnds(router);
-            this.needsFirstRoute = false;
-            this.points = route;
         }
 
         /// <summary>
@@ -120,6 +117,7 @@ namespace Connectors
             if (this.needsFirstRoute)
             {
                 this.UpdateRoute(this.startAnchor.GetBounds(), this.endAnchor.GetBounds());
+                this.needsFirstRoute = this.points == null;
                 return this.points ?? new List<PointF>();
             }
             ConnectorRouter2 router = new ConnectorRouter2();
