@@ -78,7 +78,7 @@ namespace ClassDiagramEditor.Tests
                 // The preview's PrintPage handler, the PrintPageEventArgs overload of mnuPrint_Click.
                 typeof(TextDemo.MainForm2).GetMethod("mnuPrint_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
                     new[] { typeof(object), typeof(PrintPageEventArgs) }, null)
-                    .Invoke(h.Form, new object[] { null, new PrintPageEventArgs(g, new Rectangle(0, 0, 400, 600), new Rectangle(0, 0, 400, 600), new PageSettings()) });
+                    .Invoke(h.Form, new object[] { null, new PrintPageEventArgs(g, new Rectangle(0, 0, 400, 600), new Rectangle(0, 0, 400, 600), null) });
                 // 400 / (1000 + 150) and the screen factor put the box's right edge near 362; the
                 // selected box's frame and handles are not printed.
                 Func<int, int, bool> black = (from, to) =>
