@@ -371,12 +371,13 @@ namespace DiagramEditing {
 
                 Comments.BoxShape box = (Comments.BoxShape)this.SelectedElements[0];
 
-                // Any key other than Up selects the next item.
+                // Up moves the selected row up; any other key moves it down.
                 if (e.KeyCode == System.Windows.Forms.Keys.Up) {
                     ((Comments.BoxShape)this.SelectedElements[0]).RefreshController();
                 } else {
                     ((Comments.BoxShape)this.SelectedElements[0]).MoveDown();
                 }
+                this.Dirty = true;
 
                 // 移動先の位置を取得する
                 Rendering.DiagramItem item = box.GetSelectedItem();

@@ -77,8 +77,10 @@ namespace ClassDiagramEditor.Tests
                 // Down moves the selection; Ctrl+Down moves the row.
                 Key(h, Keys.Down);
                 Assert.Equal(1, box.GetSelectedItem().Order);
+                h.Editor.Dirty = false;
                 Key(h, Keys.Down | Keys.Control);
                 Assert.Equal(new[] { "total", "c", "b" }, box.Members.ConvertAll(m => m.PhysicalName));
+                Assert.True(h.Editor.Dirty);
                 Assert.Equal(2, box.GetSelectedItem().Order);
 
                 // Double-clicking a comment edits its text; Esc keeps it.
