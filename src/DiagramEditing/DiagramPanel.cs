@@ -1062,12 +1062,6 @@ namespace DiagramEditing
                         DiagramEnums.LineType handle = el.HitTestHandle(draw_point.X, draw_point.Y, ZoomFactor);
                         if (handle != DiagramEnums.LineType.Solid)
                         {
-                            if (CurrentMode != PanelMode.Relocating)
-                            {
-                                el.SetResizeHandle(Canvas, ZoomFactor, handle);
-                                el.RefreshController();
-                                RenderAll();
-                            }
                             activeShape = el;
                             hoverMode = PanelMode.Relocating;
                             break;

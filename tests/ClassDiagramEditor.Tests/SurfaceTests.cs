@@ -24,12 +24,15 @@ namespace ClassDiagramEditor.Tests
                 h.Drag(5, 5, 300, 300, 400, 400);
                 Assert.True(box.IsEnabled);
 
-                // Hovering the bottom-right handle and dragging it resizes.
-                float right = box.BaseLeft + box.BaseRight + 8, bottom = box.BaseTop + box.BaseBottom + 8;
-                h.Editor.OnPanelMouseMove(null, Harness.Mouse(MouseButtons.None, (int)right, (int)bottom));
-                h.Drag((int)right, (int)bottom, 350, 400);
+                // Hovering the bottom-right handle keeps the size; dragging it resizes, and again
+                // from the enlarged size.
+                Point handle = HoverBottomRight(h, box);
+                h.Drag(handle.X, handle.Y, 350, 400);
                 Assert.Equal(350f - box.BaseLeft, box.BaseRight);
                 Assert.Equal(400f - box.BaseTop, box.BaseBottom);
+                handle = HoverBottomRight(h, box);
+                h.Drag(handle.X, handle.Y, 370, 420);
+                Assert.Equal(370f - box.BaseLeft, box.BaseRight);
 
                 // Double-clicking the title opens the title editor; Enter renames the class.
                 Cursor.Position = h.Editor.PointToScreen(new Point((int)box.BaseLeft + 20, (int)box.BaseTop + 5));
@@ -40,7 +43,22 @@ namespace ClassDiagramEditor.Tests
                 Harness.Call(title, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.Equal("Account", box.ClassName);
                 Assert.False(h.Editor.HasActiveEditor());
+
+                Comments.ShapeBase note = h.Place("Comment", 420, 60);
+                h.Drag(430, 70, 430, 70);
+                HoverBottomRight(h, note);
             }
+        }
+
+        /// <summary>Hovers the shape's bottom-right handle, checks that its bounds stay, and returns that point.</summary>
+        private static Point HoverBottomRight(Harness h, Comments.ShapeBase shape)
+        {
+            RectangleF bounds = new RectangleF(shape.BaseLeft, shape.BaseTop, shape.BaseRight, shape.BaseBottom);
+            Point handle = new Point((int)bounds.Right + 8, (int)bounds.Bottom + 8);
+            h.Editor.OnPanelMouseMove(null, Harness.Mouse(MouseButtons.None, handle.X, handle.Y));
+            Assert.Equal(Cursors.SizeAll, ((Panel)Harness.Get(h.Editor, "scrollPanel")).Cursor);
+            Assert.Equal(bounds, new RectangleF(shape.BaseLeft, shape.BaseTop, shape.BaseRight, shape.BaseBottom));
+            return handle;
         }
 
         private static void Key(Harness h, Keys key)
