@@ -41,8 +41,11 @@ namespace Controls
             DocumentTabs.DocumentTab tabPage = new DocumentTabs.DocumentTab();
             tabPage.Text = node.Text;
 
-            this.TabPages.Add(tabPage);
+            // The page holds its document and its editor before it is added, since adding it may
+            // select it at once and raise SelectedIndexChanged.
             tabPage.SetDocument(node);
+            tabPage.Controls.Add(diagram);
+            this.TabPages.Add(tabPage);
             tabPage.AttachView(diagram);
             // Selecting the new tab raises SelectedIndexChanged, which refreshes that tab's title.
             this.SelectedIndex = this.TabPages.Count - 1;

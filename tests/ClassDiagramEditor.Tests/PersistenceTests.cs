@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 using LineKind = DiagramEditing.DiagramPanel.LineKind;
 
@@ -59,6 +60,22 @@ namespace ClassDiagramEditor.Tests
                 Assert.Equal(new[] { drawn[0], drawn[drawn.Count - 1] }, new[] { reread[0], reread[reread.Count - 1] });
             }
             File.Delete(path);
+        }
+
+        [Fact]
+        public void ADiagramOfANewProjectOpensAfterAProjectWithAnOpenTabIsClosed()
+        {
+            using (Harness h = new Harness())
+            {
+                h.Tree.SelectedNode = h.Tree.Nodes[0];
+                Harness.Call(h.Tree, "CloseMenu_Click", null, System.EventArgs.Empty);
+                Harness.Call(h.Tree, "NewProjectMenu_Click", null, System.EventArgs.Empty);
+                UmlEditor.TreeNodes.ClassDiagramNode node = (UmlEditor.TreeNodes.ClassDiagramNode)h.Tree.Nodes[0].Nodes[0];
+                Harness.Call(h.Tree, "OnNodeMouseDoubleClick", null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
+                Controls.DiagramTabs tabs = (Controls.DiagramTabs)Harness.Get(h.Form, "tabControl");
+                Assert.Same(node.Tag, tabs.SelectedTab);
+                Assert.Same(tabs.SelectedTab.Controls[0], Harness.Get(h.Form, "mpanel"));
+            }
         }
     }
 }
