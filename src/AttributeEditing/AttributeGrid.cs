@@ -106,7 +106,8 @@ namespace AttributeEditing {
                 base.ClearRows();
                 this.DetachRowAddedHandler();
 
-                foreach (MemberEntry field in classdiagram) {
+                // A null list shows no rows.
+                foreach (MemberEntry field in classdiagram ?? new List<MemberEntry>()) {
                     // Cell order must match the column order set in LoadFromModel and read back in
                     // ClearRows.
                     Rows.Add(new object[] { Rows.Count.ToString(), field.AccessSymbol,  field.DataType, field.PhysicalName, field.LogicalName, field.InitialValue, field.Modifiers});

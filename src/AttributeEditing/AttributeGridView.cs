@@ -140,8 +140,8 @@ namespace AttributeEditing
 				}
 
 				// Each row's number is Rows.Count before the add, which with the new-row
-				// placeholder present gives 1, 2, 3 and so on.
-				foreach(PropertyModel item in items)
+				// placeholder present gives 1, 2, 3 and so on. A null list shows no rows.
+				foreach(PropertyModel item in items ?? new List<PropertyModel>())
 				{
 					Rows.Add( new object[]{
 						Rows.Count.ToString(),
@@ -338,9 +338,9 @@ namespace AttributeEditing
 				return;
 			}
 
-			if(e.ColumnIndex == 3)
+			if(e.ColumnIndex == 4)
 			{
-				// Switches the IME to Hiragana on the physical-name column; other columns leave
+				// Switches the IME to Hiragana on the logical-name column; other columns leave
 				// the IME alone.
 				ImeMode = System.Windows.Forms.ImeMode.Hiragana;
 			}

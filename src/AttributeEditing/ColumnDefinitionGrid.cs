@@ -61,9 +61,9 @@ namespace AttributeEditing
             // header is the logical name.
             this.FillRows(columns);
 
-            // Rows.Count includes the new-row placeholder, so with an empty list count is 1 and
-            // the placeholder gets selected.
-            int count = Rows.Count;
+            // Rows.Count includes the new-row placeholder, which is left out, so the last loaded
+            // record is selected and an empty list selects nothing.
+            int count = Rows.Count - 1;
             if (0 < count)
             {
                 this.Rows[count - 1].Selected = true;

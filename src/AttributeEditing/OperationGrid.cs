@@ -133,7 +133,7 @@ namespace AttributeEditing {
                 // rowidx follows the index of the row just added so its Tag can hold that method's
                 // parameter list; the button cell is given an empty value.
                 int rowidx = -1;
-                foreach (MethodSignature item in classdiagram) {
+                foreach (MethodSignature item in classdiagram ?? new List<MethodSignature>()) {
                     //引数名の作成
                     string args = item.BuildParamList();
                     Rows.Add(new object[] { Rows.Count.ToString(), item.AccessLevel, item.ReturnType, item.PhysicalName, item.LogicalName, args, "", item.Modifiers});
@@ -292,6 +292,7 @@ namespace AttributeEditing {
             // Cancelling leaves both the model and the grid unchanged, apart from any padding
             // entries added above.
             if (dlg.ShowDialog() != DialogResult.OK) {
+                dlg.Dispose();
                 return;
             }
 
@@ -301,6 +302,7 @@ namespace AttributeEditing {
             // again afterwards; reversing these two lines would lose the dialog's list.
             this[5, rowindex].Value = this.shape.Methods[rowindex].ExtraText;
             Rows[rowindex].Tag = dlg.GetItems();
+            dlg.Dispose();
         }
 
         /// <summary>

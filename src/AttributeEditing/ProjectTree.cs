@@ -262,20 +262,21 @@ namespace AttributeEditing
 		}
 		/// <summary>
 		/// Asks for a path only when the project has none or its file no longer exists. Otherwise
-		/// it overwrites the existing file.
+		/// it overwrites the existing file. Returns false when the save dialog is cancelled.
 		/// </summary>
-		public void SaveProject(ProjectNode project)
+		public bool SaveProject(ProjectNode project)
 		{
 			string fileName = "";
 			if (string.IsNullOrEmpty(project.FilePath) || !File.Exists(project.FilePath))
 			{
 				if (this.ShowSaveDialog("", out fileName) != DialogResult.OK)
 				{
-					return;
+					return false;
 				}
 				project.FilePath = fileName;
 			}
 			this.WriteProject(project);
+			return true;
 		}
 		private void SaveProjectAs(ProjectNode project)
 		{
@@ -474,7 +475,8 @@ namespace AttributeEditing
 		}
 		/// <summary>
 		/// Yes means the caller can go ahead, either because nothing is modified or because every
-		/// save succeeded. A failed save turns the answer into Cancel so the caller stops.
+		/// save succeeded. A failed or cancelled save turns the answer into Cancel so the caller
+		/// stops.
 		/// </summary>
 		public DialogResult ConfirmSaveAll()
 		{
@@ -500,7 +502,10 @@ namespace AttributeEditing
 					{
 						try
 						{
-							this.SaveProject(current);
+							if (!this.SaveProject(current))
+							{
+								flag = true;
+							}
 						}
 						catch (Exception ex)
 						{
@@ -520,7 +525,7 @@ namespace AttributeEditing
 		}
 		/// <summary>
 		/// Ignore means the project had nothing to save and was closed without asking. Yes and No
-		/// close it and Cancel keeps it open. A failed save also keeps it open.
+		/// close it and Cancel keeps it open. A failed or cancelled save also keeps it open.
 		/// </summary>
 		public DialogResult CloseProject()
 		{
@@ -542,7 +547,11 @@ namespace AttributeEditing
 				{
 					try
 					{
-						this.SaveProject(project);
+						if (!this.SaveProject(project))
+						{
+							result = DialogResult.Cancel;
+							return result;
+						}
 					}
 					catch (Exception ex)
 					{
@@ -600,6 +609,8 @@ namespace AttributeEditing
 
 		private void OnNodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
 		{
+			// A right-click selects the node too, so its menu acts on it.
+			this.SelectedNode = e.Node;
 			if (e.Node.Level == 0)
 			{
 				this.ContextMenuStrip = this.contextMenuProject;
@@ -784,7 +795,8 @@ namespace AttributeEditing
 			{
 				return;
 			}
-			if (e.Node.Tag != null)
+			// The label is null when the edit is cancelled or leaves the name unchanged.
+			if (e.Node.Tag != null && label != null)
 			{
 				((DocumentTab)e.Node.Tag).Text = label;
 			}

@@ -207,8 +207,11 @@ namespace AttributeEditing
 				return moved;
 			}
 
-			// 表示行
-			int lastIndex = SelectedRows[SelectedRows.Count-1].Index;
+			// 選択行を取得
+			List<int> indexes = GetSelectedRowIndexes();
+
+			// 表示行（選択順ではなく一番下の選択行）
+			int lastIndex = indexes[indexes.Count-1];
 
 			// Add行を含めた行数
 			int rowCount = Rows.Count;
@@ -219,14 +222,12 @@ namespace AttributeEditing
 				return moved;
 			}
 
-			// 選択行を取得
-			List<int> indexes = GetSelectedRowIndexes();
-
 			object buf = null;
 
 			moved = true;
 
-			// 下へ移動
+			// 下へ移動（下の行から動かすので、まとまった行の並びが崩れない）
+			indexes.Reverse();
 			foreach(int idx in indexes)
 			{
 				Rows[idx].Selected = false;
@@ -250,8 +251,11 @@ namespace AttributeEditing
 				return;
 			}
 
-			// 表示行
-			int lastIndex = SelectedCells[SelectedCells.Count-1].RowIndex;
+			// 選択行を取得
+			List<int> indexes = GetSelectedCellRowIndexes();
+
+			// 表示行（選択順ではなく一番下の選択行）
+			int lastIndex = indexes[indexes.Count-1];
 
 			// Add行を含めた行数
 			int rowCount = Rows.Count;
@@ -262,12 +266,10 @@ namespace AttributeEditing
 				return;
 			}
 
-			// 選択行を取得
-			List<int> indexes = GetSelectedCellRowIndexes();
-
 			object buf = null;
 
-			// 下へ移動
+			// 下へ移動（下の行から動かすので、まとまった行の並びが崩れない）
+			indexes.Reverse();
 			foreach(int idx in indexes)
 			{
 				Rows[idx].Selected = false;
@@ -571,8 +573,8 @@ namespace AttributeEditing
 			}
 
 			int idx = SelectedRows[0].Index;
-			// 下限行
-			if(idx == Rows.Count-2)
+			// 下限行（Add行を選んでいる時も動かさない）
+			if(idx >= Rows.Count-2)
 			{
 				return;
 			}

@@ -13,8 +13,8 @@ namespace CodeParsing
         {
             string trim = Regex.Replace(aa, @"\s", "");
             int cnt = trim.Length;
-            // An empty or all-whitespace line makes cnt zero, and Substring(-1) throws.
-            if (trim.Substring(cnt - 1) == ";")
+            // An empty or all-whitespace line does not end with a semicolon.
+            if (0 < cnt && trim.Substring(cnt - 1) == ";")
             {
                 return true;
             }
@@ -125,8 +125,8 @@ namespace CodeParsing
             
             // 編集中コードの戻り値用処理だったら、処理移管する
             int startLine = 0;
-            // When targetLineNo equals the line count the loop is skipped, but Lines[targetLineNo]
-            // below is out of range.
+            // When targetLineNo equals the line count there is no line to read, so the loop is
+            // skipped and the block is empty.
             if (targetLineNo == lengthLine)
             {
                 startLine = lengthLine;
@@ -138,7 +138,7 @@ namespace CodeParsing
 
             // void hoge()の処理に合わせて、最初に「{」があるか、ないかで処理考えるようにする
             int counter = 0;
-            string sourceText = textBox.Lines[targetLineNo];
+            string sourceText = targetLineNo < lengthLine ? textBox.Lines[targetLineNo] : "";
             // A line counts once whether it holds one brace or several, so "{ }" on one line adds
             // one and takes one away.
             if (this.TargetStartLineRegex(sourceText))

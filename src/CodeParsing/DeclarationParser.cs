@@ -13,7 +13,7 @@ namespace CodeParsing
         /// プロパティ解読
         /// </summary>
         readonly static Regex propertyRegex = new Regex(
-            @"\s*((?<access>public|protected\s+internal|internal\s+protected|internal|protected|private)\s+)*((?<modifier>static|virtual|abstract|override|sealed|new)\s+)*(?<type>.*?)\s+(?<name>[^<>,;={\s]*)\s*{\s*(?<get>get?);*\s*(?<set>set?);*\s*}"
+            @"\s*((?<access>public|protected\s+internal|internal\s+protected|internal|protected|private)\s+)*((?<modifier>static|virtual|abstract|override|sealed|new)\s+)*(?<type>.*?)\s+(?<name>[^<>,;={\s]*)\s*{\s*(?<get>get)?;*\s*(?<set>set)?;*\s*}"
             );
 
         /// <summary>
@@ -85,9 +85,8 @@ namespace CodeParsing
 
                 if (!string.IsNullOrEmpty(modifier_.Value))
                 {
-                    // Only the last modifier capture is used here, whereas ParseLooseProperty
-                    // joins all of them.
-                    prop.Modifiers = Microsoft.VisualBasic.Strings.StrConv(modifier_.Value, Microsoft.VisualBasic.VbStrConv.ProperCase, 0);
+                    // Every modifier capture is joined, as in ParseLooseProperty.
+                    prop.Modifiers = this.JoinModifiers(modifier_);
                 }
                 return prop;
             }

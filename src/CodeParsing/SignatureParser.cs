@@ -78,12 +78,13 @@ namespace CodeParsing
                 Group typeGroup = match.Groups["type"];
                 string typeText = typeGroup.Value;
                 // Because the type group is greedy, a declaration such as "public Foo()" with no
-                // return type puts "public" into the type group. The code treats it as an access
-                // keyword and leaves the return type as a single space.
-                if (typeText == "public" || typeText == "private")
+                // return type puts "public" into the type group ("protected internal Foo()" puts
+                // "internal" there after "protected"). The code treats it as an access keyword and
+                // leaves the return type as a single space.
+                if (typeText == "public" || typeText == "private" || typeText == "protected" || typeText == "internal")
                 {
                     signature.ReturnType = " ";
-                    signature.AccessLevel = VisibilityConverter.ToSymbol(typeText);
+                    signature.AccessLevel = VisibilityConverter.ToSymbol((match.Groups["access"].Value + " " + typeText).Trim());
                 }
                 else
                 {
@@ -103,12 +104,13 @@ namespace CodeParsing
                 }
                 Group argsGroup = match.Groups["args"];
                 signature.ExtraText = argsGroup.Value;
-                // Any exception raised while filling in the fields is swallowed, and the partly
-                // filled signature is still returned.
+                // An exception raised while filling in the fields makes the result null, as for
+                // text that is not a declaration.
                 signature.Parameters = codeModel.ParseParameters(signature.ExtraText);
             }
             catch
             {
+                signature = null;
             }
             return signature;
         }

@@ -7,9 +7,9 @@ namespace CodeParsing
 	{
 		public static string TrimLeadingWhitespace(string text)
 		{
-			// "\s*" eats leading whitespace greedily, and "." stops at the first newline, so only
-			// the rest of the first line is returned.
-			Regex regex = new System.Text.RegularExpressions.Regex("\\s*(.*)");
+			// "\s*" eats leading whitespace greedily, and "." also matches newlines, so the rest
+			// of the text is returned whole.
+			Regex regex = new System.Text.RegularExpressions.Regex("\\s*(.*)", RegexOptions.Singleline);
 			string result = "";
 
 			Match match = regex.Match(text);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using System.Drawing;
+using System.Globalization;
 
 namespace Comments {
 	/// <summary>
@@ -606,19 +607,19 @@ namespace Comments {
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("Left");
-			writer.WriteString(this.spareOne.ToString());
+			writer.WriteString(this.spareOne.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("Top");
-			writer.WriteString(this.spareTwo.ToString());
+			writer.WriteString(this.spareTwo.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("Width");
-			writer.WriteString(this.scaledRight.ToString());
+			writer.WriteString(this.scaledRight.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("Height");
-			writer.WriteString(this.scaledBottom.ToString());
+			writer.WriteString(this.scaledBottom.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("SelectedMode");

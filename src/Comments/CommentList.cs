@@ -107,11 +107,16 @@ namespace Comments
         }
 
         /// <summary>
-        /// Shapes with IsEnabled set are held back and painted after all controllers and all other
-        /// shapes, so they end up on top of everything.
+        /// Controllers are drawn first, as in DrawAll, so shapes cover the lines under them.
+        /// Shapes with IsEnabled set are held back and painted after all other shapes, so they end
+        /// up on top of everything.
         /// </summary>
         public void DrawSelectedLast(Graphics g, float scale)
         {
+            foreach (ShapeBase shape in items)
+            {
+                shape.DrawController(g);
+            }
             List<ShapeBase> selected = new List<ShapeBase>();
             foreach (ShapeBase shape in items)
             {
@@ -119,10 +124,6 @@ namespace Comments
                     selected.Add(shape);
                 else
                     shape.Paint(g, scale);
-            }
-            foreach (ShapeBase shape in items)
-            {
-                shape.DrawController(g);
             }
             if (selected.Count != 0)
             {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Xml;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 
 namespace Comments
 {
@@ -20,15 +21,15 @@ namespace Comments
         {
             get
             {
-                string result = "";
+                string result = null;
                 foreach (string line in lines)
                 {
-                    if (string.IsNullOrEmpty(result))
+                    if (result == null)
                         result = line;
                     else
                         result = result + "," + line;
                 }
-                return result;
+                return result ?? "";
             }
             set
             {
@@ -90,6 +91,7 @@ namespace Comments
             SolidBrush brush = new SolidBrush(this.fillColor);
             // topOffset moves the top of the body down while the bottom edge stays where it was.
             g.FillRectangle(brush, x, y + (float)this.topOffset, width, height - (float)this.topOffset);
+            brush.Dispose();
             // These white fills paint over the corner that is folded away, and then the fold
             // outline is drawn across it.
             g.FillRectangle(Brushes.White, x + width, y, edgeWidth, foldSize);
@@ -148,22 +150,23 @@ namespace Comments
         {
             // Positions are divided by the current scale, so the file always holds
             // zoom-independent values. For example, a left of 300 at scale 1.5 is saved as 200.
+            // Numbers are written with a dot whatever the culture, as the reader expects.
             this.spareOne = this.baseLeft / this.scale;
             this.spareTwo = this.baseTop / this.scale;
             this.scaledRight = this.baseRight / this.scale;
             this.scaledBottom = this.baseBottom / this.scale;
             writer.WriteStartElement("CommentInfo");
             writer.WriteStartElement("Left");
-            writer.WriteString(this.spareOne.ToString());
+            writer.WriteString(this.spareOne.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             writer.WriteStartElement("Top");
-            writer.WriteString(this.spareTwo.ToString());
+            writer.WriteString(this.spareTwo.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             writer.WriteStartElement("Width");
-            writer.WriteString(this.scaledRight.ToString());
+            writer.WriteString(this.scaledRight.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             writer.WriteStartElement("Height");
-            writer.WriteString(this.scaledBottom.ToString());
+            writer.WriteString(this.scaledBottom.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             writer.WriteStartElement("CommentString");
             writer.WriteString(this.CommentString);
@@ -177,10 +180,9 @@ namespace Comments
 
         public object CloneWithSettings(Rendering.RenderSettings settings)
         {
-            CommentItem clone = new CommentItem(this.baseLeft, this.baseTop, this.baseRight, this.baseBottom, this.scale);
-            // This assigns the same list object, so the clone and the original share their text
-            // lines.
-            clone.Scale = this.Scale;
+            CommentItem clone = new CommentItem(this.baseLeft, this.baseTop, this.baseRight, this.baseBottom, this.scale, settings);
+            // The clone gets its own copy of the text lines.
+            clone.Scale = new List<string>(this.Scale);
             clone.Controller = this.Controller.CreateCopy(settings);
             clone.FillColor = this.fillColor;
             return clone;

@@ -175,7 +175,7 @@ namespace Comments {
             g.FillRectangle(brush, x, y + this.topOffset, width, height - this.topOffset);
             brush.Dispose();
 
-            g.DrawRectangle(new System.Drawing.Pen(Brushes.Black, 1), x, y + this.topOffset, width, height - this.topOffset);
+            g.DrawRectangle(Pens.Black, x, y + this.topOffset, width, height - this.topOffset);
 
         }
 

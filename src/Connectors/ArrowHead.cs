@@ -58,8 +58,7 @@ namespace Connectors
             O_path.AddPolygon(points);
 
             graphics.FillPath(Brushes.White, O_path);
-            // The pen is created here on each draw and is not disposed in this method.
-            graphics.DrawPath(new Pen(Brushes.Black, 1), O_path);
+            graphics.DrawPath(Pens.Black, O_path);
 
             O_path.Dispose();
         }

@@ -451,7 +451,7 @@ namespace Connectors
             retpt.X = (float)x;
             retpt.Y = end.Bottom;
             ret.Add(retpt);
-            anchorA.Point = retpt;
+            anchorA.Point = ret[0];
             anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Down;
             anchorB.Point = retpt;
             anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Up;
@@ -528,12 +528,6 @@ namespace Connectors
             anchorB.Point = retpt;
             anchorB.Side = Rendering.DiagramEnums.ArrowDirection.Down;
 
-            retpt = new System.Drawing.PointF();
-            retpt.X = (float)x;
-            retpt.Y = start.Bottom;
-            ret.Add(retpt);
-            anchorA.Point = retpt;
-            anchorA.Side = Rendering.DiagramEnums.ArrowDirection.Down;
             sideA = Rendering.DiagramEnums.Layering.Top;
             sideB = Rendering.DiagramEnums.Layering.Front;
             pointA = this.UnprojectPoint(start, (float)x, start.Bottom + gap, sideA);

@@ -64,7 +64,7 @@ namespace Connectors
             GraphicsPath path = new GraphicsPath();
             path.AddPolygon(points);
             g.FillPath(Brushes.White, path);
-            g.DrawPath(new Pen(Brushes.Black, 1f), path);
+            g.DrawPath(Pens.Black, path);
             path.Dispose();
         }
     }
@@ -117,8 +117,8 @@ namespace Connectors
                 points[2].X = this.endLocation.Point.X - 2f * size;
                 points[2].Y = this.endLocation.Point.Y + size;
             }
-            g.DrawLine(new Pen(Brushes.Black, 1f), points[0].X, points[0].Y, points[1].X, points[1].Y);
-            g.DrawLine(new Pen(Brushes.Black, 1f), points[0].X, points[0].Y, points[2].X, points[2].Y);
+            g.DrawLine(Pens.Black, points[0].X, points[0].Y, points[1].X, points[1].Y);
+            g.DrawLine(Pens.Black, points[0].X, points[0].Y, points[2].X, points[2].Y);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using System.Drawing;
+using System.Globalization;
 using Rendering;
 
 namespace Connectors
@@ -357,15 +358,15 @@ namespace Connectors
 
                     //開始要素「StartPoint」の書き込み
                     writer.WriteStartElement("StartPoint");
-                    //文字列の書き込み(文字列：StartOffset.X,StartOffset.Y)
-                    writer.WriteString(line.StartOffset.X.ToString() + "," + line.StartOffset.Y.ToString());
+                    //文字列の書き込み(文字列：StartOffset.X,StartOffset.Y)　小数点はカルチャによらず「.」
+                    writer.WriteString(line.StartOffset.X.ToString(CultureInfo.InvariantCulture) + "," + line.StartOffset.Y.ToString(CultureInfo.InvariantCulture));
                     //終了要素の書き込み
                     writer.WriteEndElement();
 
                     //開始要素「EndPoint」の書き込み
                     writer.WriteStartElement("EndPoint");
                     //文字列の書き込み(文字列：EndOffset.X, EndOffset.Y)
-                    writer.WriteString(line.EndOffset.X.ToString() + "," + line.EndOffset.Y.ToString());
+                    writer.WriteString(line.EndOffset.X.ToString(CultureInfo.InvariantCulture) + "," + line.EndOffset.Y.ToString(CultureInfo.InvariantCulture));
                     //終了要素の書き込み
                     writer.WriteEndElement();
 

@@ -75,8 +75,8 @@ namespace Connectors
 
             // Two separate strokes from the tip, rather than a path, so no closing edge is drawn
             // and nothing is filled.
-            graphics.DrawLine(new Pen(Brushes.Black, 1.0f), points[0].X, points[0].Y, points[1].X, points[1].Y);
-            graphics.DrawLine(new Pen(Brushes.Black, 1.0f), points[0].X, points[0].Y, points[2].X, points[2].Y);
+            graphics.DrawLine(Pens.Black, points[0].X, points[0].Y, points[1].X, points[1].Y);
+            graphics.DrawLine(Pens.Black, points[0].X, points[0].Y, points[2].X, points[2].Y);
         }
         #endregion
     }

@@ -85,7 +85,7 @@ namespace Connectors
             path.AddPolygon(points);
             graphics.FillPath(Brushes.Black, path);
             // The outline is drawn after the fill so the edge stays visible over the filled area.
-            graphics.DrawPath(new Pen(Brushes.Black, 1.0f), path);
+            graphics.DrawPath(Pens.Black, path);
             path.Dispose();
         }
         #endregion

@@ -77,7 +77,7 @@ namespace Connectors
             path.AddPolygon(points);
             // Filled white and outlined black, so the line beneath does not show through the head.
             graphics.FillPath(Brushes.White, path);
-            graphics.DrawPath(new Pen(Brushes.Black, 1.0f), path);
+            graphics.DrawPath(Pens.Black, path);
             path.Dispose();
 
         }

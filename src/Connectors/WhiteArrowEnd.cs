@@ -80,7 +80,7 @@ namespace Connectors
             // White fill hides the connector line running under the head, giving an open-looking
             // arrow with a black outline.
             graphics.FillPath(Brushes.White, path);
-            graphics.DrawPath(new Pen(Brushes.Black, 1.0f), path);
+            graphics.DrawPath(Pens.Black, path);
             path.Dispose();
         }
         #endregion

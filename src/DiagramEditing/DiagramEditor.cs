@@ -121,7 +121,9 @@ namespace DiagramEditing {
                 if (this.selectedShapes[0] is Comments.BoxShape) {
                     Comments.BoxShape box = (Comments.BoxShape)this.selectedShapes[0];
                     editor.LoadState(box);
-                    if (editor.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
+                    System.Windows.Forms.DialogResult result = editor.ShowDialog();
+                    editor.Dispose();
+                    if (result == System.Windows.Forms.DialogResult.Cancel) {
                         return;
                     }
                     this.Dirty = true;
@@ -383,7 +385,7 @@ namespace DiagramEditing {
                 Rendering.DiagramItem item = box.GetSelectedItem();
 
                 // 表示用の枠を移動する
-                if (this.ActiveInlineEditor != null) {
+                if (this.ActiveInlineEditor != null && item != null) {
                     this.ActiveInlineEditor.Top = (int)item.Thickness;
                     this.ActiveInlineEditor.SetText(item.Note);
                 }

@@ -356,7 +356,11 @@ namespace DiagramEditing
             renderSettings.CreateResources();
 
             // The buffer covers the panel's display rectangle at this moment; ReallocateBuffer
-            // must be called when that rectangle changes.
+            // must be called when that rectangle changes. A previous buffer is released first.
+            if (graphicsContext != null)
+            {
+                graphicsContext.Dispose();
+            }
             graphicsContext = new BufferedGraphicsContext();
             graphicsBuffer = graphicsContext.Allocate(scrollPanel.CreateGraphics(), scrollPanel.DisplayRectangle);
         }
@@ -617,20 +621,15 @@ namespace DiagramEditing
             Painter.DrawAll(Canvas, ZoomFactor);
             Pen draw_pn = new Pen(Brushes.DarkGray, 1);//点線で表示する
             draw_pn.DashStyle = DashStyle.Dash;
-            // Width and height are negative when dragging up or left, giving a rectangle with
-            // negative size.
-            int width = (x - dragStart.X);
-            int height = (y - dragStart.Y);
-            Canvas.DrawRectangle(draw_pn, new Rectangle(dragStart.X, dragStart.Y, width, height));
+            // The corners are sorted, so dragging up or left also gives a positive size.
+            Canvas.DrawRectangle(draw_pn, Rectangle.FromLTRB(Math.Min(dragStart.X, x), Math.Min(dragStart.Y, y), Math.Max(dragStart.X, x), Math.Max(dragStart.Y, y)));
             draw_pn.Dispose();
             EndPaint(img);
         }
 
         public void SelectInRectangle(int x, int y)
         {
-            int width = (x - dragStart.X);
-            int height = (y - dragStart.Y);
-            Rectangle rect = new Rectangle(dragStart.X, dragStart.Y, width, height);
+            Rectangle rect = Rectangle.FromLTRB(Math.Min(dragStart.X, x), Math.Min(dragStart.Y, y), Math.Max(dragStart.X, x), Math.Max(dragStart.Y, y));
             Painter.SelectInRect(rect, ref SelectedElements, ref selectedLines);
             RenderAll();
         }
@@ -793,7 +792,7 @@ namespace DiagramEditing
                         CloseEditors();
 
                         // 描画位置にオブジェクトが存在するか確認
-                        Comments.BoxShape box = (Comments.BoxShape)Painter.SelectAt(draw_point.X, draw_point.Y, ZoomFactor);
+                        Comments.ShapeBase box = Painter.SelectAt(draw_point.X, draw_point.Y, ZoomFactor);
                         if (box == null)
                         {
                             // 描画位置にオブジェクトが存在しない場合
@@ -919,8 +918,8 @@ namespace DiagramEditing
                 if (CurrentMode == PanelMode.Relocating)
                 {
                     // データクラス図面ボタン押下状態で図面コントロールにマウスボタンが押下された
-                    // ドラッグ開始点の座標を記録
-                    dragStart = new Point(e.X, e.Y);
+                    // ドラッグ開始点の座標を記録（マウスアップと同じくスクロール分を含む）
+                    dragStart = new Point(draw_point.X, draw_point.Y);
                     RenderActiveElement(draw_point.X, draw_point.Y);
                     CurrentMode = PanelMode.MovingShape;
                     return;
@@ -943,11 +942,14 @@ namespace DiagramEditing
                 }
                 else if (li != null)
                 {
+                    // The right-clicked line becomes the selected line, as a left click makes it,
+                    // so the line menu acts on it.
+                    ClearSelection();
+                    activeConnector = li;
+                    li.IsDashed = true;
                     if (LineSelected != null)
                     {
-                        // Passes activeConnector, not li, so this is the line chosen by an earlier
-                        // left click.
-                        LineSelected(activeConnector);
+                        LineSelected(li);
                     }
                 }
                 else
@@ -1273,7 +1275,8 @@ namespace DiagramEditing
                     tmpDd = ZoomFactor - 0.1f;
                 }
             }
-            ZoomFactor = tmpDd;
+            // Through Zoom, so settings, scroll size, centre and zoom text follow.
+            Zoom = tmpDd;
         }
 
         /// <summary>
@@ -1481,6 +1484,18 @@ namespace DiagramEditing
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                // The dialogs, print document and drawing buffer are not in components.
+                printDialog.Dispose();
+                printDocument.Dispose();
+                colorDialog.Dispose();
+                if (graphicsContext != null)
+                {
+                    graphicsContext.Dispose();
+                    graphicsContext = null;
+                }
             }
             base.Dispose(disposing);
         }

@@ -90,8 +90,12 @@ namespace DiagramPersistence {
                 writer.Close();
 
             } catch (Exception ex) {
-                // The backup is restored before the error is rethrown. The new exception keeps
-                // only the message and the path, not the original stack.
+                // The writer is closed to release the file, then the backup is restored before the
+                // error is rethrown. The new exception keeps only the message and the path, not
+                // the original stack.
+                if (writer != null) {
+                    writer.Close();
+                }
                 this.RestoreBackup(path);
                 throw new Exception("データファイル[" + path + "]の書き込み中にエラーが発生しました。\n\n" +
                                         "【エラー内容】" + ex.Message);

@@ -437,7 +437,7 @@ namespace ItemSettings
             this.chkMember4.TabIndex = 4;
             this.chkMember4.Text = "New";
             this.chkMember4.UseVisualStyleBackColor = true;
-            this.chkMember4.MouseUp += new System.Windows.Forms.MouseEventHandler(this.chkMemberKyouChk_MouseUp);
+            this.chkMember4.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
             // 
             // chkMember5
             // 
@@ -448,7 +448,7 @@ namespace ItemSettings
             this.chkMember5.TabIndex = 3;
             this.chkMember5.Text = "Violatile";
             this.chkMember5.UseVisualStyleBackColor = true;
-            this.chkMember5.MouseUp += new System.Windows.Forms.MouseEventHandler(this.chkMemberKyouChk_MouseUp);
+            this.chkMember5.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
             // 
             // chkMember3
             // 
@@ -459,7 +459,7 @@ namespace ItemSettings
             this.chkMember3.TabIndex = 2;
             this.chkMember3.Text = "Const";
             this.chkMember3.UseVisualStyleBackColor = true;
-            this.chkMember3.MouseUp += new System.Windows.Forms.MouseEventHandler(this.chkMemberKyouChk_MouseUp);
+            this.chkMember3.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
             // 
             // chkMember2
             // 
@@ -470,7 +470,7 @@ namespace ItemSettings
             this.chkMember2.TabIndex = 1;
             this.chkMember2.Text = "Readonly";
             this.chkMember2.UseVisualStyleBackColor = true;
-            this.chkMember2.MouseUp += new System.Windows.Forms.MouseEventHandler(this.chkMemberKyouChk_MouseUp);
+            this.chkMember2.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
             // 
             // chkMember1
             // 
@@ -481,7 +481,7 @@ namespace ItemSettings
             this.chkMember1.TabIndex = 2;
             this.chkMember1.Text = "Static";
             this.chkMember1.UseVisualStyleBackColor = true;
-            this.chkMember1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.chkMemberKyouChk_MouseUp);
+            this.chkMember1.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
             // 
             // pnlMethod
             // 

@@ -791,7 +791,7 @@ namespace ItemSettings
 
         #region コントロールチェッククリックイベント
 
-        private void chkMemberKyouChk_MouseUp(object sender, MouseEventArgs e)
+        private void chkMemberKyouChk_Click(object sender, EventArgs e)
         {
             // Nothing is done unless a real row is selected.
             if (dataMemberName.SelectedRows == null || dataMemberName.SelectedRows.Count == 0 || dataMemberName.Rows.Count == 0)

@@ -201,9 +201,9 @@ namespace Model
 
             string mojiretsu = this.ResolveMethodName();
 
-            // The ": type" suffix is dropped only when the return type is exactly one space. A
-            // null or empty return type still produces " : ".
-            if (!" ".Equals(this.returnType))
+            // The ": type" suffix is dropped when there is no return type, as for a constructor,
+            // whose return type is one space.
+            if (!string.IsNullOrWhiteSpace(this.returnType))
             {
                 modi = mojiretsu + "(" + prmlist + ") : " + this.returnType ;
             }

@@ -104,17 +104,20 @@ namespace ModifierValidation
                     break;
                 case "READONLY":
                     if (lst.Contains("CONST")) Msg = string.Format(errMsg, "Const", "Readonly");
+                    else if (lst.Contains("VOLATILE")) Msg = string.Format(errMsg, "Volatile", "Readonly");
                     break;
                 case "CONST":
                     // Only the first clash is reported: with Static and Readonly both set, adding
                     // Const names Static alone.
                     if (lst.Contains("STATIC")) Msg = string.Format(errMsg, "Static", "Const");
                     else if (lst.Contains("READONLY")) Msg = string.Format(errMsg, "Readonly", "Const");
+                    else if (lst.Contains("VOLATILE")) Msg = string.Format(errMsg, "Volatile", "Const");
                     break;
                 case "VOLATILE":
-                    // Readonly blocks Volatile, but Volatile does not block a later Readonly, so
-                    // the outcome depends on the order the modifiers are chosen.
+                    // Readonly and Const each block Volatile, as Volatile blocks them, whichever is
+                    // chosen first.
                     if (lst.Contains("READONLY")) Msg = string.Format(errMsg, "Readonly", "Volatile");
+                    else if (lst.Contains("CONST")) Msg = string.Format(errMsg, "Const", "Volatile");
                     break;
                 default:
                     break;

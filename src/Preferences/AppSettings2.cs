@@ -106,9 +106,8 @@ namespace Preferences
                 MainWidth = 500;
                 MainHeight = 500;
                 MainSplitterDistance = 50;
-                // These defaults equal the field initializers except CodeDisplay, which becomes
-                // false here rather than true.
-                CodeDisplay = false;
+                // These defaults equal the field initializers.
+                CodeDisplay = true;
                 ItemLeft = 100;
                 ItemTop = 100;
                 ItemWidth = 500;

@@ -2,6 +2,7 @@ using System;
 using System.Xml.Schema;
 
 using System.Drawing;
+using System.Globalization;
 
 namespace Preferences
 {
@@ -104,11 +105,11 @@ namespace Preferences
         /// </summary>
         public static Font ParseFont(string text)
         {
-            // The font is expected as "name,size,style", matching FormatFont. Both conversions use
-            // the current culture, so a comma decimal separator in the size would break the split.
+            // The font is expected as "name,size,style", matching FormatFont. The size has a dot
+            // as its decimal mark whatever the culture, so it never adds a comma to the split.
             string[] sakusei = text.Split(new char[] { ',' });
 
-            return new Font(sakusei[0], Single.Parse(sakusei[1]), (System.Drawing.FontStyle)Int32.Parse(sakusei[2]));
+            return new Font(sakusei[0], Single.Parse(sakusei[1], CultureInfo.InvariantCulture), (System.Drawing.FontStyle)Int32.Parse(sakusei[2]));
         }
         /// <summary>
         /// 整数型を４文字の１６進数の文字列に
@@ -137,7 +138,7 @@ namespace Preferences
             int style = (int)font.Style;
 
 
-            return mojiretsu + "," + siz.ToString() + "," + style.ToString();
+            return mojiretsu + "," + siz.ToString(CultureInfo.InvariantCulture) + "," + style.ToString();
         }
     }
     #region 列挙

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Xml;
 
 namespace Serialization
@@ -52,7 +53,7 @@ namespace Serialization
             
             // 1.2 表示倍率
             XmlNode rateNode = xmlNode.ChildNodes[1];
-            ((global::Abstractions.DiagramItemData)diagramData).Scale = Convert.ToSingle(rateNode.InnerText);
+            ((global::Abstractions.DiagramItemData)diagramData).Scale = Convert.ToSingle(rateNode.InnerText, CultureInfo.InvariantCulture);
 
             // 1.3 xml読み込みプロパティセットする
             xmlLoader.ApplyScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
@@ -69,13 +70,13 @@ namespace Serialization
             {
                 // 1.5.1 オブジェクトの付加情報を取得して、クラス情報設定する
                 //     座標(x,y)
-                float x = Convert.ToSingle(objInfoNode.ChildNodes[1].InnerText);
-                // Convert uses the current culture, so a file written where the decimal mark is a
-                // comma reads wrongly elsewhere.
-                float y = Convert.ToSingle(objInfoNode.ChildNodes[2].InnerText);
+                float x = Convert.ToSingle(objInfoNode.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
+                // Numbers are read with a dot as the decimal mark, as they are written, whatever
+                // the culture.
+                float y = Convert.ToSingle(objInfoNode.ChildNodes[2].InnerText, CultureInfo.InvariantCulture);
                 
-                float wd = Convert.ToSingle(objInfoNode.ChildNodes[3].InnerText);
-                float he = Convert.ToSingle(objInfoNode.ChildNodes[4].InnerText);
+                float wd = Convert.ToSingle(objInfoNode.ChildNodes[3].InnerText, CultureInfo.InvariantCulture);
+                float he = Convert.ToSingle(objInfoNode.ChildNodes[4].InnerText, CultureInfo.InvariantCulture);
                 
                 // Class node children 1 to 4 are x, y, width and height; child 0 is not read here.
                 global::Comments.BoxShape classInfo = new global::Comments.BoxShape(x, y, wd, he, 1);
@@ -117,10 +118,10 @@ namespace Serialization
             // uses for ZOrder.
             foreach (XmlNode commentNode in xmlNode.ChildNodes[4].ChildNodes)
             {
-                float x = Convert.ToSingle(commentNode.ChildNodes[0].InnerText);
-                float y = Convert.ToSingle(commentNode.ChildNodes[1].InnerText);
-                float wd = Convert.ToSingle(commentNode.ChildNodes[2].InnerText);
-                float he = Convert.ToSingle(commentNode.ChildNodes[3].InnerText);
+                float x = Convert.ToSingle(commentNode.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
+                float y = Convert.ToSingle(commentNode.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
+                float wd = Convert.ToSingle(commentNode.ChildNodes[2].InnerText, CultureInfo.InvariantCulture);
+                float he = Convert.ToSingle(commentNode.ChildNodes[3].InnerText, CultureInfo.InvariantCulture);
                 // コメント
                 string commentTxt = commentNode.ChildNodes[4].InnerText;
                 // 色(ARGBの表現で保存)
@@ -209,14 +210,14 @@ namespace Serialization
             //    始点座標
             string[] beforePts = relInfoNode.ChildNodes[5].InnerText.Split(',');
             float[] befores = new float[2];
-            befores[0] =  Convert.ToSingle(beforePts[0]);
-            befores[1] = Convert.ToSingle(beforePts[1]);
+            befores[0] =  Convert.ToSingle(beforePts[0], CultureInfo.InvariantCulture);
+            befores[1] = Convert.ToSingle(beforePts[1], CultureInfo.InvariantCulture);
             connectLine.StartOffset = new PointF(befores[0], befores[1]);
             //    終点座標
             string[] afterPts = relInfoNode.ChildNodes[6].InnerText.Split(',');
             float[] afters = new float[2];
-            afters[0] = Convert.ToSingle(afterPts[0]);
-            afters[1] = Convert.ToSingle(afterPts[1]);
+            afters[0] = Convert.ToSingle(afterPts[0], CultureInfo.InvariantCulture);
+            afters[1] = Convert.ToSingle(afterPts[1], CultureInfo.InvariantCulture);
 
             connectLine.EndOffset = new PointF(afters[0], afters[1]);
 
@@ -263,9 +264,8 @@ namespace Serialization
             
             // 1.2
             w.WriteStartElement("DisplayRate");
-            // Scale.ToString uses the current culture, matching Convert.ToSingle on load only on
-            // the same culture.
-            w.WriteString(((global::Abstractions.DiagramItemData)data).Scale.ToString());
+            // Written with a dot as the decimal mark whatever the culture, as ReadDiagram reads it.
+            w.WriteString(((global::Abstractions.DiagramItemData)data).Scale.ToString(CultureInfo.InvariantCulture));
             w.WriteEndElement();
 
             // 1.3

@@ -397,6 +397,7 @@ namespace TextDemo
             S.Zoom = bairitu;
 
             S.Components(e.Graphics, bairitu);
+            S.Dispose();
         }
 
 

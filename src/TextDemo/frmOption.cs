@@ -57,9 +57,9 @@ namespace TextDemo {
 				return;
 			}
 
-			// AppSettings.CodeFolder is set at once, before Apply. The text box is bound to
-			// CodeFolder with OnPropertyChanged updates.
-			AppSettings.CodeFolder = this.folderBrowserDialog.SelectedPath;
+			// The view model takes the folder, so it is stored only on Apply and Apply is
+			// enabled. The text box is bound to CodeFolder with OnPropertyChanged updates.
+			this.folderViewModel.CodeFolder = this.folderBrowserDialog.SelectedPath;
 			this.txtCodeFolder.Text = this.folderBrowserDialog.SelectedPath;
 		}
 

@@ -26,12 +26,12 @@ namespace ClassDiagramEditor.Tests
                 Type(editor, "public string Name { get; set; }");
                 Type(editor, "public virtual bool Open(int id, string path)");
 
-                // The new row's modifiers show in the check boxes, and a clashing one is refused.
+                // The new row's modifiers show in the check boxes, and a clashing one is refused,
+                // also when it is toggled with the keyboard (Space raises only Click).
                 CheckBox staticBox = (CheckBox)Harness.Get(editor, "chkMember1");
                 CheckBox constBox = (CheckBox)Harness.Get(editor, "chkMember3");
                 Assert.True(staticBox.Checked);
-                constBox.Checked = true;
-                Harness.Call(editor, "chkMemberKyouChk_MouseUp", constBox, Harness.Mouse(MouseButtons.Left, 0, 0));
+                Harness.Call(constBox, "OnClick", EventArgs.Empty);
                 Assert.False(constBox.Checked);
                 Assert.Contains("Static", ((ErrorProvider)Harness.Get(editor, "errorProvider1")).GetError((Control)Harness.Get(editor, "chkMember5")));
 
@@ -54,6 +54,45 @@ namespace ClassDiagramEditor.Tests
                 Assert.Equal("protected double rate;", box.Members[1].ToDeclaration());
                 Assert.Equal("public string Name{ get; set;};", box.Properties[0].BuildDeclaration());
                 Assert.Equal("Open( id: int, path: string) : bool", box.Methods[0].BuildCallSignature());
+            }
+        }
+
+        [Fact]
+        public void RowsMoveDownAsABlockAndAClassWithoutListsLoads()
+        {
+            Comments.BoxShape bare = new Comments.BoxShape(0, 0, 100, 100, 1f);
+            bare.Members = null;
+            bare.Properties = null;
+            bare.Methods = null;
+            using (ItemSettings.ItemEditorForm editor = new ItemSettings.ItemEditorForm())
+            {
+                editor.LoadState(bare);
+            }
+
+            Comments.BoxShape box = new Comments.BoxShape(0, 0, 100, 100, 1f);
+            foreach (string field in new[] { "private int a;", "private int b;", "private int c;" })
+            {
+                box.Members.Add(new CodeParsing.MemberParser().ParseField(field));
+            }
+            using (ItemSettings.ItemEditorForm editor = new ItemSettings.ItemEditorForm())
+            {
+                editor.LoadState(box);
+                editor.Show();
+                AttributeEditing.AttributeGrid fields = (AttributeEditing.AttributeGrid)Harness.Get(editor, "dataMemberName");
+                Func<string> names = () => "" + fields[3, 0].Value + fields[3, 1].Value + fields[3, 2].Value;
+                fields.ClearSelection();
+                fields.Rows[0].Selected = true;
+                fields.Rows[1].Selected = true;
+                fields.MoveDown();
+                Assert.Equal("cab", names());
+                Assert.True(fields.Rows[1].Selected && fields.Rows[2].Selected);
+
+                // A block selected down to the last row stays.
+                fields.ClearSelection();
+                fields.Rows[1].Selected = true;
+                fields.Rows[2].Selected = true;
+                fields.MoveDown();
+                Assert.Equal("cab", names());
             }
         }
     }

@@ -57,6 +57,14 @@ namespace ClassDiagramEditor.Tests
                 Harness.Call(h.Editor, "OnLineMenuSelected", "削除");
                 List<Connectors.Connector> left = (List<Connectors.Connector>)Harness.Get(b.Controller, "lines");
                 Assert.Equal(new[] { other }, left);
+
+                // A line right-clicked without a left click before is the one the menu deletes.
+                Comments.ShapeBase c = h.Place("Class", 600, 400);
+                Connectors.Connector third = Connect(h, LineKind.Association, b, c);
+                h.Editor.OnMouseDown(null, Harness.Mouse(MouseButtons.Right, (int)third.AnchorB.Point.X - 3, (int)third.AnchorB.Point.Y));
+                Harness.Call(h.Editor, "OnLineMenuSelected", "削除");
+                Assert.Empty((List<Connectors.Connector>)Harness.Get(c.Controller, "lines"));
+                Assert.Equal(new[] { other }, left);
             }
         }
     }

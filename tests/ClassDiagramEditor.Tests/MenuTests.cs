@@ -74,6 +74,9 @@ namespace ClassDiagramEditor.Tests
             {
                 Comments.ShapeBase box = h.Place("Class", 900, 20);
                 box.IsEnabled = true;
+                // The printed copy draws a comment with its own text lines.
+                Comments.CommentItem note = (Comments.CommentItem)h.Place("Comment", 20, 400);
+                note.CommentString = "kept";
                 g.Clear(Color.White);
                 // The preview's PrintPage handler, the PrintPageEventArgs overload of mnuPrint_Click.
                 typeof(TextDemo.MainForm2).GetMethod("mnuPrint_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
@@ -89,6 +92,9 @@ namespace ClassDiagramEditor.Tests
                 Assert.True(black(355, 366));
                 Assert.False(black(367, 399));
                 Assert.Equal(Preferences.ViewSettings.Mode.Primary, Preferences.ViewSettings.CurrentMode);
+                DiagramEditing.DiagramEditor copy = (DiagramEditing.DiagramEditor)h.Editor.Clone();
+                ((Comments.CommentItem)copy.Shapes[1]).CommentString = "changed";
+                Assert.Equal("kept", note.CommentString);
             }
         }
 
@@ -96,6 +102,7 @@ namespace ClassDiagramEditor.Tests
         public void CodeOutputWritesOneFilePerClassIntoTheChosenFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "code-output-test");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Account.cs"), "");
             Preferences.AppSettings.CodeFolder = folder;
@@ -107,9 +114,13 @@ namespace ClassDiagramEditor.Tests
                 box.Members.Add(new CodeParsing.MemberParser().ParseField("private int count = 0;"));
                 box.Properties.Add(new CodeParsing.DeclarationParser().ParseProperty("public string Name { get; set; }"));
                 box.Methods.Add(new CodeParsing.SignatureParser().Parse("public static void Open(int id)"));
+                ((Comments.BoxShape)h.Place("Class", 300, 20)).ClassName = "Ledger";
                 output.SetFigures(h.Editor.Shapes);
+                // A class unticked in the list is not written.
+                ((CheckedListBox)Harness.Get(output, "classListBox")).SetItemChecked(1, false);
                 Harness.Call(output, "OnOutputClick", null, EventArgs.Empty);
             }
+            Assert.False(File.Exists(Path.Combine(folder, "Ledger.cs")));
             string code = File.ReadAllText(Path.Combine(folder, "Account_1.cs")).Replace("\r", "");
             Assert.StartsWith("public class Account\n{\n\tprivate int count = 0;\n\tpublic string Name{ get; set;};\n", code);
             Assert.Contains("void Open(int id)\n\t{\n\t}\n}", code);

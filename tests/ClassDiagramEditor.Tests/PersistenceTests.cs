@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using LineKind = DiagramEditing.DiagramPanel.LineKind;
@@ -9,6 +11,20 @@ namespace ClassDiagramEditor.Tests
 {
     public class PersistenceTests
     {
+        private static void InCulture(string name, System.Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void SavedProjectOpensAsItWasDrawn()
         {
@@ -63,6 +79,45 @@ namespace ClassDiagramEditor.Tests
         }
 
         [Fact]
+        public void DiagramFileKeepsFractionsAcrossCulturesAndTheOldFileWhenAWriteFails()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "diagram-file-test.nnu");
+            DiagramPersistence.DiagramFile file = new DiagramPersistence.DiagramFile();
+            Comments.BoxShape box = new Comments.BoxShape(0, 0, 100, 100, 1f);
+            Comments.CommentItem note = new Comments.CommentItem(300.5f, 20.25f, 160.5f, 80f, 1f);
+            note.CommentString = "n";
+            Connectors.Connector line = new Connectors.TriangleEnd();
+            line.StartAnchor = box;
+            line.EndAnchor = note;
+            line.StartOffset = new PointF(22.5f, 50.25f);
+            box.Controller.AddNode(line);
+            note.Controller.AddLine(line);
+            ClassItems.ClassItem item = new ClassItems.ClassItem();
+            item.Name = "d";
+            item.Scale = 1.5f;
+            item.Shapes = new List<Comments.ShapeBase> { box, note };
+
+            // Saved where the decimal mark is a comma, opened where it is a dot.
+            InCulture("de-DE", () => file.SaveDiagram(path, "p", new List<Abstractions.DiagramItemData> { item }));
+            string title = null;
+            ClassItems.ClassItem read = null;
+            InCulture("en-US", () => read = (ClassItems.ClassItem)file.LoadDiagram(path, out title)[0]);
+            Assert.Equal(1.5f, read.Scale);
+            Assert.Equal(new[] { 300.5f, 20.25f, 160.5f }, new[] { read.Shapes[1].BaseLeft, read.Shapes[1].BaseTop, read.Shapes[1].BaseRight });
+            Assert.Equal(line.StartOffset, ((List<Connectors.Connector>)Harness.Get(read.Shapes[1].Controller, "lines"))[0].StartOffset);
+
+            // A diagram that fails half-way leaves the file as it was.
+            string saved = File.ReadAllText(path);
+            item.Shapes = null;
+            Assert.ThrowsAny<System.Exception>(() => file.SaveDiagram(path, "p", new List<Abstractions.DiagramItemData> { item }));
+            System.GC.Collect();
+            System.GC.WaitForPendingFinalizers();
+            Assert.Equal(saved, File.ReadAllText(path));
+            File.Delete(path);
+            File.Delete(Path.ChangeExtension(path, ".bak"));
+        }
+
+        [Fact]
         public void ADiagramOfANewProjectOpensAfterAProjectWithAnOpenTabIsClosed()
         {
             using (Harness h = new Harness())
@@ -75,6 +130,13 @@ namespace ClassDiagramEditor.Tests
                 Controls.DiagramTabs tabs = (Controls.DiagramTabs)Harness.Get(h.Form, "tabControl");
                 Assert.Same(node.Tag, tabs.SelectedTab);
                 Assert.Same(tabs.SelectedTab.Controls[0], Harness.Get(h.Form, "mpanel"));
+
+                // A right-click selects the project, so its menu adds the diagram to it, not under
+                // the diagram selected before.
+                h.Tree.SelectedNode = node;
+                Harness.Call(h.Tree, "OnNodeMouseClick", null, new TreeNodeMouseClickEventArgs(h.Tree.Nodes[0], MouseButtons.Right, 1, 0, 0));
+                Harness.Call(h.Tree, "AddClassMenu_Click", null, System.EventArgs.Empty);
+                Assert.Equal(2, h.Tree.Nodes[0].Nodes.Count);
             }
         }
     }

@@ -73,6 +73,13 @@ namespace ClassDiagramEditor.Tests
             Assert.Equal(Side.Front, Route(260, -300).StartSide);
             Assert.Equal(Side.Overlay, Route(500, -50).StartSide);
 
+            // Partly overlapping spans give one vertical segment that starts on the start box.
+            Connectors.Connector offsetDown = Route(120, 300);
+            Assert.Equal(2, offsetDown.GetRoute().Count);
+            Assert.Equal(Direction.Up, offsetDown.AnchorA.Side);
+            Assert.Equal(200f, offsetDown.AnchorA.Point.Y);
+            Assert.Equal(100f, Route(120, -200).AnchorA.Point.Y);
+
             // Overlapping shapes get no line.
             Connectors.Connector overlap = new Connectors.TriangleEnd();
             overlap.StartAnchor = new Comments.BoxShape(100, 100, 100, 100, 1f);
@@ -132,7 +139,9 @@ namespace ClassDiagramEditor.Tests
             Assert.StartsWith("Static", rules.ValidateFieldModifiers("Const", "Static"));
             Assert.StartsWith("Const", rules.ValidateFieldModifiers("static", "Readonly,Const"));
             Assert.StartsWith("Readonly", rules.ValidateFieldModifiers("Volatile", "Readonly"));
-            Assert.Equal("", rules.ValidateFieldModifiers("Readonly", "Volatile"));
+            Assert.StartsWith("Volatile", rules.ValidateFieldModifiers("Readonly", "Volatile"));
+            Assert.StartsWith("Const", rules.ValidateFieldModifiers("Volatile", "Const"));
+            Assert.StartsWith("Volatile", rules.ValidateFieldModifiers("Const", "Volatile"));
             Assert.StartsWith("Abstract", rules.ValidateMethodModifiers("Static", "Abstract"));
             Assert.Equal("", rules.ValidateMethodModifiers("Abstract", "Override"));
             Assert.StartsWith("Virtual", rules.ValidatePropertyModifiers("Override", "Virtual"));
@@ -147,6 +156,41 @@ namespace ClassDiagramEditor.Tests
             Model.MethodSignature constructor = new CodeParsing.SignatureParser().Parse("public Account(int id)");
             Assert.Equal(new[] { " ", "+", "Account" }, new[] { constructor.ReturnType, constructor.AccessLevel, constructor.PhysicalName });
             Assert.Equal("Account( id: int)", constructor.BuildCallSignature());
+            constructor = new CodeParsing.SignatureParser().Parse("protected Account()");
+            Assert.Equal(new[] { " ", "#" }, new[] { constructor.ReturnType, constructor.AccessLevel });
+
+            // One accessor alone is a property too.
+            Model.PropertyModel getOnly = new CodeParsing.DeclarationParser().ParseProperty("public int Count { get; }");
+            Assert.Equal(new[] { true, false }, new[] { getOnly.HasGetter, getOnly.HasSetter });
+
+            // A blank line does not end with a semicolon, and a block from past the last line is empty.
+            CodeParsing.CodeLineParser lines = new CodeParsing.CodeLineParser();
+            Assert.False(lines.EndsWithSemicolon("  "));
+            using (System.Windows.Forms.RichTextBox code = new System.Windows.Forms.RichTextBox())
+            {
+                code.Text = "void Open(\n int id)";
+                Assert.Equal("", lines.GetCodeBlock(code.Lines.Length, code));
+            }
+        }
+
+        [Fact]
+        public void FontTextKeepsItsSizeUnderACommaCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                using (Font font = new Font("Tahoma", 8.25f, FontStyle.Bold))
+                using (Font read = Preferences.ValueParser.ParseFont(Preferences.ValueParser.FormatFont(font)))
+                {
+                    Assert.Equal(8.25f, read.Size);
+                    Assert.Equal(FontStyle.Bold, read.Style);
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -157,6 +201,10 @@ namespace ClassDiagramEditor.Tests
                 h.Editor.Zoom = 1.25f;
                 Harness.Call(h.Form, "toolStripZoomIn_Click", null, EventArgs.Empty);
                 Assert.Equal(1.3f, h.Editor.Zoom, 3);
+
+                // The wheel steps through Zoom, so the zoom text follows.
+                h.Editor.AdjustZoom(-120);
+                Assert.Equal("140%", h.Editor.ZoomText);
             }
         }
     }

@@ -20,8 +20,12 @@ namespace ClassDiagramEditor.Tests
                 Assert.Equal(90f, box.BaseLeft);
                 Assert.Equal(80f, box.BaseTop);
 
-                // The rubber band selects the box.
+                // The rubber band selects the box, also when dragged up and to the left.
                 h.Drag(5, 5, 300, 300, 400, 400);
+                Assert.True(box.IsEnabled);
+                h.Drag(450, 450, 450, 450);
+                Assert.False(box.IsEnabled);
+                h.Drag(400, 400, 300, 300, 5, 5);
                 Assert.True(box.IsEnabled);
 
                 // Hovering the bottom-right handle keeps the size; dragging it resizes, and again
@@ -96,6 +100,7 @@ namespace ClassDiagramEditor.Tests
                 Key(h, Keys.Down);
                 Assert.Equal(1, box.GetSelectedItem().Order);
                 h.Editor.Dirty = false;
+                Assert.False(h.Form.Text.EndsWith("*"));
                 Key(h, Keys.Down | Keys.Control);
                 Assert.Equal(new[] { "total", "c", "b" }, box.Members.ConvertAll(m => m.PhysicalName));
                 Assert.True(h.Editor.Dirty);

@@ -30,7 +30,7 @@ namespace UmlEditor.Formatting {
 		}
 
 		/// <summary>
-		/// Writes one file per BoxShape, named after its class.
+		/// Writes one file per BoxShape that is checked in the list, named after its class.
 		/// </summary>
 		private void OnOutputClick(object sender, EventArgs e) {
 			string folder = Preferences.AppSettings.CodeFolder;
@@ -40,8 +40,10 @@ namespace UmlEditor.Formatting {
 
 			formatter = new VisibilityFormatter();
 
+			// The list holds the BoxShape entries in figure order, so index counts them.
+			int index = 0;
 			foreach (Comments.ShapeBase shape in this.shapes) {
-				if (shape is Comments.BoxShape) {
+				if (shape is Comments.BoxShape && this.classListBox.GetItemChecked(index++)) {
 					string code = formatter.Format((Comments.BoxShape)shape);
 					className = ((Comments.BoxShape)shape).ClassName;
 
