@@ -174,6 +174,13 @@ namespace ClassDiagramEditor.Tests
         }
 
         [Fact]
+        public void JavaTypeCodesGiveJavaTypeNames()
+        {
+            TypeNames.Mapping.JavaTypeMapper java = new TypeNames.Mapping.JavaTypeMapper();
+            Assert.Equal(new[] { "String", "int" }, new[] { java.Map("s"), java.Map("I") });
+        }
+
+        [Fact]
         public void FontTextKeepsItsSizeUnderACommaCulture()
         {
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;

@@ -165,7 +165,7 @@ namespace TypeNames.Mapping
                     types = "long";
                     break;
                 case "S":
-                    types = "string";
+                    types = "String";
                     break;
             }
             return types;
