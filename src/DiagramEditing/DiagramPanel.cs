@@ -621,15 +621,22 @@ namespace DiagramEditing
             Painter.DrawAll(Canvas, ZoomFactor);
             Pen draw_pn = new Pen(Brushes.DarkGray, 1);//点線で表示する
             draw_pn.DashStyle = DashStyle.Dash;
-            // The corners are sorted, so dragging up or left also gives a positive size.
-            Canvas.DrawRectangle(draw_pn, Rectangle.FromLTRB(Math.Min(dragStart.X, x), Math.Min(dragStart.Y, y), Math.Max(dragStart.X, x), Math.Max(dragStart.Y, y)));
+            Canvas.DrawRectangle(draw_pn, GetSelectionRectangle(x, y));
             draw_pn.Dispose();
             EndPaint(img);
         }
 
+        /// <summary>
+        /// ドラッグ開始点から(x, y)までの範囲。角を並べ替えるので、上や左へのドラッグでも大きさは正になる
+        /// </summary>
+        private Rectangle GetSelectionRectangle(int x, int y)
+        {
+            return Rectangle.FromLTRB(Math.Min(dragStart.X, x), Math.Min(dragStart.Y, y), Math.Max(dragStart.X, x), Math.Max(dragStart.Y, y));
+        }
+
         public void SelectInRectangle(int x, int y)
         {
-            Rectangle rect = Rectangle.FromLTRB(Math.Min(dragStart.X, x), Math.Min(dragStart.Y, y), Math.Max(dragStart.X, x), Math.Max(dragStart.Y, y));
+            Rectangle rect = GetSelectionRectangle(x, y);
             Painter.SelectInRect(rect, ref SelectedElements, ref selectedLines);
             RenderAll();
         }

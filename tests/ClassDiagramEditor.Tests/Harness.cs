@@ -52,6 +52,21 @@ namespace ClassDiagramEditor.Tests
             Editor.OnMouseUp(null, Mouse(MouseButtons.Left, xy[xy.Length - 2], xy[xy.Length - 1]));
         }
 
+        /// <summary>Runs the action with the thread's culture set to the named one.</summary>
+        public static void InCulture(string name, Action action)
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         public static MouseEventArgs Mouse(MouseButtons button, int x, int y)
         {
             return new MouseEventArgs(button, 1, x, y, 0);

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using LineKind = DiagramEditing.DiagramPanel.LineKind;
@@ -11,20 +9,6 @@ namespace ClassDiagramEditor.Tests
 {
     public class PersistenceTests
     {
-        private static void InCulture(string name, System.Action action)
-        {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
-        }
-
         [Fact]
         public void SavedProjectOpensAsItWasDrawn()
         {
@@ -98,10 +82,10 @@ namespace ClassDiagramEditor.Tests
             item.Shapes = new List<Comments.ShapeBase> { box, note };
 
             // Saved where the decimal mark is a comma, opened where it is a dot.
-            InCulture("de-DE", () => file.SaveDiagram(path, "p", new List<Abstractions.DiagramItemData> { item }));
+            Harness.InCulture("de-DE", () => file.SaveDiagram(path, "p", new List<Abstractions.DiagramItemData> { item }));
             string title = null;
             ClassItems.ClassItem read = null;
-            InCulture("en-US", () => read = (ClassItems.ClassItem)file.LoadDiagram(path, out title)[0]);
+            Harness.InCulture("en-US", () => read = (ClassItems.ClassItem)file.LoadDiagram(path, out title)[0]);
             Assert.Equal(1.5f, read.Scale);
             Assert.Equal(new[] { 300.5f, 20.25f, 160.5f }, new[] { read.Shapes[1].BaseLeft, read.Shapes[1].BaseTop, read.Shapes[1].BaseRight });
             Assert.Equal(line.StartOffset, ((List<Connectors.Connector>)Harness.Get(read.Shapes[1].Controller, "lines"))[0].StartOffset);

@@ -183,9 +183,7 @@ namespace ClassDiagramEditor.Tests
         [Fact]
         public void FontTextKeepsItsSizeUnderACommaCulture()
         {
-            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
+            Harness.InCulture("de-DE", () =>
             {
                 using (Font font = new Font("Tahoma", 8.25f, FontStyle.Bold))
                 using (Font read = Preferences.ValueParser.ParseFont(Preferences.ValueParser.FormatFont(font)))
@@ -193,11 +191,7 @@ namespace ClassDiagramEditor.Tests
                     Assert.Equal(8.25f, read.Size);
                     Assert.Equal(FontStyle.Bold, read.Style);
                 }
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]
