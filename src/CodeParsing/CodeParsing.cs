@@ -9,9 +9,9 @@ namespace CodeParsing
         /// <summary>
         /// Whitespace is removed first, so "x = 1 ;  " still counts as ending with a semicolon.
         /// </summary>
-        public bool EndsWithSemicolon(string aa)
+        public bool EndsWithSemicolon(string line)
         {
-            string trim = Regex.Replace(aa, @"\s", "");
+            string trim = Regex.Replace(line, @"\s", "");
             int cnt = trim.Length;
             // An empty or all-whitespace line does not end with a semicolon.
             if (0 < cnt && trim.Substring(cnt - 1) == ";")
@@ -21,9 +21,9 @@ namespace CodeParsing
 
             return false;
         }
-        public bool ContainsOpenParen(string aa)
+        public bool ContainsOpenParen(string line)
         {
-            if (aa.IndexOf("(") == -1)
+            if (line.IndexOf("(") == -1)
             {
                 return false;
             }
@@ -48,23 +48,23 @@ namespace CodeParsing
 
             // currentRow must be within Lines; row 0 returns early because there is no line above
             // it.
-            int setRow = currentRow - 1;
-            string currentLine = source.Lines[setRow];
-            while (CommentCommentLineRegex.IsMatch(currentLine))
+            int row = currentRow - 1;
+            string currentLine = source.Lines[row];
+            while (CommentLineRegex.IsMatch(currentLine))
             {
                 // 先頭から連結していく
                 comment = currentLine + comment;
                 // Lines are prepended, so the joined text keeps source order but has no line
                 // breaks between lines.
-                setRow--;
+                row--;
 
                 // 先頭の行まで遡った時は終了
-                if (setRow < 0)
+                if (row < 0)
                 {
                     break;
                 }
 
-                currentLine = source.Lines[setRow];
+                currentLine = source.Lines[row];
             }
 
             // No doc-comment lines directly above the definition.
@@ -76,12 +76,12 @@ namespace CodeParsing
 
             string commentTxt = "";
             // コメントが見つかったので、コメント内容を取得する。
-            Match opposeComment = CommentRegex.Match(comment);
-            if (opposeComment.Success)
+            Match commentMatch = SummaryRegex.Match(comment);
+            if (commentMatch.Success)
             {
                 // Singleline is not set, but the lines were joined with no line breaks, so a
                 // summary over several lines still matches.
-                commentTxt = opposeComment.Groups["comment"].Value;
+                commentTxt = commentMatch.Groups["comment"].Value;
 
                 // 先頭の３つのスラッシュを消す。
                 commentTxt = Regex.Replace(commentTxt, @"\s*///\s*", "");
@@ -89,21 +89,21 @@ namespace CodeParsing
             return commentTxt;
         }
 
-        private static string getCommentStart
+        private static string CommentLinePattern
             = @"^\s*///";
 
-        private static string getComment
+        private static string SummaryPattern
             = @"^\s*///\s*<summary>(?<comment>.*?)</summary>";
 
-        private Regex CommentCommentLineRegex
-            = new Regex(getCommentStart, RegexOptions.ExplicitCapture | RegexOptions.Compiled);
+        private Regex CommentLineRegex
+            = new Regex(CommentLinePattern, RegexOptions.ExplicitCapture | RegexOptions.Compiled);
 
-        private Regex CommentRegex
-            = new Regex(getComment, RegexOptions.ExplicitCapture | RegexOptions.Compiled);
+        private Regex SummaryRegex
+            = new Regex(SummaryPattern, RegexOptions.ExplicitCapture | RegexOptions.Compiled);
 
-        public bool ContainsCloseParen(string path)
+        public bool ContainsCloseParen(string line)
         {
-            if (path.IndexOf(")") == -1)
+            if (line.IndexOf(")") == -1)
             {
                 return false;
             }
@@ -141,7 +141,7 @@ namespace CodeParsing
             string sourceText = targetLineNo < lengthLine ? textBox.Lines[targetLineNo] : "";
             // A line counts once whether it holds one brace or several, so "{ }" on one line adds
             // one and takes one away.
-            if (this.TargetStartLineRegex(sourceText))
+            if (this.ContainsOpenBrace(sourceText))
             {
                 counter++;
             }
@@ -152,12 +152,12 @@ namespace CodeParsing
                 var currentText = textBox.Lines[i];
                 continuousLine++;
 
-                if (this.TargetStartLineRegex(currentText))
+                if (this.ContainsOpenBrace(currentText))
                 {
                     counter++;
                 }
 
-                if (this.TargetEndLineRegex(currentText))
+                if (this.ContainsCloseBrace(currentText))
                 {
                     counter--;
                 }
@@ -177,7 +177,7 @@ namespace CodeParsing
             return sourceText;
         }
 
-        private bool TargetStartLineRegex(string currentText)
+        private bool ContainsOpenBrace(string currentText)
         {
             if (currentText.IndexOf("{") == -1)
             {
@@ -187,7 +187,7 @@ namespace CodeParsing
             return true;
         }
 
-        private bool TargetEndLineRegex(string currentText)
+        private bool ContainsCloseBrace(string currentText)
         {
             if (currentText.IndexOf("}") == -1)
             {

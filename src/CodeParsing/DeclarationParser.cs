@@ -34,34 +34,34 @@ namespace CodeParsing
         /// <summary>
         /// プロパティ解読
         /// </summary>
-        public Model.PropertyModel ParseProperty(string line_)
+        public Model.PropertyModel ParseProperty(string line)
         {
-            Match match = propertyRegex.Match(line_);
+            Match match = propertyRegex.Match(line);
 
             Model.PropertyModel prop = null;
             if (match.Success)
             {
                 prop = new Model.PropertyModel();
 
-                Group name_ = match.Groups["name"];
-                prop.PropertyName = name_.Value;
+                Group nameGroup = match.Groups["name"];
+                prop.PropertyName = nameGroup.Value;
 
-                Group type_ = match.Groups["type"];
+                Group typeGroup = match.Groups["type"];
 
                 // A match on a class or namespace header has the keyword captured as its type, so
                 // it is rejected.
-                if (type_.Value == "class" || type_.Value == "namespace")
+                if (typeGroup.Value == "class" || typeGroup.Value == "namespace")
                 {
                     return null;
                 }
                 else
                 {
-                    prop.PropertyType = type_.Value;
+                    prop.PropertyType = typeGroup.Value;
                 }
-                Group access_ = match.Groups["access"];
+                Group accessGroup = match.Groups["access"];
                 // The access text is mapped to a diagram symbol. With no access keyword the group
                 // value is "".
-                prop.Access = ShiftJisUtil.VisibilityConverter.ToSymbol(access_.Value);
+                prop.Access = ShiftJisUtil.VisibilityConverter.ToSymbol(accessGroup.Value);
 
                 if (match.Groups["get"].Value == "get")
                 {
@@ -81,12 +81,12 @@ namespace CodeParsing
                     prop.HasSetter = false;
                 }
 
-                Group modifier_ = match.Groups["modifier"];
+                Group modifierGroup = match.Groups["modifier"];
 
-                if (!string.IsNullOrEmpty(modifier_.Value))
+                if (!string.IsNullOrEmpty(modifierGroup.Value))
                 {
                     // Every modifier capture is joined, as in ParseLooseProperty.
-                    prop.Modifiers = this.JoinModifiers(modifier_);
+                    prop.Modifiers = this.JoinModifiers(modifierGroup);
                 }
                 return prop;
             }
@@ -96,9 +96,9 @@ namespace CodeParsing
         /// <summary>
         /// プロパティ解読
         /// </summary>
-        public Model.PropertyModel ParseLooseProperty(string list_)
+        public Model.PropertyModel ParseLooseProperty(string line)
         {
-            Match match = accessorLineRegex.Match(list_);
+            Match match = accessorLineRegex.Match(line);
 
             // Accessor and brace lines are skipped so a multi-line body is not read as a new
             // property.
@@ -107,25 +107,25 @@ namespace CodeParsing
                 return null;
             }
 
-            match = loosePropertyRegex.Match(list_);
+            match = loosePropertyRegex.Match(line);
 
             Model.PropertyModel prop = null;
             if (match.Success)
             {
                 prop = new Model.PropertyModel();
 
-                Group name_ = match.Groups["name"];
-                prop.PropertyName = name_.Value;
+                Group nameGroup = match.Groups["name"];
+                prop.PropertyName = nameGroup.Value;
 
-                Group type_ = match.Groups["type"];
+                Group typeGroup = match.Groups["type"];
 
-                if (type_.Value == "class" || type_.Value == "namespace")
+                if (typeGroup.Value == "class" || typeGroup.Value == "namespace")
                 {
                     return null;
                 }
                 else
                 {
-                    prop.PropertyType = type_.Value;
+                    prop.PropertyType = typeGroup.Value;
                 }
 
                 // A match with both the name and the type empty carries nothing usable, so null is
@@ -135,8 +135,8 @@ namespace CodeParsing
                     return null;
                 }
 
-                Group access_ = match.Groups["access"];
-                prop.Access = ShiftJisUtil.VisibilityConverter.ToSymbol(access_.Value);
+                Group accessGroup = match.Groups["access"];
+                prop.Access = ShiftJisUtil.VisibilityConverter.ToSymbol(accessGroup.Value);
 
                 if (!string.IsNullOrEmpty(match.Groups["get"].Value))
                 {
@@ -156,11 +156,11 @@ namespace CodeParsing
                     prop.HasSetter = false;
                 }
 
-                Group modifier_ = match.Groups["modifier"];
+                Group modifierGroup = match.Groups["modifier"];
 
-                if (!string.IsNullOrEmpty(modifier_.Value))
+                if (!string.IsNullOrEmpty(modifierGroup.Value))
                 {
-                    prop.Modifiers = this.JoinModifiers(modifier_);
+                    prop.Modifiers = this.JoinModifiers(modifierGroup);
                 }
 
                 return prop;
@@ -171,25 +171,25 @@ namespace CodeParsing
         /// <summary>
         /// 部品化対象要素の修飾子解読
         /// </summary>
-        private string JoinModifiers(Group gr)
+        private string JoinModifiers(Group modifierGroup)
         {
             // Each captured modifier is proper-cased and joined with ",". For example "static
             // virtual" becomes "Static,Virtual".
-            string synLabel = string.Empty;
+            string result = string.Empty;
 
-            foreach (var cap in gr.Captures)
+            foreach (var capture in modifierGroup.Captures)
             {
-                string mod = Microsoft.VisualBasic.Strings.StrConv(cap.ToString(), Microsoft.VisualBasic.VbStrConv.ProperCase, 0);
-                if (string.IsNullOrEmpty(synLabel))
+                string modifier = Microsoft.VisualBasic.Strings.StrConv(capture.ToString(), Microsoft.VisualBasic.VbStrConv.ProperCase, 0);
+                if (string.IsNullOrEmpty(result))
                 {
-                    synLabel = mod;
+                    result = modifier;
                 }
                 else
                 {
-                    synLabel = synLabel + @"," + mod;
+                    result = result + @"," + modifier;
                 }
             }
-            return synLabel;
+            return result;
         }
     }
 }

@@ -156,34 +156,34 @@ namespace Model
         {
             // This builds the declaration-style line: keyword, modifiers, optional return type,
             // name, and comma-joined "Type name" parameters, ending with a trailing space.
-            string modi = "";
-            string prmlist = "";
+            string result = "";
+            string parameterList = "";
 
             if (this.parameters != null)
             {
-                prmlist = this.BuildPhysicalParamList();
+                parameterList = this.BuildPhysicalParamList();
             }
 
-            string mojiretsu = this.ResolveMethodName();
+            string name = this.ResolveMethodName();
 
-            modi = ShiftJisUtil.VisibilityConverter.ToKeyword(this.accessLevel);
+            result = ShiftJisUtil.VisibilityConverter.ToKeyword(this.accessLevel);
 
             // Modifiers come from the ModifierSet base class and are added only when they are
             // non-empty.
             if (!string.IsNullOrEmpty(this.modifiers))
             {
-                modi = modi + " " + this.modifiers;
+                result = result + " " + this.modifiers;
             }
             if (!string.IsNullOrEmpty(this.returnType))
             {
-                modi = modi + " " + this.returnType + " " + mojiretsu + "(" + prmlist + ") ";
+                result = result + " " + this.returnType + " " + name + "(" + parameterList + ") ";
             }
             else
             {
-                modi = modi + " " + mojiretsu + "(" + prmlist + ") ";
+                result = result + " " + name + "(" + parameterList + ") ";
             }
 
-            return modi;
+            return result;
         }
         /// <summary>
         /// 論理
@@ -191,28 +191,28 @@ namespace Model
         public string BuildCallSignature()
         {
             // This builds the diagram-style line "name( p: T, q: U) : ReturnType".
-            string modi = "";
-            string prmlist = "";
+            string result = "";
+            string parameterList = "";
 
             if (this.parameters != null)
             {
-                prmlist = this.BuildLogicalParamList();
+                parameterList = this.BuildLogicalParamList();
             }
 
-            string mojiretsu = this.ResolveMethodName();
+            string name = this.ResolveMethodName();
 
             // The ": type" suffix is dropped when there is no return type, as for a constructor,
             // whose return type is one space.
             if (!string.IsNullOrWhiteSpace(this.returnType))
             {
-                modi = mojiretsu + "(" + prmlist + ") : " + this.returnType ;
+                result = name + "(" + parameterList + ") : " + this.returnType ;
             }
             else
             {
-                modi = mojiretsu + "(" + prmlist + ")";
+                result = name + "(" + parameterList + ")";
             }
 
-            return modi;
+            return result;
         }
         #region "共通処理"
 
@@ -223,108 +223,108 @@ namespace Model
         {
             // Both names are trimmed before use, so a name made only of whitespace counts as
             // missing.
-            string butsuri_ = string.Empty;
+            string physical = string.Empty;
             if (!string.IsNullOrEmpty(this.physicalName))
             {
-                butsuri_ = this.physicalName.Trim();
+                physical = this.physicalName.Trim();
             }
 
-            string ronri_ = string.Empty;
+            string logical = string.Empty;
             if (!string.IsNullOrEmpty(this.logicalName))
             {
-                ronri_ = this.logicalName.Trim();
+                logical = this.logicalName.Trim();
             }
             
-            string mojiretsu = "";
+            string name = "";
             // The physical name wins when the setting is on, and the logical name wins when it is
             // off. Either way the other name is the fallback. If both are empty the result is "",
             // with the flag set to true or false according to the setting.
             if (Preferences.AppSettings.ClassDiagramButuri)
             {
-                if (!string.IsNullOrEmpty(butsuri_))
+                if (!string.IsNullOrEmpty(physical))
                 {
                     this.useMethodPhysicalName = true;
-                    mojiretsu = butsuri_;
+                    name = physical;
                 }
-                else if (!string.IsNullOrEmpty(ronri_))
+                else if (!string.IsNullOrEmpty(logical))
                 {
                     this.useMethodPhysicalName = false;
-                    mojiretsu = ronri_;
+                    name = logical;
                 }
                 else
                 {
                     this.useMethodPhysicalName = true;
-                    mojiretsu = "";
+                    name = "";
                 }
             }
             else
             {
-                if (!string.IsNullOrEmpty(ronri_))
+                if (!string.IsNullOrEmpty(logical))
                 {
                     this.useMethodPhysicalName = false;
-                    mojiretsu = ronri_;
+                    name = logical;
                 }
-                else if (!string.IsNullOrEmpty(butsuri_))
+                else if (!string.IsNullOrEmpty(physical))
                 {
                     this.useMethodPhysicalName = true;
-                    mojiretsu = butsuri_;
+                    name = physical;
                 }
                 else
                 {
                     this.useMethodPhysicalName = false;
-                    mojiretsu = "";
+                    name = "";
                 }
             }
 
-            return mojiretsu;
+            return name;
         }
         /// <summary>
         /// 共通（引数の論物変換）
         /// </summary>
-        private string ResolveParamName(ParameterModel epl)
+        private string ResolveParamName(ParameterModel parameter)
         {
             // For parameters, DefaultValue serves as the logical name. Neither value is trimmed
             // here, unlike in ResolveMethodName.
-            string butsuri_ = epl.ParamName;
-            string ronri_ = epl.DefaultValue;
-            string mojiretsu = "";
+            string physical = parameter.ParamName;
+            string logical = parameter.DefaultValue;
+            string name = "";
             if (Preferences.AppSettings.ClassDiagramButuri)
             {
-                if (!string.IsNullOrEmpty(butsuri_))
+                if (!string.IsNullOrEmpty(physical))
                 {
                     this.useParamPhysicalName = true;
-                    mojiretsu = butsuri_;
+                    name = physical;
                 }
-                else if (!string.IsNullOrEmpty(ronri_))
+                else if (!string.IsNullOrEmpty(logical))
                 {
                     this.useParamPhysicalName = false;
-                    mojiretsu = ronri_;
+                    name = logical;
                 }
                 else
                 {
                     this.useParamPhysicalName = true;
-                    mojiretsu = "";
+                    name = "";
                 }
             }
             else
             {
-                if (!string.IsNullOrEmpty(ronri_))
+                if (!string.IsNullOrEmpty(logical))
                 {
                     this.useParamPhysicalName = false;
-                    mojiretsu = ronri_;
+                    name = logical;
                 }
-                else if (!string.IsNullOrEmpty(butsuri_))
+                else if (!string.IsNullOrEmpty(physical))
                 {
                     this.useParamPhysicalName = true;
-                    mojiretsu = butsuri_;
+                    name = physical;
                 }
                 else
                 {
                     this.useParamPhysicalName = false;
-                    mojiretsu = "";
+                    name = "";
                 }
             }
-            return mojiretsu;
+            return name;
         }
         #endregion
         /// <summary>
@@ -332,7 +332,7 @@ namespace Model
         /// </summary>
         private string BuildLogicalParamList()
         {
-            string gyosu = "";
+            string list = "";
 
             // A null or empty list returns "" without calling ResolveParamName, so
             // useParamPhysicalName keeps its previous value.
@@ -341,21 +341,21 @@ namespace Model
                 return "";
             }
 
-            foreach (var epl in parameters)
+            foreach (var parameter in parameters)
             {
-                string mojiretsu = this.ResolveParamName(epl);
-                if (gyosu != "")
+                string name = this.ResolveParamName(parameter);
+                if (list != "")
                 {
-                    gyosu = gyosu + ", " + mojiretsu + ": " + epl.TypeName;
+                    list = list + ", " + name + ": " + parameter.TypeName;
                 }
                 else
                 {
                     // The first item starts with a space, giving "( a: int, b: string)".
-                    gyosu = " " + mojiretsu + ": " + epl.TypeName;
+                    list = " " + name + ": " + parameter.TypeName;
                 }
             }
 
-            return gyosu;
+            return list;
         }
 
         /// <summary>
@@ -363,30 +363,30 @@ namespace Model
         /// </summary>
         private string BuildPhysicalParamList()
         {
-            string gyosu = "";
+            string list = "";
 
             if (this.parameters == null || this.parameters.Count == 0)
             {
                 return "";
             }
 
-            foreach (var epl in parameters)
+            foreach (var parameter in parameters)
             {
 
-                string mojiretsu = this.ResolveParamName(epl);
-                if (gyosu != "")
+                string name = this.ResolveParamName(parameter);
+                if (list != "")
                 {
                     // Items are joined with "," and no space, unlike BuildParamList, which uses ",
                     // ".
-                    gyosu = gyosu + "," + epl.TypeName + " " + mojiretsu;
+                    list = list + "," + parameter.TypeName + " " + name;
                 }
                 else
                 {
-                    gyosu = epl.TypeName + " " + mojiretsu;
+                    list = parameter.TypeName + " " + name;
                 }
             }
 
-            return gyosu;
+            return list;
         }
 
         /// <summary>
@@ -394,28 +394,28 @@ namespace Model
         /// </summary>
         public string BuildParamList()
         {
-            string gyosu = "";
+            string list = "";
 
             if (this.parameters == null || this.parameters.Count == 0)
             {
                 return "";
             }
 
-            foreach (var epl in parameters)
+            foreach (var parameter in parameters)
             {
 
-                string mojiretsu = this.ResolveParamName(epl);
-                if (gyosu != "")
+                string name = this.ResolveParamName(parameter);
+                if (list != "")
                 {
-                    gyosu = gyosu + ", " + epl.TypeName + " " + mojiretsu;
+                    list = list + ", " + parameter.TypeName + " " + name;
                 }
                 else
                 {
-                    gyosu = epl.TypeName + " " + mojiretsu;
+                    list = parameter.TypeName + " " + name;
                 }
             }
 
-            return gyosu;
+            return list;
         }
         #endregion
 
@@ -425,24 +425,24 @@ namespace Model
         /// The split is a plain comma split with no nesting check, so a generic type such as
         /// "Dictionary&lt;string, int&gt;" is broken into two parameters. Empty pieces are skipped.
         /// </summary>
-        public void SetParameters(string mojiretsu)
+        public void SetParameters(string text)
         {
 
             if (this.parameters == null) { this.parameters = new List<ParameterModel>(); }
             // The existing parameters are replaced, not appended to.
             this.parameters.Clear();
 
-            string[] sakusei = mojiretsu.Split(new char[] { ',' });
-            ParameterModel epl = null;
+            string[] parts = text.Split(new char[] { ',' });
+            ParameterModel parameter = null;
 
-            foreach (string str in sakusei)
+            foreach (string str in parts)
             {
-                string str2 = str.Trim();
-                if (!string.IsNullOrEmpty(str2))
+                string trimmed = str.Trim();
+                if (!string.IsNullOrEmpty(trimmed))
                 {
-                    epl = new ParameterModel();
-                    epl.ParseDeclaration(str2);
-                    this.parameters.Add(epl);
+                    parameter = new ParameterModel();
+                    parameter.ParseDeclaration(trimmed);
+                    this.parameters.Add(parameter);
                 }
             }
         }
@@ -455,24 +455,24 @@ namespace Model
         /// The child element order is a contract with ReadXml, which reads by position and not by
         /// element name.
         /// </summary>
-        public void WriteXml(XmlTextWriter xtw)
+        public void WriteXml(XmlTextWriter writer)
         {
-            xtw.WriteStartElement("MethodData");
-            xtw.WriteStartElement("Access"); xtw.WriteString(this.accessLevel); xtw.WriteEndElement();
-            xtw.WriteStartElement("Return"); xtw.WriteString(this.returnType); xtw.WriteEndElement();
-            xtw.WriteStartElement("Butsuri"); xtw.WriteString(this.physicalName); xtw.WriteEndElement();
-            xtw.WriteStartElement("Ronri"); xtw.WriteString(this.logicalName); xtw.WriteEndElement();
-            xtw.WriteStartElement("Modifiers"); xtw.WriteString(this.modifiers); xtw.WriteEndElement();
-            xtw.WriteStartElement("ParamList");
+            writer.WriteStartElement("MethodData");
+            writer.WriteStartElement("Access"); writer.WriteString(this.accessLevel); writer.WriteEndElement();
+            writer.WriteStartElement("Return"); writer.WriteString(this.returnType); writer.WriteEndElement();
+            writer.WriteStartElement("Butsuri"); writer.WriteString(this.physicalName); writer.WriteEndElement();
+            writer.WriteStartElement("Ronri"); writer.WriteString(this.logicalName); writer.WriteEndElement();
+            writer.WriteStartElement("Modifiers"); writer.WriteString(this.modifiers); writer.WriteEndElement();
+            writer.WriteStartElement("ParamList");
             if (this.parameters != null)
             {
-                foreach (var epl in parameters)
+                foreach (var parameter in parameters)
                 {
-                    epl.WriteXml(xtw);
+                    parameter.WriteXml(writer);
                 }
             }
-            xtw.WriteEndElement();
-            xtw.WriteEndElement();
+            writer.WriteEndElement();
+            writer.WriteEndElement();
         }
         /// <summary>
         /// Values are read purely by child index: Access, Return, Butsuri, Ronri, Modifiers, then
@@ -480,20 +480,20 @@ namespace Model
         /// </summary>
         public void ReadXml(XmlNode node)
         {
-            int kazu = 0;
-            this.accessLevel = node.ChildNodes[kazu].InnerText; kazu++;
-            this.returnType = node.ChildNodes[kazu].InnerText; kazu++;
-            this.physicalName = node.ChildNodes[kazu].InnerText; kazu++;
-            this.logicalName = node.ChildNodes[kazu].InnerText; kazu++;
-            this.modifiers = node.ChildNodes[kazu].InnerText; kazu++;
-            int kazu2 = node.ChildNodes[kazu].ChildNodes.Count;
-            ParameterModel epl = null;
+            int index = 0;
+            this.accessLevel = node.ChildNodes[index].InnerText; index++;
+            this.returnType = node.ChildNodes[index].InnerText; index++;
+            this.physicalName = node.ChildNodes[index].InnerText; index++;
+            this.logicalName = node.ChildNodes[index].InnerText; index++;
+            this.modifiers = node.ChildNodes[index].InnerText; index++;
+            int parameterCount = node.ChildNodes[index].ChildNodes.Count;
+            ParameterModel parameter = null;
             // Loaded parameters are appended to the current list, which is not cleared first.
-            for (int i = 0; i < kazu2; i++)
+            for (int i = 0; i < parameterCount; i++)
             {
-                epl = new ParameterModel();
-                epl.ReadXml(node.ChildNodes[kazu].ChildNodes[i]);
-                this.parameters.Add(epl);
+                parameter = new ParameterModel();
+                parameter.ReadXml(node.ChildNodes[index].ChildNodes[i]);
+                this.parameters.Add(parameter);
             }
         }
         #endregion

@@ -60,24 +60,24 @@ namespace Model
         #endregion
         #region xml入出力
 
-        public void WriteXml(XmlTextWriter xtw)
+        public void WriteXml(XmlTextWriter writer)
         {
 
-            xtw.WriteStartElement("ParamData");
-            xtw.WriteStartElement("DataType"); xtw.WriteString(this.typeName); xtw.WriteEndElement();
-            xtw.WriteStartElement("Butsuri"); xtw.WriteString(this.paramName); xtw.WriteEndElement();
-            xtw.WriteStartElement("Ronri"); xtw.WriteString(this.defaultValue); xtw.WriteEndElement();
-            xtw.WriteEndElement();
+            writer.WriteStartElement("ParamData");
+            writer.WriteStartElement("DataType"); writer.WriteString(this.typeName); writer.WriteEndElement();
+            writer.WriteStartElement("Butsuri"); writer.WriteString(this.paramName); writer.WriteEndElement();
+            writer.WriteStartElement("Ronri"); writer.WriteString(this.defaultValue); writer.WriteEndElement();
+            writer.WriteEndElement();
         }
         /// <summary>
         /// Fields are read by position in the order DataType, Butsuri, Ronri, matching WriteXml.
         /// </summary>
         public void ReadXml(XmlNode node)
         {
-            int kazu = 0;
-            this.typeName = node.ChildNodes[kazu].InnerText; kazu++;
-            this.paramName = node.ChildNodes[kazu].InnerText; kazu++;
-            this.defaultValue = node.ChildNodes[kazu].InnerText; kazu++;
+            int index = 0;
+            this.typeName = node.ChildNodes[index].InnerText; index++;
+            this.paramName = node.ChildNodes[index].InnerText; index++;
+            this.defaultValue = node.ChildNodes[index].InnerText; index++;
         }
         #endregion
 
@@ -85,20 +85,17 @@ namespace Model
         /// The text is split at the first space only. For example "int count" gives type "int" and
         /// name "count". In "ref int x" the type becomes "ref" and the name becomes "int x".
         /// </summary>
-        public void ParseDeclaration(string mojiretsu)
+        public void ParseDeclaration(string declaration)
         {
-            if (string.IsNullOrEmpty(mojiretsu)) { this.TypeName = ""; this.ParamName = ""; return; }
+            if (string.IsNullOrEmpty(declaration)) { this.TypeName = ""; this.ParamName = ""; return; }
 
-            int idx = mojiretsu.IndexOf(' ');
+            int idx = declaration.IndexOf(' ');
 
             // With no space at all, the whole text becomes the type and the name is left empty.
-            if (idx == -1) { this.TypeName = mojiretsu; this.ParamName = ""; return; }
+            if (idx == -1) { this.TypeName = declaration; this.ParamName = ""; return; }
 
-            string type_ = mojiretsu.Substring(0, idx);
-            string name_ = mojiretsu.Substring(idx + 1);
-
-            this.TypeName = type_;
-            this.ParamName = name_;
+            this.TypeName = declaration.Substring(0, idx);
+            this.ParamName = declaration.Substring(idx + 1);
         }
 
         #region クローン作成用

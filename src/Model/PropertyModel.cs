@@ -148,101 +148,101 @@ namespace Model
         /// </summary>
         public string BuildDeclaration()
         {
-            string modi = "";
-            string modi_ = ShiftJisUtil.VisibilityConverter.ToKeyword(this.access);
-            string mojiretsu = this.BuildNameWithAccessors();
+            string result = "";
+            string access = ShiftJisUtil.VisibilityConverter.ToKeyword(this.access);
+            string name = this.BuildNameWithAccessors();
 
             // The initializer is appended only when the initial value is non-empty. For example
             // "public int Count{ get; set;} = 0;".
             if (string.IsNullOrEmpty(this.initialValue))
             {
-                modi = modi_ + " " + this.propertyType + " " + mojiretsu + ";";
+                result = access + " " + this.propertyType + " " + name + ";";
             }
             else
             {
-                modi = modi_ + " " + this.propertyType + " " + mojiretsu + " = " + this.initialValue + ";";
+                result = access + " " + this.propertyType + " " + name + " = " + this.initialValue + ";";
             }
-            return modi;
+            return result;
         }
         /// <summary>
         /// 論理
         /// </summary>
         public string ToDisplayString()
         {
-            string modi = this.BuildNameWithAccessors() + " : " + this.propertyType;
+            string result = this.BuildNameWithAccessors() + " : " + this.propertyType;
 
-            return modi;
+            return result;
         }
         private string BuildNameWithAccessors()
         {
             // The accessor block is built as "{ get; set;}", and becomes "{}" when there are no
             // accessors.
-            string gyosu = "{";
+            string accessors = "{";
 
             if (hasGetter)
             {
-                gyosu += " get;";
+                accessors += " get;";
             }
             if (hasSetter)
             {
-                gyosu += " set;";
+                accessors += " set;";
             }
 
-            gyosu += "}";
-            string butsuri_ = string.Empty;
+            accessors += "}";
+            string physical = string.Empty;
             if (!string.IsNullOrEmpty(this.propertyName))
             {
-                butsuri_ = this.propertyName.Trim();
+                physical = this.propertyName.Trim();
             }
 
-            string ronri_ = string.Empty;
+            string logical = string.Empty;
             if (!string.IsNullOrEmpty(this.logicalName))
             {
-                ronri_ = this.logicalName.Trim();
+                logical = this.logicalName.Trim();
             }
-            string mojiretsu = "";
+            string name = "";
             // The same physical-or-logical fallback as the method name, with PhysicalNameChosen
             // recording which name was used.
             if (Preferences.AppSettings.ClassDiagramButuri)
             {
-                if (!string.IsNullOrEmpty(butsuri_))
+                if (!string.IsNullOrEmpty(physical))
                 {
                     this.PhysicalNameChosen = true;
-                    mojiretsu = butsuri_;
+                    name = physical;
                 }
-                else if (!string.IsNullOrEmpty(ronri_))
+                else if (!string.IsNullOrEmpty(logical))
                 {
                     this.PhysicalNameChosen = false;
-                    mojiretsu = ronri_;
+                    name = logical;
                 }
                 else
                 {
                     this.PhysicalNameChosen = true;
-                    mojiretsu = "";
+                    name = "";
                 }
             }
             else
             {
-                if (!string.IsNullOrEmpty(ronri_))
+                if (!string.IsNullOrEmpty(logical))
                 {
                     this.PhysicalNameChosen = false;
-                    mojiretsu = ronri_;
+                    name = logical;
                 }
-                else if (!string.IsNullOrEmpty(butsuri_))
+                else if (!string.IsNullOrEmpty(physical))
                 {
                     this.PhysicalNameChosen = true;
-                    mojiretsu = butsuri_;
+                    name = physical;
                 }
                 else
                 {
                     this.PhysicalNameChosen = false;
-                    mojiretsu = "";
+                    name = "";
                 }
             }
 
-            mojiretsu = mojiretsu + gyosu;
+            name = name + accessors;
 
-            return mojiretsu;
+            return name;
         }
         #endregion
         #region データの入出力
@@ -250,32 +250,32 @@ namespace Model
         /// <summary>
         /// The element order must match the positional reads in ReadXml.
         /// </summary>
-        public void WriteXml(XmlTextWriter xtw)
+        public void WriteXml(XmlTextWriter writer)
         {
-            xtw.WriteStartElement("PropertyData");
-            xtw.WriteStartElement("Access"); xtw.WriteString(this.access); xtw.WriteEndElement();
-            xtw.WriteStartElement("DataType"); xtw.WriteString(this.propertyType); xtw.WriteEndElement();
-            xtw.WriteStartElement("Butsuri"); xtw.WriteString(this.propertyName); xtw.WriteEndElement();
-            xtw.WriteStartElement("Ronri"); xtw.WriteString(this.logicalName); xtw.WriteEndElement();
-            xtw.WriteStartElement("Init"); xtw.WriteString(this.initialValue); xtw.WriteEndElement();
-            xtw.WriteStartElement("Set"); xtw.WriteString(this.hasSetter.ToString()); xtw.WriteEndElement();
-            xtw.WriteStartElement("Get"); xtw.WriteString(this.hasGetter.ToString()); xtw.WriteEndElement();
-            xtw.WriteStartElement("Modifiers"); xtw.WriteString(this.modifiers); xtw.WriteEndElement();
-            xtw.WriteEndElement();
+            writer.WriteStartElement("PropertyData");
+            writer.WriteStartElement("Access"); writer.WriteString(this.access); writer.WriteEndElement();
+            writer.WriteStartElement("DataType"); writer.WriteString(this.propertyType); writer.WriteEndElement();
+            writer.WriteStartElement("Butsuri"); writer.WriteString(this.propertyName); writer.WriteEndElement();
+            writer.WriteStartElement("Ronri"); writer.WriteString(this.logicalName); writer.WriteEndElement();
+            writer.WriteStartElement("Init"); writer.WriteString(this.initialValue); writer.WriteEndElement();
+            writer.WriteStartElement("Set"); writer.WriteString(this.hasSetter.ToString()); writer.WriteEndElement();
+            writer.WriteStartElement("Get"); writer.WriteString(this.hasGetter.ToString()); writer.WriteEndElement();
+            writer.WriteStartElement("Modifiers"); writer.WriteString(this.modifiers); writer.WriteEndElement();
+            writer.WriteEndElement();
         }
         public void ReadXml(XmlNode node)
         {
-            int kazu = 0;
-            this.access = node.ChildNodes[kazu].InnerText; kazu++;
-            this.propertyType = node.ChildNodes[kazu].InnerText; kazu++;
-            this.propertyName = node.ChildNodes[kazu].InnerText; kazu++;
-            this.logicalName = node.ChildNodes[kazu].InnerText; kazu++;
-            this.initialValue = node.ChildNodes[kazu].InnerText; kazu++;
+            int index = 0;
+            this.access = node.ChildNodes[index].InnerText; index++;
+            this.propertyType = node.ChildNodes[index].InnerText; index++;
+            this.propertyName = node.ChildNodes[index].InnerText; index++;
+            this.logicalName = node.ChildNodes[index].InnerText; index++;
+            this.initialValue = node.ChildNodes[index].InnerText; index++;
             // Set is stored before Get, and both are written as bool.ToString() so that
             // Convert.ToBoolean can parse them back.
-            this.hasSetter = Convert.ToBoolean(node.ChildNodes[kazu].InnerText); kazu++;
-            this.hasGetter = Convert.ToBoolean(node.ChildNodes[kazu].InnerText); kazu++;
-            this.modifiers = node.ChildNodes[kazu].InnerText; kazu++;
+            this.hasSetter = Convert.ToBoolean(node.ChildNodes[index].InnerText); index++;
+            this.hasGetter = Convert.ToBoolean(node.ChildNodes[index].InnerText); index++;
+            this.modifiers = node.ChildNodes[index].InnerText; index++;
         }
         #endregion
         #region クローン作成用

@@ -37,63 +37,63 @@ namespace Serialization
         {
             List<global::Comments.ShapeBase> objectList = new List<global::Comments.ShapeBase>();
             global::ClassItems.ClassItem diagramData = new global::ClassItems.ClassItem();
-            global::Rendering.RenderSettings xmlLoader = new global::Rendering.RenderSettings();
+            global::Rendering.RenderSettings renderSettings = new global::Rendering.RenderSettings();
             // Resources must exist before ApplyScale below uses them.
-            xmlLoader.CreateResources();
+            renderSettings.CreateResources();
 
             //// =============================================================
-            //// １．使う情報使う形で、取り出す。
+            //// 使う情報使う形で、取り出す。
             ////     （ロードダイアログとか ゴリゴリの UI はここでは出来ないので）
             //// =============================================================
             
-            // 1.1 タイトルを設定する
+            // タイトルを設定する
             XmlNode infoNode = xmlNode.ChildNodes[0];
             // Positions 0 to 5 hold name, scale, language, class list, comment list and line list.
             diagramData.Name = infoNode.InnerText;
             
-            // 1.2 表示倍率
+            // 表示倍率
             XmlNode rateNode = xmlNode.ChildNodes[1];
-            ((global::Abstractions.DiagramItemData)diagramData).Scale = Convert.ToSingle(rateNode.InnerText, CultureInfo.InvariantCulture);
+            diagramData.Scale = Convert.ToSingle(rateNode.InnerText, CultureInfo.InvariantCulture);
 
-            // 1.3 xml読み込みプロパティセットする
-            xmlLoader.ApplyScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
+            // xml読み込みプロパティセットする
+            renderSettings.ApplyScale(diagramData.Scale);
 
-            // 1.4 繋がりのあるコードの言語設定
+            // 繋がりのあるコードの言語設定
             XmlNode languageNode = xmlNode.ChildNodes[2];
             // The language is stored as its integer value; an unknown number still casts without
             // an error.
             diagramData.Kind = (global::Preferences.UmlTypes.ElementType)Convert.ToInt32(languageNode.InnerText);
 
 
-            // 1.5 クラス情報等の図を設定する
+            // クラス情報等の図を設定する
             foreach (XmlNode objInfoNode in xmlNode.ChildNodes[3].ChildNodes)
             {
-                // 1.5.1 オブジェクトの付加情報を取得して、クラス情報設定する
+                // オブジェクトの付加情報を取得して、クラス情報設定する
                 //     座標(x,y)
                 float x = Convert.ToSingle(objInfoNode.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                 // Numbers are read with a dot as the decimal mark, as they are written, whatever
                 // the culture.
                 float y = Convert.ToSingle(objInfoNode.ChildNodes[2].InnerText, CultureInfo.InvariantCulture);
                 
-                float wd = Convert.ToSingle(objInfoNode.ChildNodes[3].InnerText, CultureInfo.InvariantCulture);
-                float he = Convert.ToSingle(objInfoNode.ChildNodes[4].InnerText, CultureInfo.InvariantCulture);
+                float width = Convert.ToSingle(objInfoNode.ChildNodes[3].InnerText, CultureInfo.InvariantCulture);
+                float height = Convert.ToSingle(objInfoNode.ChildNodes[4].InnerText, CultureInfo.InvariantCulture);
                 
                 // Class node children 1 to 4 are x, y, width and height; child 0 is not read here.
-                global::Comments.BoxShape classInfo = new global::Comments.BoxShape(x, y, wd, he, 1);
+                global::Comments.BoxShape classInfo = new global::Comments.BoxShape(x, y, width, height, 1);
 
                 //     編集画面のタブ
-                int sequenceNo = Convert.ToInt32(objInfoNode.ChildNodes[5].InnerText);
+                int selectedTab = Convert.ToInt32(objInfoNode.ChildNodes[5].InnerText);
                 //     列幅
-                string className = objInfoNode.ChildNodes[6].InnerText;
-                string methodName = objInfoNode.ChildNodes[7].InnerText;
-                string propertyName = objInfoNode.ChildNodes[8].InnerText;
+                string memberColumnWidths = objInfoNode.ChildNodes[6].InnerText;
+                string propertyColumnWidths = objInfoNode.ChildNodes[7].InnerText;
+                string methodColumnWidths = objInfoNode.ChildNodes[8].InnerText;
                 //     色(ARGBの表現で保存)
                 string argbColor = objInfoNode.ChildNodes[9].InnerText;
                 
-                classInfo.SelectedMode = sequenceNo;
-                classInfo.MemberColumnLength = className;
-                classInfo.PropertyColumnLength = methodName;
-                classInfo.MethodColumnLength = propertyName;
+                classInfo.SelectedMode = selectedTab;
+                classInfo.MemberColumnLength = memberColumnWidths;
+                classInfo.PropertyColumnLength = propertyColumnWidths;
+                classInfo.MethodColumnLength = methodColumnWidths;
 
                 // A missing or empty colour falls back to white.
                 if (string.IsNullOrEmpty(argbColor))
@@ -110,7 +110,7 @@ namespace Serialization
                 // same node.
                 classInfo.ReadXml(objInfoNode);
 
-                // 1.5.2 クラス情報をリストに登録する。
+                // クラス情報をリストに登録する。
                 objectList.Add(classInfo);
             }
 
@@ -120,14 +120,14 @@ namespace Serialization
             {
                 float x = Convert.ToSingle(commentNode.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
                 float y = Convert.ToSingle(commentNode.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
-                float wd = Convert.ToSingle(commentNode.ChildNodes[2].InnerText, CultureInfo.InvariantCulture);
-                float he = Convert.ToSingle(commentNode.ChildNodes[3].InnerText, CultureInfo.InvariantCulture);
+                float width = Convert.ToSingle(commentNode.ChildNodes[2].InnerText, CultureInfo.InvariantCulture);
+                float height = Convert.ToSingle(commentNode.ChildNodes[3].InnerText, CultureInfo.InvariantCulture);
                 // コメント
                 string commentTxt = commentNode.ChildNodes[4].InnerText;
                 // 色(ARGBの表現で保存)
                 string argbColor = commentNode.ChildNodes[5].InnerText;
 
-                global::Comments.CommentItem commentInfo = new global::Comments.CommentItem(x, y, wd, he, 1);
+                global::Comments.CommentItem commentInfo = new global::Comments.CommentItem(x, y, width, height, 1);
                 commentInfo.CommentString = commentTxt;
 
                 if (string.IsNullOrEmpty(argbColor))
@@ -160,8 +160,8 @@ namespace Serialization
 
                 // Scale is applied to both ends again for each line, so a shape with many lines is
                 // scaled once per line.
-                source.Controller.SetScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
-                target.Controller.SetScale(((global::Abstractions.DiagramItemData)diagramData).Scale);
+                source.Controller.SetScale(diagramData.Scale);
+                target.Controller.SetScale(diagramData.Scale);
             }
 
             diagramData.Shapes = objectList;
@@ -245,97 +245,93 @@ namespace Serialization
             }
         }
 
-        public void WriteDiagram(XmlTextWriter w, global::ClassItems.ClassItem data)
+        public void WriteDiagram(XmlTextWriter writer, global::ClassItems.ClassItem data)
         {
             // Elements are written in the order ReadDiagram expects by position: Name,
             // DisplayRate, Language, ClassList, CommentList, LineList.
-            w.WriteStartElement("DiagramData");
-            w.WriteStartAttribute("type");
-            w.WriteString("Class");
-            w.WriteEndAttribute();
+            writer.WriteStartElement("DiagramData");
+            writer.WriteStartAttribute("type");
+            writer.WriteString("Class");
+            writer.WriteEndAttribute();
 
             // =============================================================
             // 保存情報
             // =============================================================
-            // 1.1
-            w.WriteStartElement("Name");
-            w.WriteString(((global::Abstractions.DiagramItemData)data).Name);
-            w.WriteEndElement();
+            writer.WriteStartElement("Name");
+            writer.WriteString(data.Name);
+            writer.WriteEndElement();
             
-            // 1.2
-            w.WriteStartElement("DisplayRate");
+            writer.WriteStartElement("DisplayRate");
             // Written with a dot as the decimal mark whatever the culture, as ReadDiagram reads it.
-            w.WriteString(((global::Abstractions.DiagramItemData)data).Scale.ToString(CultureInfo.InvariantCulture));
-            w.WriteEndElement();
+            writer.WriteString(data.Scale.ToString(CultureInfo.InvariantCulture));
+            writer.WriteEndElement();
 
-            // 1.3
-            w.WriteStartElement("Language");
-            w.WriteString(((int)data.Kind).ToString());
-            w.WriteEndElement();
+            writer.WriteStartElement("Language");
+            writer.WriteString(((int)data.Kind).ToString());
+            writer.WriteEndElement();
 
 
-            // 1.5
             List<global::Comments.ShapeBase> source = data.Shapes;
-            List<global::Comments.BoxShape> wkClassList = new List<global::Comments.BoxShape>();
-            List<global::Comments.CommentItem> wkCommnetList = new List<global::Comments.CommentItem>();
+            List<global::Comments.BoxShape> classes = new List<global::Comments.BoxShape>();
+            List<global::Comments.CommentItem> comments = new List<global::Comments.CommentItem>();
 
-            // 1.5.1 クラスとコメントを２つに分ける
+            // クラスとコメントを２つに分ける
             foreach (global::Comments.ShapeBase obj in source)
             {
                 // Anything that is not a BoxShape is cast to CommentItem; any other shape type
                 // throws here.
                 if (obj is global::Comments.BoxShape)
                 {
-                    wkClassList.Add((global::Comments.BoxShape)obj);
+                    classes.Add((global::Comments.BoxShape)obj);
                 }
                 else
                 {
-                    wkCommnetList.Add((global::Comments.CommentItem)obj);
+                    comments.Add((global::Comments.CommentItem)obj);
                 }
             }
 
-            w.WriteStartElement("ClassList");
+            writer.WriteStartElement("ClassList");
 
             {
                 // One counter runs over both lists, so comments continue after classes, e.g. 3
                 // classes get 0 to 2 and the first comment gets 3.
-                int commCount = -1;
-                foreach (global::Comments.BoxShape aaClass in wkClassList)
+                int order = -1;
+                foreach (global::Comments.BoxShape box in classes)
                 {
-                    commCount++;
+                    order++;
                     // ZOrder is the index the loader uses for Start and End, so it must be set
                     // before any lines are written.
-                    aaClass.ZOrder = commCount;
-                    aaClass.WriteXml(w);
+                    box.ZOrder = order;
+                    box.WriteXml(writer);
                 }
 
-                w.WriteEndElement();
+                writer.WriteEndElement();
 
-                w.WriteStartElement("CommentList");
+                writer.WriteStartElement("CommentList");
 
-                foreach (global::Comments.CommentItem aaComment in wkCommnetList)
+                foreach (global::Comments.CommentItem comment in comments)
                 {
-                    commCount++;
-                    aaComment.ZOrder = commCount;
-                    aaComment.WriteXml(w);
+                    order++;
+                    comment.ZOrder = order;
+                    comment.WriteXml(writer);
                 }
 
-                w.WriteEndElement();
+                writer.WriteEndElement();
             
-                w.WriteStartElement("LineList");
+                writer.WriteStartElement("LineList");
 
                 if (source != null)
                 {
                     // Every shape's controller writes its own lines into LineList.
                     foreach (global::Comments.ShapeBase obj in source)
                     {
-                        obj.Controller.WriteXml(w);
+                        obj.Controller.WriteXml(writer);
                     }
                 }
 
-                w.WriteEndElement();
+                writer.WriteEndElement();
 
-                w.WriteEndElement();
+                writer.WriteEndElement();
             }
         }
     }

@@ -14,42 +14,42 @@ namespace TypeNames.Mapping
     {
         public override System.String Map(System.String typeCode)
         {
-            System.String types = typeCode;
+            System.String typeName = typeCode;
             // Matching ignores case, so "c*" and "C*" give the same result.
             switch (typeCode.ToUpper())
             {
                 case "C":
-                    types = "char";
+                    typeName = "char";
                     break;
                 case "C*":
-                    types = "char*";
+                    typeName = "char*";
                     break;
                 case "D":
-                    types = "double";
+                    typeName = "double";
                     break;
                 case "D*":
-                    types = "double*";
+                    typeName = "double*";
                     break;
                 case "F":
-                    types = "float";
+                    typeName = "float";
                     break;
                 case "F*":
-                    types = "float*";
+                    typeName = "float*";
                     break;
                 case "I":
-                    types = "int";
+                    typeName = "int";
                     break;
                 case "I*":
-                    types = "int*";
+                    typeName = "int*";
                     break;
                 case "L":
-                    types = "long int";
+                    typeName = "long int";
                     break;
                 case "S":
-                    types = "short int";
+                    typeName = "short int";
                     break;
             }
-            return types;
+            return typeName;
         }
     }
 
@@ -57,42 +57,42 @@ namespace TypeNames.Mapping
     {
         public override System.String Map(System.String typeCode)
         {
-            System.String types = typeCode;
+            System.String typeName = typeCode;
             switch (typeCode.ToUpper())
             {
                 case "C":
-                    types = "char";
+                    typeName = "char";
                     break;
                 case "C*":
-                    types = "char*";
+                    typeName = "char*";
                     break;
                 case "D":
-                    types = "double";
+                    typeName = "double";
                     break;
                 case "D*":
-                    types = "double*";
+                    typeName = "double*";
                     break;
                 case "F":
-                    types = "float";
+                    typeName = "float";
                     break;
                 case "F*":
-                    types = "float*";
+                    typeName = "float*";
                     break;
                 case "I":
-                    types = "int";
+                    typeName = "int";
                     break;
                 case "I*":
-                    types = "int*";
+                    typeName = "int*";
                     break;
                 case "L":
-                    types = "long int";
+                    typeName = "long int";
                     break;
                 // Same table as CppTypeMapper except that S maps to string instead of short int.
                 case "S":
-                    types = "string";
+                    typeName = "string";
                     break;
             }
-            return types;
+            return typeName;
         }
     }
     public class GeneralTypeMapper : TypeNameMapper
@@ -101,74 +101,74 @@ namespace TypeNames.Mapping
         {
             // Case matters only for s and S, which are checked before the case-folding switch.
             // Lowercase gives string and uppercase gives String.
-            System.String types = typeCode;
+            System.String typeName = typeCode;
             if (typeCode == "s")
             {
-                types = "string";
-                return types;
+                typeName = "string";
+                return typeName;
             }
             if (typeCode == "S")
             {
-                types = "String";
-                return types;
+                typeName = "String";
+                return typeName;
             }
             switch (typeCode.ToUpper())
             {
                 case "B":
-                    types = "bool";
+                    typeName = "bool";
                     break;
                 case "C":
-                    types = "char";
+                    typeName = "char";
                     break;
                 case "D":
-                    types = "double";
+                    typeName = "double";
                     break;
                 case "F":
-                    types = "float";
+                    typeName = "float";
                     break;
                 case "I":
-                    types = "int";
+                    typeName = "int";
                     break;
                 case "L":
-                    types = "long";
+                    typeName = "long";
                     break;
                 case "U":
-                    types = "uint";
+                    typeName = "uint";
                     break;
             }
-            return types;
+            return typeName;
         }
     }
     public class JavaTypeMapper : TypeNameMapper
     {
         public override System.String Map(System.String typeCode)
         {
-            System.String types = typeCode;
+            System.String typeName = typeCode;
             switch (typeCode.ToUpper())
             {
                 case "B":
-                    types = "boolean";
+                    typeName = "boolean";
                     break;
                 case "C":
-                    types = "char";
+                    typeName = "char";
                     break;
                 case "D":
-                    types = "double";
+                    typeName = "double";
                     break;
                 case "F":
-                    types = "float";
+                    typeName = "float";
                     break;
                 case "I":
-                    types = "int";
+                    typeName = "int";
                     break;
                 case "L":
-                    types = "long";
+                    typeName = "long";
                     break;
                 case "S":
-                    types = "String";
+                    typeName = "String";
                     break;
             }
-            return types;
+            return typeName;
         }
     }
 
@@ -176,70 +176,70 @@ namespace TypeNames.Mapping
     {
         public override System.String Map(System.String typeCode)
         {
-            System.String types = typeCode;
+            System.String typeName = typeCode;
             switch (typeCode.ToUpper())
             {
                 case "B":
-                    types = "Boolean";
+                    typeName = "Boolean";
                     break;
                 case "I":
-                    types = "Integer";
+                    typeName = "Integer";
                     break;
                 case "L":
-                    types = "Long";
+                    typeName = "Long";
                     break;
                 case "D":
-                    types = "Double";
+                    typeName = "Double";
                     break;
                 case "C":
-                    types = "Currency";
+                    typeName = "Currency";
                     break;
                 case "O":
-                    types = "Object";
+                    typeName = "Object";
                     break;
                 case "S":
-                    types = "String";
+                    typeName = "String";
                     break;
                 case "V":
-                    types = "Variant";
+                    typeName = "Variant";
                     break;
             }
-            return types;
+            return typeName;
         }
     }
     public class VbScriptTypeMapper : TypeNameMapper
     {
         public override System.String Map(System.String typeCode)
         {
-            System.String types = typeCode;
+            System.String typeName = typeCode;
             switch (typeCode.ToUpper())
             {
                 case "B":
-                    types = "Boolean";
+                    typeName = "Boolean";
                     break;
                 case "I":
-                    types = "Integer";
+                    typeName = "Integer";
                     break;
                 case "L":
-                    types = "Long";
+                    typeName = "Long";
                     break;
                 case "D":
-                    types = "Double";
+                    typeName = "Double";
                     break;
                 case "C":
-                    types = "Currency";
+                    typeName = "Currency";
                     break;
                 case "O":
-                    types = "Object";
+                    typeName = "Object";
                     break;
                 case "S":
-                    types = "String";
+                    typeName = "String";
                     break;
                 case "V":
-                    types = "Variant";
+                    typeName = "Variant";
                     break;
             }
-            return types;
+            return typeName;
         }
     }
 }
