@@ -57,8 +57,7 @@ namespace AttributeEditing
             this.Columns[2].SortMode = DataGridViewColumnSortMode.NotSortable;
             this.Columns[3].SortMode = DataGridViewColumnSortMode.NotSortable;
 
-            // Column 3 is filled from DefaultValue and read back into DefaultValue, although its
-            // header is the logical name.
+            // Column 3 holds the logical name.
             this.FillRows(columns);
 
             // Rows.Count includes the new-row placeholder, which is left out, so the last loaded
@@ -94,7 +93,7 @@ namespace AttributeEditing
                 {
                     //行を追加。
                     this.Rows.Add(new object[] {this.Rows.Count.ToString(),
-                                       colInfo.TypeName, colInfo.ParamName, colInfo.DefaultValue });
+                                       colInfo.TypeName, colInfo.ParamName, colInfo.LogicalName });
 
                 }
             }
@@ -136,7 +135,7 @@ namespace AttributeEditing
                     // not yet committed.
                     colInfo.TypeName = Convert.ToString(row.Cells[1].EditedFormattedValue);
                     colInfo.ParamName = Convert.ToString(row.Cells[2].EditedFormattedValue);
-                    colInfo.DefaultValue = Convert.ToString(row.Cells[3].EditedFormattedValue);
+                    colInfo.LogicalName = Convert.ToString(row.Cells[3].EditedFormattedValue);
 
                     records.Add(colInfo);
                 }

@@ -159,7 +159,7 @@ namespace AttributeEditing {
                 // before it, so the new row lands at the old Count minus one; with 2 data rows
                 // plus the placeholder, Count is 3 and the row goes to index 2.
                 int creatednonew = Rows.Count;
-                Rows.Add(new object[] { Rows.Count.ToString(), method.AccessLevel, method.ReturnType, method.PhysicalName, method.LogicalName, method.ExtraText, "", method.Modifiers });
+                Rows.Add(new object[] { Rows.Count.ToString(), method.AccessLevel, method.ReturnType, method.PhysicalName, method.LogicalName, method.ParameterText, "", method.Modifiers });
 
                 Rows[creatednonew - 1].Tag = method.Parameters;
 
@@ -184,9 +184,9 @@ namespace AttributeEditing {
                     item.ReturnType = Convert.ToString(row.Cells[2].EditedFormattedValue);
                     item.PhysicalName = Convert.ToString(row.Cells[3].EditedFormattedValue);
                     item.LogicalName = Convert.ToString(row.Cells[4].EditedFormattedValue);
-                    item.ExtraText = Convert.ToString(row.Cells[5].EditedFormattedValue);
+                    item.ParameterText = Convert.ToString(row.Cells[5].EditedFormattedValue);
                     if (row.Tag == null) {
-                        item.Parameters = this.ParseParameters(item.ExtraText);
+                        item.Parameters = this.ParseParameters(item.ParameterText);
                     }
                     else {
                         item.Parameters= (List<ParameterModel>)row.Tag;
@@ -297,10 +297,10 @@ namespace AttributeEditing {
             }
 
             this.shape.Methods[rowindex].Parameters = dlg.GetItems();
-            this.shape.Methods[rowindex].ExtraText = dlg.ParameterSummary;
+            this.shape.Methods[rowindex].ParameterText = dlg.ParameterSummary;
             // Writing column 5 raises CellValueChanged, which clears the Tag, so the Tag is set
             // again afterwards; reversing these two lines would lose the dialog's list.
-            this[5, rowindex].Value = this.shape.Methods[rowindex].ExtraText;
+            this[5, rowindex].Value = this.shape.Methods[rowindex].ParameterText;
             Rows[rowindex].Tag = dlg.GetItems();
             dlg.Dispose();
         }
@@ -448,36 +448,36 @@ namespace AttributeEditing {
             // Parameters are joined as "type name" separated by ", "; for int count and string
             // name the result is "int count, string name", and an empty list returns "".
             string typename = "";       //データ型
-            string logname = "";        //論理名
-            string phyname = "";        //物理名
+            string physicalName = "";        //物理名
+            string logicalName = "";        //論理名
             string korname = "";        //画面表示用の名称
             string allargname = "";     //引数の文字列
 
             foreach (ParameterModel arg in arglist) {
                 typename = arg.TypeName;            //データ型
-                logname = arg.ParamName;             //論理名
-                phyname = arg.DefaultValue;             //物理名
+                physicalName = arg.ParamName;             //物理名
+                logicalName = arg.LogicalName;             //論理名
 
                 korname = "";
 
                 //画面表示用の項目名を決める
-                if (Preferences.AppSettings.ClassDiagramButuri) {           //印刷設定で論理名優先をチェックした場合
-                    if (!string.IsNullOrEmpty(logname)) {
-                        korname = logname;
+                if (Preferences.AppSettings.ClassDiagramButuri) {           //物理名優先の場合
+                    if (!string.IsNullOrEmpty(physicalName)) {
+                        korname = physicalName;
                     }
-                    else if (!string.IsNullOrEmpty(phyname)) {
-                        korname = phyname;
+                    else if (!string.IsNullOrEmpty(logicalName)) {
+                        korname = logicalName;
                     }
                     else {
                         korname = "";
                     }
                 }
-                else {                      //印刷設定で論理名優先をチェックしなかった場合
-                    if (!string.IsNullOrEmpty(phyname)) {
-                        korname = phyname;
+                else {                      //論理名優先の場合
+                    if (!string.IsNullOrEmpty(logicalName)) {
+                        korname = logicalName;
                     }
-                    else if (!string.IsNullOrEmpty(logname)) {
-                        korname = logname;
+                    else if (!string.IsNullOrEmpty(physicalName)) {
+                        korname = physicalName;
                     }
                     else {
                         korname = "";

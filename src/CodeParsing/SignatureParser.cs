@@ -103,10 +103,10 @@ namespace CodeParsing
                     signature.Modifiers = JoinModifiers(modifierGroup);
                 }
                 Group argsGroup = match.Groups["args"];
-                signature.ExtraText = argsGroup.Value;
+                signature.ParameterText = argsGroup.Value;
                 // An exception raised while filling in the fields makes the result null, as for
                 // text that is not a declaration.
-                signature.Parameters = codeModel.ParseParameters(signature.ExtraText);
+                signature.Parameters = codeModel.ParseParameters(signature.ParameterText);
             }
             catch
             {

@@ -65,14 +65,14 @@ namespace ItemSettings
 
 			string typeName = "";
 			string paramName = "";
-			string defaultValue = "";
+			string logicalName = "";
 			string label = "";
 
 			foreach(ParameterModel parameter in parameters)
 			{
 				typeName = "";
 				paramName = "";
-				defaultValue = "";
+				logicalName = "";
 
 				if(!string.IsNullOrEmpty(parameter.TypeName))
 				{
@@ -83,23 +83,23 @@ namespace ItemSettings
 				{
 					paramName = parameter.ParamName.Trim();
 				}
-				if(!string.IsNullOrEmpty(parameter.DefaultValue))
+				if(!string.IsNullOrEmpty(parameter.LogicalName))
 				{
-					defaultValue = parameter.DefaultValue.Trim();
+					logicalName = parameter.LogicalName.Trim();
 				}
 
 				label = "";
 				// With the physical-name setting on, the name is shown in preference to the
-				// default value; otherwise the default value comes first.
+				// logical name; otherwise the logical name comes first.
 				if(AppSettings.ClassDiagramButuri)
 				{
 					if(!string.IsNullOrEmpty(paramName))
 					{
 						label = paramName;
 					}
-					else if(!string.IsNullOrEmpty(defaultValue))
+					else if(!string.IsNullOrEmpty(logicalName))
 					{
-						label = defaultValue;
+						label = logicalName;
 					}
 					else
 					{
@@ -108,9 +108,9 @@ namespace ItemSettings
 				}
 				else
 				{
-					if(!string.IsNullOrEmpty(defaultValue))
+					if(!string.IsNullOrEmpty(logicalName))
 					{
-						label = defaultValue;
+						label = logicalName;
 					}
 					else if(!string.IsNullOrEmpty(paramName))
 					{

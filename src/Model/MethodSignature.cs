@@ -101,16 +101,16 @@ namespace Model
 				this.parameters = value;
 			}
 		}
-        private string extraText = "";
-        public string ExtraText
+        private string parameterText = "";
+        public string ParameterText
         {
             get
             {
-                return this.extraText;
+                return this.parameterText;
             }
             set
             {
-                this.extraText = value;
+                this.parameterText = value;
             }
         }
         /// <summary>
@@ -283,10 +283,9 @@ namespace Model
         /// </summary>
         private string ResolveParamName(ParameterModel parameter)
         {
-            // For parameters, DefaultValue serves as the logical name. Neither value is trimmed
-            // here, unlike in ResolveMethodName.
+            // Neither name is trimmed here, unlike in ResolveMethodName.
             string physical = parameter.ParamName;
-            string logical = parameter.DefaultValue;
+            string logical = parameter.LogicalName;
             string name = "";
             if (Preferences.AppSettings.ClassDiagramButuri)
             {

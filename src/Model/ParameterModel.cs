@@ -42,19 +42,19 @@ namespace Model
         /// <summary>
         /// 論理名
         /// </summary>
-        private string defaultValue;
+        private string logicalName;
         /// <summary>
-        /// This field holds the logical name, which is written and read as the "Ronri" element.
+        /// Written and read as the "Ronri" element.
         /// </summary>
-        public string DefaultValue
+        public string LogicalName
         {
             get
             {
-                return this.defaultValue;
+                return this.logicalName;
             }
             set
             {
-                this.defaultValue = value;
+                this.logicalName = value;
             }
         }
         #endregion
@@ -66,7 +66,7 @@ namespace Model
             writer.WriteStartElement("ParamData");
             writer.WriteStartElement("DataType"); writer.WriteString(this.typeName); writer.WriteEndElement();
             writer.WriteStartElement("Butsuri"); writer.WriteString(this.paramName); writer.WriteEndElement();
-            writer.WriteStartElement("Ronri"); writer.WriteString(this.defaultValue); writer.WriteEndElement();
+            writer.WriteStartElement("Ronri"); writer.WriteString(this.logicalName); writer.WriteEndElement();
             writer.WriteEndElement();
         }
         /// <summary>
@@ -77,7 +77,7 @@ namespace Model
             int index = 0;
             this.typeName = node.ChildNodes[index].InnerText; index++;
             this.paramName = node.ChildNodes[index].InnerText; index++;
-            this.defaultValue = node.ChildNodes[index].InnerText; index++;
+            this.logicalName = node.ChildNodes[index].InnerText; index++;
         }
         #endregion
 

@@ -17,19 +17,13 @@ namespace UmlEditor.TreeNodes
         private List<Markers.EdgeMarker> edgeMarkers;
         #endregion
 
-        /// <summary>
-        /// Holds node markers, despite the name.
-        /// </summary>
-        public List<Markers.NodeMarker> DiagramKind
+        public List<Markers.NodeMarker> NodeMarkers
         {
             set { nodeMarkers = value; }
             get { return nodeMarkers; }
         }
 
-        /// <summary>
-        /// Holds edge markers, despite the name.
-        /// </summary>
-        public List<Markers.EdgeMarker> Elements
+        public List<Markers.EdgeMarker> EdgeMarkers
         {
             set { edgeMarkers = value; }
             get { return edgeMarkers; }
