@@ -37,38 +37,38 @@ namespace Connectors
             // the updated values.
             List<Corner> low_corners = this.BuildCorners(source, this.pointA, this.sideA, keepStart, true);
             List<Corner> upper_corners = this.BuildCorners(target, this.pointB, this.sideB, keepEnd, false);
-            List<PointF> L4 = null;
+            List<PointF> middle = null;
 
             // A direct route only happens when the two elements face each other on matching sides
             // and both end points lie in the gap between them. Any other layout uses one joining
             // corner.
             if (this.TryDirectConnect(source, target, this.pointA, this.pointB, this.sideA, this.sideB))
             {
-                L4 = this.BuildDirectRoute(source, target, this.pointA, this.pointB, this.sideA, this.sideB);
+                middle = this.BuildDirectRoute(source, target, this.pointA, this.pointB, this.sideA, this.sideB);
             }
             else
             {
-                L4 = this.BuildMiddleCorner(low_corners, upper_corners, source, this.pointA, this.sideA, target, this.pointB, this.sideB);
+                middle = this.BuildMiddleCorner(low_corners, upper_corners, source, this.pointA, this.sideA, target, this.pointB, this.sideB);
             }
             // Leg corners are copied as bare points; their Direction values only help pick the
             // joining corner and never reach the returned path.
             foreach (Corner low_corner in low_corners)
             {
-                PointF temp_loc2;
-                temp_loc2 = new PointF();
-                temp_loc2.X = low_corner.X;
-                temp_loc2.Y = low_corner.Y;
-                route.Add(temp_loc2);
+                PointF point;
+                point = new PointF();
+                point.X = low_corner.X;
+                point.Y = low_corner.Y;
+                route.Add(point);
             }
-            foreach (PointF poin in L4)
+            foreach (PointF point in middle)
             {
-                route.Add(poin);
+                route.Add(point);
             }
             // Walked from last to first because the target's list starts at the element edge,
             // while the path has to arrive at that edge.
             for (int i = upper_corners.Count; 0 < i; i--)
             {
-                Corner temp_loc3_ = upper_corners[i - 1]; PointF temp_loc3 = new PointF(); temp_loc3.X = temp_loc3_.X; temp_loc3.Y = temp_loc3_.Y; route.Add(temp_loc3);
+                Corner corner = upper_corners[i - 1]; PointF point = new PointF(); point.X = corner.X; point.Y = corner.Y; route.Add(point);
             }
 
             return route;
@@ -81,10 +81,10 @@ namespace Connectors
         /// </summary>
         private List<Corner> BuildCorners(ElementBounds bounds, PointF offset, DiagramEnums.Layering side, bool keepPosition, bool isStart)
         {
-            float lw = bounds.Left;
-            float up = bounds.Right;
-            float lo = bounds.Top;
-            float bl = bounds.Bottom;
+            float left = bounds.Left;
+            float right = bounds.Right;
+            float top = bounds.Top;
+            float bottom = bounds.Bottom;
 
             List<Corner> corners = new List<Corner>();
             // Offsets are relative to an edge that depends on the side, so they are converted to
@@ -98,7 +98,7 @@ namespace Connectors
                     // When the point lies within the element's horizontal span, a straight
                     // vertical leg at that X reaches the edge. Otherwise the leg leaves from the
                     // edge's centre and a third corner turns toward the point.
-                    if (lw <= absolute.X && absolute.X <= up)
+                    if (left <= absolute.X && absolute.X <= right)
                     {
                         Corner corner = new Corner();
                         corner.X = absolute.X;
@@ -114,41 +114,41 @@ namespace Connectors
                     }
                     else
                     {
-                        Corner sp_o = new Corner();
-                        sp_o.X = bounds.CenterX;
-                        sp_o.Y = bounds.Top;
-                        corners.Add(sp_o);
-                        this.SetAnchor(sp_o, DiagramEnums.ArrowDirection.Down, isStart);
+                        Corner corner = new Corner();
+                        corner.X = bounds.CenterX;
+                        corner.Y = bounds.Top;
+                        corners.Add(corner);
+                        this.SetAnchor(corner, DiagramEnums.ArrowDirection.Down, isStart);
 
-                        sp_o = new Corner();
-                        sp_o.X = bounds.CenterX;
-                        sp_o.Y = absolute.Y;
-                        sp_o.Direction = DiagramEnums.ArrowDirection.Up;
-                        corners.Add(sp_o);
+                        corner = new Corner();
+                        corner.X = bounds.CenterX;
+                        corner.Y = absolute.Y;
+                        corner.Direction = DiagramEnums.ArrowDirection.Up;
+                        corners.Add(corner);
 
-                        sp_o = new Corner();
-                        sp_o.X = absolute.X;
-                        sp_o.Y = absolute.Y;
+                        corner = new Corner();
+                        corner.X = absolute.X;
+                        corner.Y = absolute.Y;
                         // The turn points back toward the centre line. For example, with CenterX
                         // 100 and point X 60, the turn is Right; at exactly 100 the turn is Up.
                         if (absolute.X < bounds.CenterX)
                         {
-                            sp_o.Direction = DiagramEnums.ArrowDirection.Right;
+                            corner.Direction = DiagramEnums.ArrowDirection.Right;
                         }
                         else if (absolute.X == bounds.CenterX)
                         {
-                            sp_o.Direction = DiagramEnums.ArrowDirection.Up;
+                            corner.Direction = DiagramEnums.ArrowDirection.Up;
                         }
                         else
                         {
-                            sp_o.Direction = DiagramEnums.ArrowDirection.Left;
+                            corner.Direction = DiagramEnums.ArrowDirection.Left;
                         }
-                        corners.Add(sp_o);
+                        corners.Add(corner);
                     }
                 }
                 else if (side == DiagramEnums.Layering.Top)
                 {
-                    if (lw <= absolute.X && absolute.X <= up)
+                    if (left <= absolute.X && absolute.X <= right)
                     {
                         Corner corner = new Corner();
                         corner.X = absolute.X;
@@ -163,40 +163,40 @@ namespace Connectors
                     }
                     else
                     {
-                        Corner up_o = new Corner();
-                        up_o.X = bounds.CenterX;
-                        up_o.Y = bounds.Bottom;
-                        corners.Add(up_o);
-                        this.SetAnchor(up_o, DiagramEnums.ArrowDirection.Up, isStart);
+                        Corner corner = new Corner();
+                        corner.X = bounds.CenterX;
+                        corner.Y = bounds.Bottom;
+                        corners.Add(corner);
+                        this.SetAnchor(corner, DiagramEnums.ArrowDirection.Up, isStart);
 
-                        up_o = new Corner();
-                        up_o.X = bounds.CenterX;
-                        up_o.Y = absolute.Y;
-                        up_o.Direction = DiagramEnums.ArrowDirection.Down;
-                        corners.Add(up_o);
+                        corner = new Corner();
+                        corner.X = bounds.CenterX;
+                        corner.Y = absolute.Y;
+                        corner.Direction = DiagramEnums.ArrowDirection.Down;
+                        corners.Add(corner);
 
-                        up_o = new Corner();
-                        up_o.X = absolute.X;
-                        up_o.Y = absolute.Y;
+                        corner = new Corner();
+                        corner.X = absolute.X;
+                        corner.Y = absolute.Y;
                         if (absolute.X < bounds.CenterX)
                         {
-                            up_o.Direction = DiagramEnums.ArrowDirection.Right;
+                            corner.Direction = DiagramEnums.ArrowDirection.Right;
                         }
                         else if (absolute.X == bounds.CenterX)
                         {
-                            up_o.Direction = DiagramEnums.ArrowDirection.Up;
+                            corner.Direction = DiagramEnums.ArrowDirection.Up;
                         }
                         else
                         {
-                            up_o.Direction = DiagramEnums.ArrowDirection.Left;
+                            corner.Direction = DiagramEnums.ArrowDirection.Left;
                         }
-                        corners.Add(up_o);
+                        corners.Add(corner);
                     }
                 }
                 else if (side == DiagramEnums.Layering.Middle)
                 {
                     // Side edges test the vertical span instead, and the leg leaves horizontally.
-                    if (lo <= absolute.Y && absolute.Y <= bl)
+                    if (top <= absolute.Y && absolute.Y <= bottom)
                     {
                         Corner corner = new Corner();
                         corner.X = bounds.Left;
@@ -211,36 +211,36 @@ namespace Connectors
                     }
                     else
                     {
-                        Corner lw_o = new Corner();
-                        lw_o.X = bounds.Left;
-                        lw_o.Y = bounds.CenterY;
-                        corners.Add(lw_o);
-                        this.SetAnchor(lw_o, DiagramEnums.ArrowDirection.Left, isStart);
+                        Corner corner = new Corner();
+                        corner.X = bounds.Left;
+                        corner.Y = bounds.CenterY;
+                        corners.Add(corner);
+                        this.SetAnchor(corner, DiagramEnums.ArrowDirection.Left, isStart);
 
-                        lw_o = new Corner();
-                        lw_o.X = absolute.X;
-                        lw_o.Y = bounds.CenterY;
-                        lw_o.Direction = DiagramEnums.ArrowDirection.Right;
-                        corners.Add(lw_o);
+                        corner = new Corner();
+                        corner.X = absolute.X;
+                        corner.Y = bounds.CenterY;
+                        corner.Direction = DiagramEnums.ArrowDirection.Right;
+                        corners.Add(corner);
 
-                        lw_o = new Corner();
-                        lw_o.X = absolute.X;
-                        lw_o.Y = absolute.Y;
+                        corner = new Corner();
+                        corner.X = absolute.X;
+                        corner.Y = absolute.Y;
                         // There is no equal case here, so a point exactly on CenterY gets Down.
                         if (absolute.Y < bounds.CenterY)
                         {
-                            lw_o.Direction = DiagramEnums.ArrowDirection.Up;
+                            corner.Direction = DiagramEnums.ArrowDirection.Up;
                         }
                         else
                         {
-                            lw_o.Direction = DiagramEnums.ArrowDirection.Down;
+                            corner.Direction = DiagramEnums.ArrowDirection.Down;
                         }
-                        corners.Add(lw_o);
+                        corners.Add(corner);
                     }
                 }
                 else if (side == DiagramEnums.Layering.Overlay)
                 {
-                    if (lo <= absolute.Y && absolute.Y <= bl)
+                    if (top <= absolute.Y && absolute.Y <= bottom)
                     {
                         Corner corner = new Corner();
                         corner.X = bounds.Right;
@@ -255,30 +255,30 @@ namespace Connectors
                     }
                     else
                     {
-                        Corner up_o = new Corner();
-                        up_o.X = bounds.Right;
-                        up_o.Y = bounds.CenterY;
-                        corners.Add(up_o);
-                        this.SetAnchor(up_o, DiagramEnums.ArrowDirection.Right, isStart);
+                        Corner corner = new Corner();
+                        corner.X = bounds.Right;
+                        corner.Y = bounds.CenterY;
+                        corners.Add(corner);
+                        this.SetAnchor(corner, DiagramEnums.ArrowDirection.Right, isStart);
 
-                        up_o = new Corner();
-                        up_o.X = absolute.X;
-                        up_o.Y = bounds.CenterY;
-                        up_o.Direction = DiagramEnums.ArrowDirection.Left;
-                        corners.Add(up_o);
+                        corner = new Corner();
+                        corner.X = absolute.X;
+                        corner.Y = bounds.CenterY;
+                        corner.Direction = DiagramEnums.ArrowDirection.Left;
+                        corners.Add(corner);
 
-                        up_o = new Corner();
-                        up_o.X = absolute.X;
-                        up_o.Y = absolute.Y;
+                        corner = new Corner();
+                        corner.X = absolute.X;
+                        corner.Y = absolute.Y;
                         if (absolute.Y < bounds.CenterY)
                         {
-                            up_o.Direction = DiagramEnums.ArrowDirection.Up;
+                            corner.Direction = DiagramEnums.ArrowDirection.Up;
                         }
                         else
                         {
-                            up_o.Direction = DiagramEnums.ArrowDirection.Down;
+                            corner.Direction = DiagramEnums.ArrowDirection.Down;
                         }
-                        corners.Add(up_o);
+                        corners.Add(corner);
                     }
                 }
             }
@@ -388,17 +388,17 @@ namespace Connectors
         /// Records the on-edge corner and the direction the line leaves it in, for the start or end
         /// anchor; the arrowhead reads the end anchor's Side.
         /// </summary>
-        private void SetAnchor(Corner corner, DiagramEnums.ArrowDirection next_edge, bool isStart)
+        private void SetAnchor(Corner corner, DiagramEnums.ArrowDirection direction, bool isStart)
         {
             if (isStart)
             {
                 this.anchorA.Point = new PointF(corner.X, corner.Y);
-                this.anchorA.Side = next_edge;
+                this.anchorA.Side = direction;
             }
             else
             {
                 this.anchorB.Point = new PointF(corner.X, corner.Y);
-                this.anchorB.Side = next_edge;
+                this.anchorB.Side = direction;
             }
         }
 
@@ -472,18 +472,18 @@ namespace Connectors
 
             if (solution1)
             {
-                PointF temp_loc;
-                temp_loc = new PointF();
-                temp_loc.X = point1x;
-                temp_loc.Y = point1y;
-                corners.Add(temp_loc);
+                PointF point;
+                point = new PointF();
+                point.X = point1x;
+                point.Y = point1y;
+                corners.Add(point);
             }
             else
             {
-                PointF temp_loc = new PointF();
-                temp_loc.X = point2x;
-                temp_loc.Y = point2y;
-                corners.Add(temp_loc);
+                PointF point = new PointF();
+                point.X = point2x;
+                point.Y = point2y;
+                corners.Add(point);
             }
 
             return corners;
@@ -497,15 +497,15 @@ namespace Connectors
         /// </summary>
         public bool TryDirectConnect(ElementBounds source, ElementBounds target, PointF startOffset, PointF endOffset, DiagramEnums.Layering startSide, DiagramEnums.Layering endSide)
         {
-            float lw_lw = source.Left;
-            float lw_up = source.Right;
-            float lw_lo = source.Top;
-            float lw_bl = source.Bottom;
+            float sourceLeft = source.Left;
+            float sourceRight = source.Right;
+            float sourceTop = source.Top;
+            float sourceBottom = source.Bottom;
 
-            float up_lw = target.Left;
-            float up_up = target.Right;
-            float up_lo = target.Top;
-            float up_bl = target.Bottom;
+            float targetLeft = target.Left;
+            float targetRight = target.Right;
+            float targetTop = target.Top;
+            float targetBottom = target.Bottom;
 
             this.Intersection = DiagramEnums.SelectionMode.None;
 
@@ -515,7 +515,7 @@ namespace Connectors
             // Uses <= so that touching elements, a zero gap, still count as facing.
             if (source.Bottom <= target.Top && startSide == DiagramEnums.Layering.Top && endSide == DiagramEnums.Layering.Front)
             {
-                if (lw_lw <= startAbs.X && startAbs.X <= lw_up && up_lw <= endAbs.X && endAbs.X <= up_up)
+                if (sourceLeft <= startAbs.X && startAbs.X <= sourceRight && targetLeft <= endAbs.X && endAbs.X <= targetRight)
                 {
                     if (source.Bottom <= startAbs.Y && startAbs.Y <= target.Top && source.Bottom <= endAbs.Y && endAbs.Y <= target.Top)
                     {
@@ -529,7 +529,7 @@ namespace Connectors
 
             if (target.Bottom <= source.Top && startSide == DiagramEnums.Layering.Front && endSide == DiagramEnums.Layering.Top)
             {
-                if (lw_lw <= startAbs.X && startAbs.X <= lw_up && up_lw <= endAbs.X && endAbs.X <= up_up)
+                if (sourceLeft <= startAbs.X && startAbs.X <= sourceRight && targetLeft <= endAbs.X && endAbs.X <= targetRight)
                 {
                     if (target.Bottom <= startAbs.Y && startAbs.Y <= source.Top && target.Bottom <= endAbs.Y && endAbs.Y <= source.Top)
                     {
@@ -543,7 +543,7 @@ namespace Connectors
 
             if (source.Right <= target.Left && startSide == DiagramEnums.Layering.Overlay && endSide == DiagramEnums.Layering.Middle)
             {
-                if (lw_lo <= startAbs.Y && startAbs.Y <= lw_bl && up_lo <= endAbs.Y && endAbs.Y <= up_bl)
+                if (sourceTop <= startAbs.Y && startAbs.Y <= sourceBottom && targetTop <= endAbs.Y && endAbs.Y <= targetBottom)
                 {
                     if (source.Right <= startAbs.X && startAbs.X <= target.Left && source.Right <= endAbs.X && endAbs.X <= target.Left)
                     {
@@ -557,7 +557,7 @@ namespace Connectors
 
             if (target.Right <= source.Left && startSide == DiagramEnums.Layering.Middle && endSide == DiagramEnums.Layering.Overlay)
             {
-                if (lw_lo <= startAbs.Y && startAbs.Y <= lw_bl && up_lo <= endAbs.Y && endAbs.Y <= up_bl)
+                if (sourceTop <= startAbs.Y && startAbs.Y <= sourceBottom && targetTop <= endAbs.Y && endAbs.Y <= targetBottom)
                 {
                     if (target.Right <= startAbs.X && startAbs.X <= source.Left && target.Right <= endAbs.X && endAbs.X <= source.Left)
                     {
@@ -578,8 +578,8 @@ namespace Connectors
         /// </summary>
         public List<PointF> BuildDirectRoute(ElementBounds source, ElementBounds target, PointF startOffset, PointF endOffset, DiagramEnums.Layering startSide, DiagramEnums.Layering endSide)
         {
-            PointF temp_loc = new PointF(0, 0);
-            List<PointF> Corners = new List<PointF>();
+            PointF point = new PointF(0, 0);
+            List<PointF> corners = new List<PointF>();
             float dx = 0;
             float dy = 0;
             PointF startAbs = this.ProjectPoint(source, startOffset, startSide);
@@ -598,25 +598,25 @@ namespace Connectors
                     dy = startAbs.Y - ((startAbs.Y - endAbs.Y) / 2);
                 }
 
-                temp_loc = new PointF();
-                temp_loc.X = startAbs.X;
-                temp_loc.Y = startAbs.Y;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = startAbs.X;
+                point.Y = startAbs.Y;
+                corners.Add(point);
 
-                temp_loc = new PointF();
-                temp_loc.X = startAbs.X;
-                temp_loc.Y = dy;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = startAbs.X;
+                point.Y = dy;
+                corners.Add(point);
 
-                temp_loc = new PointF();
-                temp_loc.X = endAbs.X;
-                temp_loc.Y = dy;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = endAbs.X;
+                point.Y = dy;
+                corners.Add(point);
 
-                temp_loc = new PointF();
-                temp_loc.X = endAbs.X;
-                temp_loc.Y = endAbs.Y;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = endAbs.X;
+                point.Y = endAbs.Y;
+                corners.Add(point);
 
             }
             else if (this.Intersection == DiagramEnums.SelectionMode.Range || this.Intersection == DiagramEnums.SelectionMode.All)
@@ -630,46 +630,45 @@ namespace Connectors
                     dx = startAbs.X - ((startAbs.X - endAbs.X) / 2);
                 }
 
-                temp_loc = new PointF();
-                temp_loc.X = startAbs.X;
-                temp_loc.Y = startAbs.Y;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = startAbs.X;
+                point.Y = startAbs.Y;
+                corners.Add(point);
 
-                temp_loc = new PointF();
-                temp_loc.X = dx;
-                temp_loc.Y = startAbs.Y;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = dx;
+                point.Y = startAbs.Y;
+                corners.Add(point);
 
-                temp_loc = new PointF();
-                temp_loc.X = dx;
-                temp_loc.Y = endAbs.Y;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = dx;
+                point.Y = endAbs.Y;
+                corners.Add(point);
 
-                temp_loc = new PointF();
-                temp_loc.X = endAbs.X;
-                temp_loc.Y = endAbs.Y;
-                Corners.Add(temp_loc);
+                point = new PointF();
+                point.X = endAbs.X;
+                point.Y = endAbs.Y;
+                corners.Add(point);
             }
 
-            return Corners;
+            return corners;
         }
 
         /// <summary>
-        /// The parameters are used as (fromX, fromY, toX, toY) despite their names. It gives the
-        /// compass step from a corner to a target point, treating vertical before horizontal. An
-        /// exact X match picks Down or Up, with equal Y giving Down.
+        /// Gives the compass step from a corner to a target point, treating vertical before
+        /// horizontal. An exact X match picks Down or Up, with equal Y giving Down.
         /// </summary>
-        private DiagramEnums.ArrowDirection GetDirection(float lw_x, float lw_y, float up_y, float up_x)
+        private DiagramEnums.ArrowDirection GetDirection(float fromX, float fromY, float toX, float toY)
         {
-            if (lw_x == up_y)
+            if (fromX == toX)
             {
-                if (lw_y <= up_x)
+                if (fromY <= toY)
                 {
                     return DiagramEnums.ArrowDirection.Down;
                 }
                 return DiagramEnums.ArrowDirection.Up;
             }
-            else if (lw_x <= up_y)
+            else if (fromX <= toX)
             {
                 return DiagramEnums.ArrowDirection.Left;
             }
