@@ -236,7 +236,7 @@ namespace Comments {
 			// The vertical steps below (5-unit pads, divider, row heights) must stay in step with
 			// SelectAt and GetSelectedItem, which recompute the same row bands to map a click or
 			// the selection back to a row.
-			Double titleHeight = this.style.GetGridStep() * this.scale2;	// クラス名部分の高さ
+			Double titleHeight = this.style.GetGridStep() * this.resolutionScale;	// クラス名部分の高さ
 
 			string title = GraphicsHelpers.TextMeasurer.TruncateToWidth(g, this.className, this.style.MainFont, width, this.scale);
 			RectangleF titleRect = new RectangleF(left, top, width, (Single)titleHeight + 1.0f);
@@ -247,17 +247,17 @@ namespace Comments {
 
 			g.DrawLine(this.style.BlackPen, left, y, left + width, y);
 
-			y += 5.0f * this.scale * this.scale2;
+			y += 5.0f * this.scale * this.resolutionScale;
 
 			Single rowHeight = this.style.GetRowHeight();
 			// Access symbols are drawn with centerFormat, so this offset is the center of the
 			// symbol column, not its left edge.
-			Single accessOffset = 10.0f * this.scale * this.scale2;
-			Single textOffset = 20.0f * this.scale * this.scale2;
+			Single accessOffset = 10.0f * this.scale * this.resolutionScale;
+			Single textOffset = 20.0f * this.scale * this.resolutionScale;
 			Single underlineOffset = 1.1f * this.scale;
-			Single selectionOffset = 5.0f * this.scale * this.scale2;
+			Single selectionOffset = 5.0f * this.scale * this.resolutionScale;
 
-			Single selectionWidth = width - 6.0f * this.scale * this.scale2;
+			Single selectionWidth = width - 6.0f * this.scale * this.resolutionScale;
 
 			// Created for each draw and disposed at the end of this method.
 			Pen underlinePen = new Pen(Brushes.Black, 1.0f);
@@ -295,13 +295,13 @@ namespace Comments {
 						(Int32)memberSelection.Y - 1, (Int32)memberSelection.Width - 2, (Int32)memberSelection.Height));
 				}
 
-				y += this.style.GetRowHeight() * this.scale2;
+				y += this.style.GetRowHeight() * this.resolutionScale;
 			}
 
 			// Pad, divider, pad: SelectAt and GetSelectedItem add these two 5-unit steps together.
-			y += 5.0f * this.scale * this.scale2;
+			y += 5.0f * this.scale * this.resolutionScale;
 			g.DrawLine(this.style.BlackPen, left, y, left + width, y);
-			y += 5.0f * this.scale * this.scale2;
+			y += 5.0f * this.scale * this.resolutionScale;
 
 			// 2. プロパティを走査して表示する
 			index = -1;
@@ -347,7 +347,7 @@ namespace Comments {
 						(Int32)propertySelection.Y - 1, (Int32)propertySelection.Width - 2, (Int32)propertySelection.Height));
 				}
 
-				y += this.style.GetRowHeight() * this.scale2;
+				y += this.style.GetRowHeight() * this.resolutionScale;
 			}
 
 			// 3. メソッドを走査して表示する
@@ -392,7 +392,7 @@ namespace Comments {
 						(Int32)methodSelection.Y - 1, (Int32)methodSelection.Width - 2, (Int32)methodSelection.Height));
 				}
 
-				y += this.style.GetRowHeight() * this.scale2;
+				y += this.style.GetRowHeight() * this.resolutionScale;
 			}
 
 			if (underlinePen != null) {
@@ -429,7 +429,7 @@ namespace Comments {
 		/// row.
 		/// </summary>
 		public void SelectAt(Graphics g, Single top, Int32 y) {
-			Double titleHeight = this.style.GetGridStep() * this.scale2;	// クラス名部分の高さ
+			Double titleHeight = this.style.GetGridStep() * this.resolutionScale;	// クラス名部分の高さ
 			Single rowBottom = (Single)(top + titleHeight);
 
 			int memberIndex = -1;
@@ -445,12 +445,12 @@ namespace Comments {
 				return;
 			}
 
-			rowBottom = rowBottom + 5.0f * this.scale * this.scale2;
+			rowBottom = rowBottom + 5.0f * this.scale * this.resolutionScale;
 
 			foreach (Model.MemberEntry member in this.members) {
 				memberIndex++;
 
-				rowBottom += this.style.GetRowHeight() * this.scale2;
+				rowBottom += this.style.GetRowHeight() * this.resolutionScale;
 				if (y < rowBottom) {
 					this.selectedMemberIndex = memberIndex;
 					return;
@@ -459,13 +459,13 @@ namespace Comments {
 
 			// Two 5-unit steps stand for the pad, divider and pad that DrawBody puts between
 			// members and properties.
-			rowBottom = rowBottom + 5.0f * this.scale * this.scale2;
-			rowBottom = rowBottom + 5.0f * this.scale * this.scale2;
+			rowBottom = rowBottom + 5.0f * this.scale * this.resolutionScale;
+			rowBottom = rowBottom + 5.0f * this.scale * this.resolutionScale;
 
 			foreach (Model.PropertyModel property in this.properties) {
 				propertyIndex++;
 
-				rowBottom += this.style.GetRowHeight() * this.scale2;
+				rowBottom += this.style.GetRowHeight() * this.resolutionScale;
 				if (y < rowBottom) {
 					this.selectedPropertyIndex = propertyIndex;
 					return;
@@ -476,7 +476,7 @@ namespace Comments {
 			foreach (Model.MethodSignature method in this.methods) {
 				methodIndex++;
 
-				rowBottom += this.style.GetRowHeight() * this.scale2;
+				rowBottom += this.style.GetRowHeight() * this.resolutionScale;
 				if (y < rowBottom) {
 					this.selectedMethodIndex = methodIndex;
 					return;
@@ -485,50 +485,50 @@ namespace Comments {
 		}
 
 		/// <summary>
-		/// Returns the selected row's band and text, or null when no index is set. Thickness holds
-		/// the row's top, Size its bottom, and Order its index in its own list. Kind tells which
+		/// Returns the selected row's band and text, or null when no index is set. Top and Bottom
+		/// hold the row's band, and Order its index in its own list. Kind tells which
 		/// list it came from: Bold for members, Dashed for properties, Hidden for methods. Bands
 		/// here are measured from baseTop, while SelectAt takes top from its caller.
 		/// </summary>
 		public Rendering.DiagramItem GetSelectedItem() {
-			Double titleHeight = this.style.GetGridStep() * this.scale2;	// クラス名部分の高さ
+			Double titleHeight = this.style.GetGridStep() * this.resolutionScale;	// クラス名部分の高さ
 			Single rowBottom = (Single)(this.baseTop + titleHeight);
 
 			int memberIndex = -1;
 			int propertyIndex = -1;
 			int methodIndex = -1;
 
-			rowBottom = rowBottom + 5.0f * this.scale * this.scale2;
+			rowBottom = rowBottom + 5.0f * this.scale * this.resolutionScale;
 
 			foreach (Model.MemberEntry member in this.members) {
 				memberIndex++;
 
-				rowBottom += this.style.GetRowHeight() * this.scale2;
+				rowBottom += this.style.GetRowHeight() * this.resolutionScale;
 				if (this.selectedMemberIndex == memberIndex) {
 					Rendering.DiagramItem memberItem = new Rendering.DiagramItem();
-					memberItem.Thickness = rowBottom - (this.style.GetRowHeight() * this.scale2);
-					memberItem.Size = rowBottom;
+					memberItem.Top = rowBottom - (this.style.GetRowHeight() * this.resolutionScale);
+					memberItem.Bottom = rowBottom;
 					memberItem.Kind = Rendering.DiagramItem.ItemKind.Bold;
-					memberItem.Note = member.ToDeclaration();
+					memberItem.Text = member.ToDeclaration();
 					memberItem.Order = this.selectedMemberIndex;
 
 					return memberItem;
 				}
 			}
 
-			rowBottom = rowBottom + 5.0f * this.scale * this.scale2;
-			rowBottom = rowBottom + 5.0f * this.scale * this.scale2;
+			rowBottom = rowBottom + 5.0f * this.scale * this.resolutionScale;
+			rowBottom = rowBottom + 5.0f * this.scale * this.resolutionScale;
 
 			foreach (Model.PropertyModel property in this.properties) {
 				propertyIndex++;
 
-				rowBottom += this.style.GetRowHeight() * this.scale2;
+				rowBottom += this.style.GetRowHeight() * this.resolutionScale;
 				if (this.selectedPropertyIndex == propertyIndex) {
 					Rendering.DiagramItem propertyItem = new Rendering.DiagramItem();
-					propertyItem.Thickness = rowBottom - (this.style.GetRowHeight() * this.scale2);
-					propertyItem.Size = rowBottom;
+					propertyItem.Top = rowBottom - (this.style.GetRowHeight() * this.resolutionScale);
+					propertyItem.Bottom = rowBottom;
 					propertyItem.Kind = Rendering.DiagramItem.ItemKind.Dashed;
-					propertyItem.Note = property.BuildDeclaration();
+					propertyItem.Text = property.BuildDeclaration();
 					propertyItem.Order = this.selectedPropertyIndex;
 
 					return propertyItem;
@@ -539,13 +539,13 @@ namespace Comments {
 			foreach (Model.MethodSignature method in this.methods) {
 				methodIndex++;
 
-				rowBottom += this.style.GetRowHeight() * this.scale2;
+				rowBottom += this.style.GetRowHeight() * this.resolutionScale;
 				if (this.selectedMethodIndex == methodIndex) {
 					Rendering.DiagramItem methodItem = new Rendering.DiagramItem();
-					methodItem.Thickness = rowBottom - (this.style.GetRowHeight() * this.scale2);
-					methodItem.Size = rowBottom;
+					methodItem.Top = rowBottom - (this.style.GetRowHeight() * this.resolutionScale);
+					methodItem.Bottom = rowBottom;
 					methodItem.Kind = Rendering.DiagramItem.ItemKind.Hidden;
-					methodItem.Note = method.BuildSignature();
+					methodItem.Text = method.BuildSignature();
 					methodItem.Order = this.selectedMethodIndex;
 
 					return methodItem;
@@ -590,10 +590,10 @@ namespace Comments {
 			//--------------------------------------
 			// クラス情報を書きます。
 			//--------------------------------------
-			this.spareOne = this.baseLeft / this.scale;
+			this.scaledLeft = this.baseLeft / this.scale;
 			// Bounds are stored divided by scale, so the file holds unscaled values: a left of 300
 			// at scale 1.5 is written as 200.
-			this.spareTwo = this.baseTop / this.scale;
+			this.scaledTop = this.baseTop / this.scale;
 			this.scaledRight = this.baseRight / this.scale;
 			this.scaledBottom = this.baseBottom / this.scale;
 
@@ -607,11 +607,11 @@ namespace Comments {
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("Left");
-			writer.WriteString(this.spareOne.ToString(CultureInfo.InvariantCulture));
+			writer.WriteString(this.scaledLeft.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("Top");
-			writer.WriteString(this.spareTwo.ToString(CultureInfo.InvariantCulture));
+			writer.WriteString(this.scaledTop.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 
 			writer.WriteStartElement("Width");
@@ -762,7 +762,7 @@ namespace Comments {
 		/// selection on the moved row. Nothing happens for the first row of a list or when nothing
 		/// is selected. Rows never move across the member, property and method lists.
 		/// </summary>
-		public void RefreshController() {
+		public void MoveUp() {
 			if (0 < this.selectedMemberIndex) {
 				Model.MemberEntry swap = this.members[this.selectedMemberIndex];
 				this.members[this.selectedMemberIndex] = this.members[this.selectedMemberIndex - 1];
@@ -785,7 +785,7 @@ namespace Comments {
 		}
 
 		/// <summary>
-		/// Mirror of RefreshController: swaps the selected row with the next one, and does nothing
+		/// Mirror of MoveUp: swaps the selected row with the next one, and does nothing
 		/// for the last row of its list.
 		/// </summary>
 		public void MoveDown() {

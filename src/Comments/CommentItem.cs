@@ -42,23 +42,20 @@ namespace Comments
             }
         }
 
-        /// <summary>
-        /// This hides the base Scale and exposes the text lines under that name.
-        /// </summary>
-        public new List<string> Scale
+        public List<string> Lines
         {
             get { return lines; }
             set { lines = value; }
         }
 
-        public new Preferences.CommentHost IsHidden { set { host = value; } }
+        public Preferences.CommentHost Host { set { host = value; } }
 
         /// <summary>
-        /// For example, scale 1.5 with scale2 1 gives 30.
+        /// For example, scale 1.5 with resolutionScale 1 gives 30.
         /// </summary>
         public float LineHeight
         {
-            get { return 20f * this.scale * this.scale2; }
+            get { return 20f * this.scale * this.resolutionScale; }
         }
 
         public CommentItem(float left, float top, float width, float height, float scale, Rendering.RenderSettings style)
@@ -86,8 +83,8 @@ namespace Comments
         {
             // edgeWidth and foldSize both grow with the zoom. At scale 1 the folded corner is 20
             // pixels square.
-            float edgeWidth = 4f * this.scale * this.scale2;
-            float foldSize = 20f * this.scale * this.scale2;
+            float edgeWidth = 4f * this.scale * this.resolutionScale;
+            float foldSize = 20f * this.scale * this.resolutionScale;
             SolidBrush brush = new SolidBrush(this.fillColor);
             // topOffset moves the top of the body down while the bottom edge stays where it was.
             g.FillRectangle(brush, x, y + (float)this.topOffset, width, height - (float)this.topOffset);
@@ -121,11 +118,11 @@ namespace Comments
         {
             // Text starts 5 units down and 6 units in, both scaled. Each line advances by the bold
             // font's height.
-            float lineTop = y + 5f * this.scale * this.scale2;
+            float lineTop = y + 5f * this.scale * this.resolutionScale;
             float lineHeight = this.style.BoldFont.GetHeight();
             foreach (string line in lines)
             {
-                g.DrawString(line, this.style.BoldFont, Brushes.Black, x + 6f * this.scale * this.scale2, lineTop);
+                g.DrawString(line, this.style.BoldFont, Brushes.Black, x + 6f * this.scale * this.resolutionScale, lineTop);
                 lineTop += lineHeight;
             }
         }
@@ -138,7 +135,7 @@ namespace Comments
             {
                 width = Math.Max(width, GraphicsHelpers.TextMeasurer.MeasureWidth(g, line, this.style.BoldFont));
             }
-            return width + 26f * this.scale * this.scale2;
+            return width + 26f * this.scale * this.resolutionScale;
         }
 
         protected override float CalculateHeight()
@@ -151,16 +148,16 @@ namespace Comments
             // Positions are divided by the current scale, so the file always holds
             // zoom-independent values. For example, a left of 300 at scale 1.5 is saved as 200.
             // Numbers are written with a dot whatever the culture, as the reader expects.
-            this.spareOne = this.baseLeft / this.scale;
-            this.spareTwo = this.baseTop / this.scale;
+            this.scaledLeft = this.baseLeft / this.scale;
+            this.scaledTop = this.baseTop / this.scale;
             this.scaledRight = this.baseRight / this.scale;
             this.scaledBottom = this.baseBottom / this.scale;
             writer.WriteStartElement("CommentInfo");
             writer.WriteStartElement("Left");
-            writer.WriteString(this.spareOne.ToString(CultureInfo.InvariantCulture));
+            writer.WriteString(this.scaledLeft.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             writer.WriteStartElement("Top");
-            writer.WriteString(this.spareTwo.ToString(CultureInfo.InvariantCulture));
+            writer.WriteString(this.scaledTop.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             writer.WriteStartElement("Width");
             writer.WriteString(this.scaledRight.ToString(CultureInfo.InvariantCulture));
@@ -182,7 +179,7 @@ namespace Comments
         {
             CommentItem clone = new CommentItem(this.baseLeft, this.baseTop, this.baseRight, this.baseBottom, this.scale, settings);
             // The clone gets its own copy of the text lines.
-            clone.Scale = new List<string>(this.Scale);
+            clone.Lines = new List<string>(this.Lines);
             clone.Controller = this.Controller.CreateCopy(settings);
             clone.FillColor = this.fillColor;
             return clone;

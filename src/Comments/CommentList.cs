@@ -35,7 +35,7 @@ namespace Comments
         /// <summary>
         /// Updates each shape's scale and size for the current zoom without painting anything.
         /// </summary>
-        public void Render(Graphics g, float scale)
+        public void Rescale(Graphics g, float scale)
         {
             foreach (ShapeBase shape in items)
             {
@@ -108,7 +108,7 @@ namespace Comments
 
         /// <summary>
         /// Controllers are drawn first, as in DrawAll, so shapes cover the lines under them.
-        /// Shapes with IsEnabled set are held back and painted after all other shapes, so they end
+        /// Shapes with IsSelected set are held back and painted after all other shapes, so they end
         /// up on top of everything.
         /// </summary>
         public void DrawSelectedLast(Graphics g, float scale)
@@ -120,7 +120,7 @@ namespace Comments
             List<ShapeBase> selected = new List<ShapeBase>();
             foreach (ShapeBase shape in items)
             {
-                if (shape.IsEnabled)
+                if (shape.IsSelected)
                     selected.Add(shape);
                 else
                     shape.Paint(g, scale);
@@ -148,7 +148,7 @@ namespace Comments
         {
             foreach (ShapeBase shape in items)
             {
-                if (!shape.IsEnabled)
+                if (!shape.IsSelected)
                     shape.Paint(g, scale);
             }
         }
@@ -173,7 +173,7 @@ namespace Comments
         {
             foreach (ShapeBase shape in items)
             {
-                shape.IsEnabled = false;
+                shape.IsSelected = false;
                 shape.Controller.ClearSelection();
                 shape.Refresh();
             }
@@ -208,18 +208,18 @@ namespace Comments
             selectedConnectors.Clear();
             foreach (ShapeBase shape in items)
             {
-                shape.IsEnabled = false;
+                shape.IsSelected = false;
                 if (shape.IntersectsRect(area))
                 {
-                    shape.IsEnabled = true;
+                    shape.IsSelected = true;
                     selectedShapes.Add(shape);
                 }
                 selectedConnectors.AddRange(shape.Controller.SelectInRectangle(area));
             }
         }
         /// <summary>
-        /// Searches from the top of the stack down. The first matching connector handle is switched
-        /// to dashed before it is returned.
+        /// Searches from the top of the stack down. The first matching connector is selected before
+        /// it is returned.
         /// </summary>
         public Connectors.Connector FindHandleAt(int x, int y)
         {
@@ -233,7 +233,7 @@ namespace Comments
                 Connectors.Connector handle = shape.HitTestController(x, y);
                 if (handle != null)
                 {
-                    handle.IsDashed = true;
+                    handle.IsSelected = true;
                     return handle;
                 }
             }
@@ -254,7 +254,7 @@ namespace Comments
         }
 
         /// <summary>
-        /// Removes the shapes flagged IsHidden, working from the end of the list. Relocate runs on
+        /// Removes the shapes flagged IsHidden, working from the end of the list. DetachLines runs on
         /// each shape before it leaves the list.
         /// </summary>
         public void DeleteSelected()
@@ -270,7 +270,7 @@ namespace Comments
                 for (int index = targets.Count - 1; 0 <= index; index--)
                 {
                     ShapeBase target = targets[index];
-                    target.Relocate();
+                    target.DetachLines();
                     items.Remove(target);
                 }
             }

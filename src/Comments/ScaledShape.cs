@@ -26,14 +26,12 @@ namespace Comments {
         protected float scaledTop;
         protected float scaledRight;
         protected float scaledBottom;
-        protected float spareOne;
-        protected float spareTwo;
 
         /// <summary>背景色</summary>
         protected Color fillColor = Color.White;
 
         /// <summary>選択中</summary>
-        protected bool isEnabled;
+        protected bool isSelected;
 
         /// <summary>接続先として強調中</summary>
         protected bool isHighlighted;
@@ -55,9 +53,9 @@ namespace Comments {
             }
         }
 
-        public bool IsEnabled {
-            get { return this.isEnabled; }
-            set { this.isEnabled = value; }
+        public bool IsSelected {
+            get { return this.isSelected; }
+            set { this.isSelected = value; }
         }
 
         public bool IsHighlighted {

@@ -107,7 +107,7 @@ namespace Comments {
         protected bool canResizeHeight;
 
         /// <summary>画面解像度による倍率情報</summary>
-        protected float scale2 = 1;
+        protected float resolutionScale = 1;
 
         /// <summary>Z順</summary>
         private int zOrder = -1;
@@ -141,12 +141,12 @@ namespace Comments {
         public void ApplyScale() {
 
             // Each call multiplies the bounds again, so calling it twice applies the scale twice.
-            this.scale2 = Preferences.LayoutConstants.DefaultScale;
+            this.resolutionScale = Preferences.LayoutConstants.DefaultScale;
 
-            this.baseLeft *= this.scale2;
-            this.baseTop *= this.scale2;
-            this.baseRight *= this.scale2;
-            this.baseBottom *= this.scale2;
+            this.baseLeft *= this.resolutionScale;
+            this.baseTop *= this.resolutionScale;
+            this.baseRight *= this.resolutionScale;
+            this.baseBottom *= this.resolutionScale;
         }
 
         /// <summary>
@@ -190,12 +190,12 @@ namespace Comments {
         public void DrawShape(Graphics g, float x, float y, float width, float height) {
 
             // シャドー幅
-            float shadow = (float)(4 * this.scale * this.scale2);
+            float shadow = (float)(4 * this.scale * this.resolutionScale);
 
             // シャドー
-            if (this.isEnabled == false && this.isHighlighted == false) {
-                // The shadow is drawn only when the shape is neither enabled nor highlighted. Its
-                // width is 4 * scale * scale2, so zoom 1.5 with scale2 1 gives 6.
+            if (this.isSelected == false && this.isHighlighted == false) {
+                // The shadow is drawn only when the shape is neither selected nor highlighted. Its
+                // width is 4 * scale * resolutionScale, so zoom 1.5 with resolutionScale 1 gives 6.
                 g.FillRectangle(Brushes.LightGray,
                                 (float)(x + shadow), (float)(y + this.topOffset) + shadow, (float)width, (float)(height - this.topOffset));
             }
@@ -210,10 +210,10 @@ namespace Comments {
             // 接続線を描画する
             this.DrawController(g);
 
-            // Handles appear on screen (Primary; printing switches to Secondary) on an enabled
+            // Handles appear on screen (Primary; printing switches to Secondary) on a selected
             // shape. A highlighted shape gets only the red frame. Both frames sit 6 outside the
             // bounds, which matches where GetHandleRect places the handles.
-            if (Preferences.ViewSettings.CurrentMode == Preferences.ViewSettings.Mode.Primary && this.isEnabled == true) {
+            if (Preferences.ViewSettings.CurrentMode == Preferences.ViewSettings.Mode.Primary && this.isSelected == true) {
 
                 // 選択枠を描画する
                 g.DrawRectangle(this.style.DashedBlackPen, x - 6, y - 6, width + 12, height + 12);
@@ -244,7 +244,7 @@ namespace Comments {
         /// <summary>
         /// 接続線を切り離します
         /// </summary>
-        public void Relocate() {
+        public void DetachLines() {
             // Detach this shape from its connectors before the list is cleared.
             this.Controller.DetachConnector(this);
             this.Controller.ClearLines();
@@ -253,7 +253,7 @@ namespace Comments {
         /// <summary>
         /// 指定した図形との接続線を削除します
         /// </summary>
-        public void AddShape(ShapeBase shape) {
+        public void RemoveLinesFrom(ShapeBase shape) {
             // This removes only the lines that connect to the given shape.
             this.Controller.RemoveLinesFrom(shape);
         }

@@ -33,7 +33,7 @@ namespace Connectors
         private DiagramEnums.Layering endSide;
         private bool isStartMoved;
         private bool isEndMoved;
-        private bool isDashed;
+        private bool isSelected;
         private bool isLocked;
 
         /// <summary>最初の経路をまだ引いていない</summary>
@@ -70,7 +70,7 @@ namespace Connectors
         public bool IsCustomDashed { get { return isCustomDashed; } set { isCustomDashed = value; } }
 
         /// <summary>選択中（端点ハンドルを表示する）</summary>
-        public bool IsDashed { get { return isDashed; } set { isDashed = value; } }
+        public bool IsSelected { get { return isSelected; } set { isSelected = value; } }
 
         /// <summary>削除の印</summary>
         public bool IsLocked { get { return isLocked; } set { isLocked = value; } }
@@ -167,7 +167,7 @@ namespace Connectors
                 }
                 graphics.DrawLines(pen, route.ToArray());
             }
-            if (this.isDashed)
+            if (this.isSelected)
             {
                 this.DrawHandle(graphics, this.anchorA.Point);
                 this.DrawHandle(graphics, this.anchorB.Point);

@@ -17,9 +17,9 @@ namespace Connectors
         /// <summary>
         /// Write-only; CreateCopy uses these to fill a new collection in one expression.
         /// </summary>
-        public List<Connector> NodeList
+        public List<Connector> OutgoingList
         {
-            set { nodes = value; }
+            set { outgoing = value; }
         }
 
         public List<Connector> LineList
@@ -29,7 +29,7 @@ namespace Connectors
         #endregion
 
         #region         変数宣言
-        private List<Connector> nodes = new List<Connector>();
+        private List<Connector> outgoing = new List<Connector>();
         private List<Connector> lines = new List<Connector>();
         #endregion
 
@@ -46,9 +46,9 @@ namespace Connectors
         /// <summary>
         /// 境界図形リストに図形を追加するメソッド
         /// </summary>
-        public void AddNode(Connector connector)
+        public void AddOutgoing(Connector connector)
         {
-            nodes.Add(connector);
+            outgoing.Add(connector);
         }
 
         /// <summary>
@@ -62,13 +62,13 @@ namespace Connectors
 
         #region         選択判定フラグクリア
         /// <summary>
-        /// IsDashed serves as the selection flag here; this clears it on every line.
+        /// Clears the selection on every line.
         /// </summary>
         public void ClearSelection()
         {
             foreach (Connector line in lines)
             {
-                line.IsDashed = false;
+                line.IsSelected = false;
             }
         }
         #endregion
@@ -92,16 +92,16 @@ namespace Connectors
             //線分に接続する図形のhandleTableをクリア
             if (lines != null && lines.Count != 0)
             {
-                // Clears each line's cached points, then has each node's end anchor controller
+                // Clears each line's cached points, then has each outgoing line's end controller
                 // rebuild its own lines.
                 foreach (Connector line in lines)
                 {
                     line.ClearPoints();
                 }
             }
-            foreach (Connector node in nodes)
+            foreach (Connector connector in outgoing)
             {
-                node.EndAnchor.Controller.UpdateLines();
+                connector.EndAnchor.Controller.UpdateLines();
             }
         }
         #endregion
@@ -133,11 +133,11 @@ namespace Connectors
         /// </summary>
         public void DrawAll(Graphics graphics)
         {
-            foreach (Connector node in nodes)
+            foreach (Connector connector in outgoing)
             {
                 // Node controllers draw their lines before this collection's lines, so these lines
                 // paint on top.
-                node.EndAnchor.Controller.DrawLines(graphics);
+                connector.EndAnchor.Controller.DrawLines(graphics);
             }
             DrawLines(graphics);
         }
@@ -160,10 +160,10 @@ namespace Connectors
         /// </summary>
         public void DetachConnector(Comments.ShapeBase shape)
         {
-            // Walks backward by index, so the list is not enumerated while AddShape runs.
-            for (int index = nodes.Count - 1; 0 <= index; index--)
+            // Walks backward by index, so the list is not enumerated while RemoveLinesFrom runs.
+            for (int index = outgoing.Count - 1; 0 <= index; index--)
             {
-                nodes[index].EndAnchor.AddShape(shape);
+                outgoing[index].EndAnchor.RemoveLinesFrom(shape);
             }
         }
         #endregion
@@ -208,10 +208,10 @@ namespace Connectors
             {
                 // Every line's flag is reset, so lines outside the rectangle lose any earlier
                 // selection.
-                line.IsDashed = false;
+                line.IsSelected = false;
                 if (line.IntersectsRectangle(rectangle))
                 {
-                    line.IsDashed = true;
+                    line.IsSelected = true;
                     selected.Add(line);
                 }
             }
@@ -276,7 +276,7 @@ namespace Connectors
             // Marks selected lines locked, then removes the locked ones.
             foreach (Connector line in lines)
             {
-                if (line.IsDashed)
+                if (line.IsSelected)
                 {
                     line.IsLocked = true;
                 }
@@ -391,13 +391,13 @@ namespace Connectors
         /// <param name="settings">切り取る画面</param>
         public LineCollection CreateCopy(RenderSettings settings)
         {
-            // Every node and line is cloned against the given settings, so the copy shares no
+            // Every outgoing and own line is cloned against the given settings, so the copy shares no
             // Connector objects with this collection.
-            List<Connector> copiedNodes = new List<Connector>();
-            foreach (Connector node in nodes)
+            List<Connector> copiedOutgoing = new List<Connector>();
+            foreach (Connector connector in outgoing)
             {
-                Connector copy = node.CloneConnector(settings);
-                copiedNodes.Add(copy);
+                Connector copy = connector.CloneConnector(settings);
+                copiedOutgoing.Add(copy);
             }
 
             {
@@ -406,7 +406,7 @@ namespace Connectors
                 {
                     copiedLines.Add(line.CloneConnector(settings));
                 }
-                return new LineCollection() { NodeList = copiedNodes, LineList = copiedLines };
+                return new LineCollection() { OutgoingList = copiedOutgoing, LineList = copiedLines };
             }
         }
         #endregion

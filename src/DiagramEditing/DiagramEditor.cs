@@ -87,7 +87,7 @@ namespace DiagramEditing {
 
             // 選択図形に削除の印を付ける
             foreach (Comments.ScaledShape shape in Shapes) {
-                if (shape.IsEnabled == true) {
+                if (shape.IsSelected == true) {
                     shape.IsHidden = true;
                 }
             }
@@ -349,9 +349,9 @@ namespace DiagramEditing {
                 if (this.ActiveInlineEditor != null && item != null) {
 
                     // 縦位置が指定した場所から異なる場合は描画位置を変えておく
-                    this.ActiveInlineEditor.Top = (int)item.Thickness;
+                    this.ActiveInlineEditor.Top = (int)item.Top;
 
-                    this.ActiveInlineEditor.SetText(item.Note);
+                    this.ActiveInlineEditor.SetText(item.Text);
                 }
 
                 // 移動したので再描画する
@@ -375,7 +375,7 @@ namespace DiagramEditing {
 
                 // Up moves the selected row up; any other key moves it down.
                 if (e.KeyCode == System.Windows.Forms.Keys.Up) {
-                    ((Comments.BoxShape)this.SelectedElements[0]).RefreshController();
+                    ((Comments.BoxShape)this.SelectedElements[0]).MoveUp();
                 } else {
                     ((Comments.BoxShape)this.SelectedElements[0]).MoveDown();
                 }
@@ -386,8 +386,8 @@ namespace DiagramEditing {
 
                 // 表示用の枠を移動する
                 if (this.ActiveInlineEditor != null && item != null) {
-                    this.ActiveInlineEditor.Top = (int)item.Thickness;
-                    this.ActiveInlineEditor.SetText(item.Note);
+                    this.ActiveInlineEditor.Top = (int)item.Top;
+                    this.ActiveInlineEditor.SetText(item.Text);
                 }
 
                 // 移動したので再描画する

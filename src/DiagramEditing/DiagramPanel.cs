@@ -232,7 +232,7 @@ namespace DiagramEditing
             {
                 ZoomFactor = value;
                 renderSettings.ApplyScale(ZoomFactor);
-                Painter.Render(Canvas, ZoomFactor);
+                Painter.Rescale(Canvas, ZoomFactor);
                 scrollPanel.Invalidate();
                 scrollPanel.AutoScrollMinSize = GetScrollSize();
                 CenterScroll();
@@ -596,7 +596,7 @@ namespace DiagramEditing
 
                 // The line is registered on both ends: outgoing on the source, incoming on the
                 // target.
-                activeShape.Controller.AddNode(li);
+                activeShape.Controller.AddOutgoing(li);
                 el.Controller.AddLine(li);
 
                 // Line mode ends after one successful connection; releasing over empty space keeps
@@ -809,7 +809,7 @@ namespace DiagramEditing
 
                         // 描画位置にオブジェクトが存在する場合
                         // オブジェクトを選択状態に設定して、要素リストに設定
-                        ((Comments.ScaledShape)box).IsEnabled = true;
+                        ((Comments.ScaledShape)box).IsSelected = true;
                         SelectedElements.Add(box);
                         CurrentMode = PanelMode.Selecting;
                         RenderAll();
@@ -844,9 +844,9 @@ namespace DiagramEditing
                     {
                         // クラス図面が存在する場合
                         CurrentMode = PanelMode.Selecting;
-                        if (((Comments.ScaledShape)el).IsEnabled == false)
+                        if (((Comments.ScaledShape)el).IsSelected == false)
                         {
-                            ((Comments.ScaledShape)el).IsEnabled = true;
+                            ((Comments.ScaledShape)el).IsSelected = true;
                             SelectedElements.Add(el);
                         }
                         if (el is Comments.BoxShape)
@@ -857,8 +857,8 @@ namespace DiagramEditing
                                 Rendering.DiagramItem ii = ((Comments.BoxShape)el).GetSelectedItem();
                                 if (ii != null)
                                 {
-                                    ActiveInlineEditor.SetText(ii.Note);
-                                    ActiveInlineEditor.Top = (int)ii.Thickness;
+                                    ActiveInlineEditor.SetText(ii.Text);
+                                    ActiveInlineEditor.Top = (int)ii.Top;
                                 }
                             }
                         }
@@ -873,7 +873,7 @@ namespace DiagramEditing
                         if (li != null)
                         {
                             // 線が存在する場合
-                            li.IsDashed = true;
+                            li.IsSelected = true;
                             // The line is selected either way, but dragging is enabled only when a
                             // handle is hit.
                             if (li.HitTestHandle(draw_point.X, draw_point.Y) != DiagramEnums.HitKind.None)
@@ -953,7 +953,7 @@ namespace DiagramEditing
                     // so the line menu acts on it.
                     ClearSelection();
                     activeConnector = li;
-                    li.IsDashed = true;
+                    li.IsSelected = true;
                     if (LineSelected != null)
                     {
                         LineSelected(li);
@@ -1162,8 +1162,8 @@ namespace DiagramEditing
                 // Places the editor 10 pixels past the box's right side, corrected for horizontal
                 // scroll.
                 ActiveInlineEditor.Left = (int)(el_Cls.BaseLeft + ((Comments.ScaledShape)el_Cls).BaseRight + 10 - hScroll);
-                ActiveInlineEditor.Top = (int)el.Thickness;
-                ActiveInlineEditor.SetText(el.Note);
+                ActiveInlineEditor.Top = (int)el.Top;
+                ActiveInlineEditor.SetText(el.Text);
                 ActiveInlineEditor.BringToFront();
                 ActiveInlineEditor.Visible = true;
                 ActiveInlineEditor.Show();
@@ -1196,7 +1196,7 @@ namespace DiagramEditing
             float pentagonOffset = Preferences.LayoutConstants.DefaultScale;
             float hScroll = scrollPanel.HorizontalScroll.Value;
             float vScroll = scrollPanel.VerticalScroll.Value;
-            List<string> strList = item.Scale;
+            List<string> strList = item.Lines;
             float attrSize = item.LineHeight;
             multiLineInput = new MultiLineInput();
             multiLineInput.Parent = this;
@@ -1230,7 +1230,7 @@ namespace DiagramEditing
             multiLineInput.Height = (int)(item.BaseBottom - 10 * ZoomFactor * pentagonOffset);
 
             List<string> strList = multiLineInput.GetLines();
-            item.Scale = strList;
+            item.Lines = strList;
         }
 
         /// <summary>
@@ -1342,7 +1342,7 @@ namespace DiagramEditing
                 {
                     if (el is Comments.CommentItem)
                     {
-                        ((Comments.CommentItem)el).Scale = strList;
+                        ((Comments.CommentItem)el).Lines = strList;
                         Dirty = true;
                     }
                 }
@@ -1366,13 +1366,13 @@ namespace DiagramEditing
         {
             if (activeShape != null)
             {
-                ((Comments.ScaledShape)activeShape).IsEnabled = false;
+                ((Comments.ScaledShape)activeShape).IsSelected = false;
                 activeShape.Refresh();
             }
 
             if (activeConnector != null)
             {
-                activeConnector.IsDashed = false;
+                activeConnector.IsSelected = false;
                 activeConnector = null;
             }
 

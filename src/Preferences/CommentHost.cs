@@ -1,6 +1,6 @@
 namespace Preferences {
     /// <summary>
-    /// コメント枠の所属先（CommentItem.IsHidden で設定される）
+    /// コメント枠の所属先（CommentItem.Host で設定される）
     /// </summary>
     public class CommentHost {
     }

@@ -10,27 +10,27 @@ namespace Rendering
     {
 
         #region             変数
-        private float thickness;
-        private float size;
+        private float top;
+        private float bottom;
         private string caption;
         private int order;
         private ItemKind kind;
-        private string note;
+        private string text;
         #endregion
 
         #region     プロパティ
-        //x座標
-        public float Thickness
+        //上端
+        public float Top
         {
-            get { return thickness; }
-            set { thickness = value; }
+            get { return top; }
+            set { top = value; }
         }
 
-        //y座標
-        public float Size
+        //下端
+        public float Bottom
         {
-            get { return size; }
-            set { size = value; }
+            get { return bottom; }
+            set { bottom = value; }
         }
 
         //項目名
@@ -54,11 +54,11 @@ namespace Rendering
             set { kind = value; }
         }
 
-        //引数名
-        public string Note
+        //行の宣言
+        public string Text
         {
-            get { return note; }
-            set { note = value; }
+            get { return text; }
+            set { text = value; }
         }
         #endregion
 
@@ -79,7 +79,7 @@ namespace Rendering
         //コンストラクタ
         public DiagramItem()
         {
-            // Thickness, Size, Caption, Order and Note keep their type defaults: zero or null.
+            // Top, Bottom, Caption, Order and Text keep their type defaults: zero or null.
             Kind = ItemKind.Normal;
         }
         #endregion

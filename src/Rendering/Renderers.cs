@@ -9,14 +9,14 @@ namespace Rendering
         /// </summary>
         public static string BuildIndent(int depth)
         {
-            string mojiretsu = "";
+            string indent = "";
             // One tab per level. Zero or a negative depth gives "".
             for (int i = 0; i < depth; i++)
             {
-                mojiretsu += "\t";
+                indent += "\t";
             }
 
-            return mojiretsu;
+            return indent;
         }
     }
 

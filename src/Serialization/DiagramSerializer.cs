@@ -225,7 +225,7 @@ namespace Serialization
             connectLine.IsLocked = false; // ロード直後は方向性ベクトル指定はやめておく
 
             // The line is registered on both ends, so either shape can reach it.
-            source.Controller.AddNode(connectLine);
+            source.Controller.AddOutgoing(connectLine);
             target.Controller.AddLine(connectLine);
         }
 

@@ -46,7 +46,7 @@ namespace ClassDiagramEditor.Tests
                 // moves the end onto the shape's right side.
                 PointF end = line.AnchorB.Point;
                 h.Drag((int)end.X - 3, (int)end.Y, (int)b.GetBounds().Right + 10, (int)b.GetBounds().CenterY);
-                Assert.True(line.IsDashed);
+                Assert.True(line.IsSelected);
                 Assert.True(line.IsEndMoved);
                 Assert.Equal(Rendering.DiagramEnums.Layering.Overlay, line.EndSide);
                 route = line.GetRoute();

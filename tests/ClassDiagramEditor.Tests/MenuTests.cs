@@ -73,7 +73,7 @@ namespace ClassDiagramEditor.Tests
             using (Graphics g = Graphics.FromImage(page))
             {
                 Comments.ShapeBase box = h.Place("Class", 900, 20);
-                box.IsEnabled = true;
+                box.IsSelected = true;
                 // The printed copy draws a comment with its own text lines.
                 Comments.CommentItem note = (Comments.CommentItem)h.Place("Comment", 20, 400);
                 note.CommentString = "kept";

@@ -74,7 +74,7 @@ namespace ClassDiagramEditor.Tests
             line.StartAnchor = box;
             line.EndAnchor = note;
             line.StartOffset = new PointF(22.5f, 50.25f);
-            box.Controller.AddNode(line);
+            box.Controller.AddOutgoing(line);
             note.Controller.AddLine(line);
             ClassItems.ClassItem item = new ClassItems.ClassItem();
             item.Name = "d";

@@ -20,7 +20,7 @@ namespace ClassDiagramEditor.Tests
                 Rendering.RenderSettings style = (Rendering.RenderSettings)Harness.Get(h.Editor, "renderSettings");
                 Assert.Equal((float)(style.GetGridStep() + 2 * (style.GetRowHeight() + 10)), box.BaseBottom, 3);
 
-                box.IsEnabled = true;
+                box.IsSelected = true;
                 g.Clear(Color.White);
                 box.Paint(g, 1f);
                 // The top-left handle sits 10 outside the box.

@@ -22,11 +22,11 @@ namespace ClassDiagramEditor.Tests
 
                 // The rubber band selects the box, also when dragged up and to the left.
                 h.Drag(5, 5, 300, 300, 400, 400);
-                Assert.True(box.IsEnabled);
+                Assert.True(box.IsSelected);
                 h.Drag(450, 450, 450, 450);
-                Assert.False(box.IsEnabled);
+                Assert.False(box.IsSelected);
                 h.Drag(400, 400, 300, 300, 5, 5);
-                Assert.True(box.IsEnabled);
+                Assert.True(box.IsSelected);
 
                 // Hovering the bottom-right handle keeps the size; dragging it resizes, and again
                 // from the enlarged size.
