@@ -109,7 +109,7 @@ namespace AttributeEditing {
                 // A null list shows no rows.
                 foreach (MemberEntry field in classdiagram ?? new List<MemberEntry>()) {
                     // Cell order must match the column order set in LoadFromModel and read back in
-                    // ClearRows.
+                    // ReadRecords.
                     Rows.Add(new object[] { Rows.Count.ToString(), field.AccessSymbol,  field.DataType, field.PhysicalName, field.LogicalName, field.InitialValue, field.Modifiers});
                 }
             } finally {
@@ -139,7 +139,7 @@ namespace AttributeEditing {
         /// 保持している情報をオブジェクトにして返します。
         /// </summary>
         /// <returns>クラス図の情報</returns>
-        public new List<MemberEntry> ClearRows() {
+        public List<MemberEntry> ReadRecords() {
             List<MemberEntry> classdiagram = new List<MemberEntry>();
 
             MemberEntry item = null;

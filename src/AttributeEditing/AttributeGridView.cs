@@ -129,8 +129,6 @@ namespace AttributeEditing
 		{
 			try
 			{
-				// Clears through the base class because this class hides ClearRows with a reader
-				// that returns the rows.
 				base.ClearRows();
 				this.DetachRowAddedHandler();
 
@@ -200,7 +198,7 @@ namespace AttributeEditing
 		///	表からデータを取得
 		/// </summary>
 		/// <returns></returns>
-		public new List<PropertyModel> ClearRows()
+		public List<PropertyModel> ReadRecords()
 		{
 			List<PropertyModel> items = new List<PropertyModel>();
 

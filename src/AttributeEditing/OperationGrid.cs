@@ -174,7 +174,7 @@ namespace AttributeEditing {
         /// 保持している情報をオブジェクトにして返します。
         /// </summary>
         /// <returns>メソッド情報</returns>
-        public new List<MethodSignature> MoveDown() {
+        public List<MethodSignature> ReadRecords() {
             List<MethodSignature> classdiagram = new List<MethodSignature>();
 
             foreach (DataGridViewRow row in Rows) {
@@ -410,7 +410,7 @@ namespace AttributeEditing {
             //引数のみ編集が発生した場合は内部で持っている情報とずれるため削除する。
             if (e.ColumnIndex == 5) {
                 // Once the parameter text is edited by hand the stored list no longer matches it,
-                // so the Tag is cleared and MoveDown or the dialog reparses the text.
+                // so the Tag is cleared and ReadRecords or the dialog reparses the text.
                 Rows[e.RowIndex].Tag = null;
             }
         }

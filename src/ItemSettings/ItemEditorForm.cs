@@ -486,13 +486,13 @@ namespace ItemSettings
         #region 保存 ///////////////////////////////////////////////////////////
         private void saveItems_Click(object sender, EventArgs e)
         {
-            List<MemberEntry> memberList = dataMemberName.ClearRows();
+            List<MemberEntry> memberList = dataMemberName.ReadRecords();
             setting.Members = memberList;
 
-            List<PropertyModel> propertyList = dataProperty.ClearRows();
+            List<PropertyModel> propertyList = dataProperty.ReadRecords();
             setting.Properties = propertyList;
 
-            List<MethodSignature> methodList = dataMethodName.MoveDown();
+            List<MethodSignature> methodList = dataMethodName.ReadRecords();
             setting.Methods = methodList;
 
             this.Close();
