@@ -98,8 +98,8 @@ namespace AttributeEditing {
         /// <summary>
         /// フィールド情報を一覧に表示します。
         /// </summary>
-        /// <param name="classdiagram">クラス図情報</param>
-        private void FillRows(List<MemberEntry> classdiagram) {
+        /// <param name="fields">フィールド情報</param>
+        private void FillRows(List<MemberEntry> fields) {
             try {
                 // Both row-added handlers are suppressed while the grid is refilled from the
                 // model, so no per-row notification fires.
@@ -107,7 +107,7 @@ namespace AttributeEditing {
                 this.DetachRowAddedHandler();
 
                 // A null list shows no rows.
-                foreach (MemberEntry field in classdiagram ?? new List<MemberEntry>()) {
+                foreach (MemberEntry field in fields ?? new List<MemberEntry>()) {
                     // Cell order must match the column order set in LoadFromModel and read back in
                     // ReadRecords.
                     Rows.Add(new object[] { Rows.Count.ToString(), field.AccessSymbol,  field.DataType, field.PhysicalName, field.LogicalName, field.InitialValue, field.Modifiers});
@@ -140,7 +140,7 @@ namespace AttributeEditing {
         /// </summary>
         /// <returns>クラス図の情報</returns>
         public List<MemberEntry> ReadRecords() {
-            List<MemberEntry> classdiagram = new List<MemberEntry>();
+            List<MemberEntry> fields = new List<MemberEntry>();
 
             MemberEntry item = null;
             foreach (DataGridViewRow row in Rows) {
@@ -153,10 +153,10 @@ namespace AttributeEditing {
                     item.InitialValue = Convert.ToString(row.Cells[5].EditedFormattedValue);
                     item.Modifiers = Convert.ToString(row.Cells[6].EditedFormattedValue);
 
-                    classdiagram.Add(item);
+                    fields.Add(item);
                 }
             }
-            return classdiagram;
+            return fields;
         }
         #endregion
 
@@ -277,8 +277,8 @@ namespace AttributeEditing {
             }
             else {
                 // Column 6 holds the modifiers, which are passed along with the row index.
-                string korname = (string)Rows[index].Cells[6].Value;
-                this.NotifySelectionChanged(index, korname);
+                string modifiers = (string)Rows[index].Cells[6].Value;
+                this.NotifySelectionChanged(index, modifiers);
             }
         }
 

@@ -30,8 +30,8 @@ namespace AttributeEditing
         /// <summary>
         /// データを設定する。
         /// </summary>
-        /// <param name="columns"></param>
-        public void ShowRecords(List<Model.ParameterModel> columns) {
+        /// <param name="parameters"></param>
+        public void ShowRecords(List<Model.ParameterModel> parameters) {
 
             // Columns are added on every call, so calling this twice on one grid yields eight
             // columns; the code below addresses them by index 0 to 3.
@@ -58,7 +58,7 @@ namespace AttributeEditing
             this.Columns[3].SortMode = DataGridViewColumnSortMode.NotSortable;
 
             // Column 3 holds the logical name.
-            this.FillRows(columns);
+            this.FillRows(parameters);
 
             // Rows.Count includes the new-row placeholder, which is left out, so the last loaded
             // record is selected and an empty list selects nothing.
@@ -72,12 +72,12 @@ namespace AttributeEditing
         /// <summary>
         /// 行データを設定する。
         /// </summary>
-        /// <param name="columns"></param>
-        public void FillRows(List<Model.ParameterModel> columns) {
+        /// <param name="parameters"></param>
+        public void FillRows(List<Model.ParameterModel> parameters) {
             try
             {
                 // A null list leaves existing rows untouched, while an empty list clears them.
-                if (columns == null)
+                if (parameters == null)
                 {
                     return;
                 }
@@ -89,11 +89,11 @@ namespace AttributeEditing
                 // each loaded record; the finally block turns it back on even when a row add
                 // throws.
                 this.DetachRowAddedHandler();
-                foreach (Model.ParameterModel colInfo in columns)
+                foreach (Model.ParameterModel parameter in parameters)
                 {
                     //行を追加。
                     this.Rows.Add(new object[] {this.Rows.Count.ToString(),
-                                       colInfo.TypeName, colInfo.ParamName, colInfo.LogicalName });
+                                       parameter.TypeName, parameter.ParamName, parameter.LogicalName });
 
                 }
             }
@@ -125,19 +125,19 @@ namespace AttributeEditing
             // an empty grid gives an empty list.
             List<Model.ParameterModel> records = new List<Model.ParameterModel>();
 
-            Model.ParameterModel colInfo = null;
+            Model.ParameterModel parameter = null;
             foreach (DataGridViewRow row in this.Rows)
             {
                 if (!row.IsNewRow)
                 {
-                    colInfo = new Model.ParameterModel();
+                    parameter = new Model.ParameterModel();
                     // EditedFormattedValue takes in a value still being typed in a cell that has
                     // not yet committed.
-                    colInfo.TypeName = Convert.ToString(row.Cells[1].EditedFormattedValue);
-                    colInfo.ParamName = Convert.ToString(row.Cells[2].EditedFormattedValue);
-                    colInfo.LogicalName = Convert.ToString(row.Cells[3].EditedFormattedValue);
+                    parameter.TypeName = Convert.ToString(row.Cells[1].EditedFormattedValue);
+                    parameter.ParamName = Convert.ToString(row.Cells[2].EditedFormattedValue);
+                    parameter.LogicalName = Convert.ToString(row.Cells[3].EditedFormattedValue);
 
-                    records.Add(colInfo);
+                    records.Add(parameter);
                 }
             }
 

@@ -124,8 +124,8 @@ namespace AttributeEditing {
         /// <summary>
         /// メソッド情報を一覧に表示します。
         /// </summary>
-        /// <param name="classdiagram">メソッド情報</param>
-        public void FillRows(List<MethodSignature> classdiagram) {
+        /// <param name="methods">メソッド情報</param>
+        public void FillRows(List<MethodSignature> methods) {
             try {
                 this.ClearRows();
                 this.DetachRowAddedHandler();
@@ -133,7 +133,7 @@ namespace AttributeEditing {
                 // rowidx follows the index of the row just added so its Tag can hold that method's
                 // parameter list; the button cell is given an empty value.
                 int rowidx = -1;
-                foreach (MethodSignature item in classdiagram ?? new List<MethodSignature>()) {
+                foreach (MethodSignature item in methods ?? new List<MethodSignature>()) {
                     //引数名の作成
                     string args = item.BuildParamList();
                     Rows.Add(new object[] { Rows.Count.ToString(), item.AccessLevel, item.ReturnType, item.PhysicalName, item.LogicalName, args, "", item.Modifiers});
@@ -158,10 +158,10 @@ namespace AttributeEditing {
                 // With AllowUserToAddRows on, the placeholder row is always last and Add inserts
                 // before it, so the new row lands at the old Count minus one; with 2 data rows
                 // plus the placeholder, Count is 3 and the row goes to index 2.
-                int creatednonew = Rows.Count;
+                int rowCount = Rows.Count;
                 Rows.Add(new object[] { Rows.Count.ToString(), method.AccessLevel, method.ReturnType, method.PhysicalName, method.LogicalName, method.ParameterText, "", method.Modifiers });
 
-                Rows[creatednonew - 1].Tag = method.Parameters;
+                Rows[rowCount - 1].Tag = method.Parameters;
 
             } finally {
                 this.AttachRowAddedHandler();
@@ -175,7 +175,7 @@ namespace AttributeEditing {
         /// </summary>
         /// <returns>メソッド情報</returns>
         public List<MethodSignature> ReadRecords() {
-            List<MethodSignature> classdiagram = new List<MethodSignature>();
+            List<MethodSignature> methods = new List<MethodSignature>();
 
             foreach (DataGridViewRow row in Rows) {
                 if (!row.IsNewRow) {
@@ -192,11 +192,11 @@ namespace AttributeEditing {
                         item.Parameters= (List<ParameterModel>)row.Tag;
                     }
                     item.Modifiers = Convert.ToString(row.Cells[7].EditedFormattedValue);
-                    classdiagram.Add(item);
+                    methods.Add(item);
                 }
             }
 
-            return classdiagram;
+            return methods;
         }
         #endregion
 
@@ -209,12 +209,12 @@ namespace AttributeEditing {
         private void OnDeleteClick(object sender, EventArgs e) {
             // Cell-based indexes are tried first and whole-row indexes only when that is empty;
             // the placeholder row is never removed.
-            List<int> selectrowidx = this.GetSelectedCellRowIndexes();
-            if (selectrowidx.Count == 0) {
-                selectrowidx = this.GetSelectedRowIndexes();
+            List<int> selectedRowIndexes = this.GetSelectedCellRowIndexes();
+            if (selectedRowIndexes.Count == 0) {
+                selectedRowIndexes = this.GetSelectedRowIndexes();
             }
 
-            foreach (int index in selectrowidx) {
+            foreach (int index in selectedRowIndexes) {
                 if (!Rows[index].IsNewRow) {
                     Rows.RemoveAt(index);
                 }
@@ -365,8 +365,8 @@ namespace AttributeEditing {
             // handled so the grid does not also move to the next row.
             if (e.KeyCode == Keys.Return && this.CurrentCell.ColumnIndex == 6) {
                 e.Handled = true;
-                int currcell = this.CurrentCell.RowIndex;
-                this.ShowParameterDialog(currcell);
+                int rowIndex = this.CurrentCell.RowIndex;
+                this.ShowParameterDialog(rowIndex);
                 return;
             }
         }
@@ -387,8 +387,8 @@ namespace AttributeEditing {
             }
             else {
                 // Column 7 holds the modifiers reported with the selected row index.
-                string korname = (string)Rows[index].Cells[7].Value;
-                this.NotifySelectionChanged(index, korname);
+                string modifiers = (string)Rows[index].Cells[7].Value;
+                this.NotifySelectionChanged(index, modifiers);
             }
         }
 
@@ -424,19 +424,19 @@ namespace AttributeEditing {
             // The text is split on commas and each trimmed piece parsed as one parameter; blank
             // pieces are skipped, so "int a, ,string b" gives two parameters and "" gives an empty
             // list. A null source throws on Split.
-            List<ParameterModel>  listjjFuncArg = new List<ParameterModel> ();
+            List<ParameterModel>  parameters = new List<ParameterModel> ();
             string[] split = source.Split(new char[] { ',' });
-            ParameterModel objjjFuncArg = null;
+            ParameterModel parameter = null;
             foreach (string arg in split) {
-                string  korlistjjFuncArg = arg.Trim();
-                if (!string.IsNullOrEmpty(korlistjjFuncArg)) {
+                string  trimmed = arg.Trim();
+                if (!string.IsNullOrEmpty(trimmed)) {
                     //引数名
-                    objjjFuncArg = new ParameterModel ();
-                    objjjFuncArg.ParseDeclaration(korlistjjFuncArg);
-                    listjjFuncArg.Add(objjjFuncArg);
+                    parameter = new ParameterModel ();
+                    parameter.ParseDeclaration(trimmed);
+                    parameters.Add(parameter);
                 }
             }
-            return listjjFuncArg;
+            return parameters;
         }
 
         /// <summary>
@@ -450,49 +450,49 @@ namespace AttributeEditing {
             string typename = "";       //データ型
             string physicalName = "";        //物理名
             string logicalName = "";        //論理名
-            string korname = "";        //画面表示用の名称
-            string allargname = "";     //引数の文字列
+            string shownName = "";        //画面表示用の名称
+            string result = "";     //引数の文字列
 
             foreach (ParameterModel arg in arglist) {
                 typename = arg.TypeName;            //データ型
                 physicalName = arg.ParamName;             //物理名
                 logicalName = arg.LogicalName;             //論理名
 
-                korname = "";
+                shownName = "";
 
                 //画面表示用の項目名を決める
                 if (Preferences.AppSettings.ClassDiagramButuri) {           //物理名優先の場合
                     if (!string.IsNullOrEmpty(physicalName)) {
-                        korname = physicalName;
+                        shownName = physicalName;
                     }
                     else if (!string.IsNullOrEmpty(logicalName)) {
-                        korname = logicalName;
+                        shownName = logicalName;
                     }
                     else {
-                        korname = "";
+                        shownName = "";
                     }
                 }
                 else {                      //論理名優先の場合
                     if (!string.IsNullOrEmpty(logicalName)) {
-                        korname = logicalName;
+                        shownName = logicalName;
                     }
                     else if (!string.IsNullOrEmpty(physicalName)) {
-                        korname = physicalName;
+                        shownName = physicalName;
                     }
                     else {
-                        korname = "";
+                        shownName = "";
                     }
                 }
 
                 // The separator is added only once the result is non-empty.
-                if (allargname == "") {
-                    allargname = allargname + typename + " " + korname;
+                if (result == "") {
+                    result = result + typename + " " + shownName;
                 }
                 else {
-                    allargname = allargname + ", " + typename + " " + korname;
+                    result = result + ", " + typename + " " + shownName;
                 }
             }
-            return allargname;
+            return result;
         }
 
         /// <summary>

@@ -114,7 +114,7 @@ namespace AttributeEditing
 								ClassDiagramNode classNode = new ClassDiagramNode();
 								classNode.Text = item.Name;
 								classNode.Elements = ((ClassItem)item).Shapes;
-								classNode.Scale = ((DiagramItemData)((ClassItem)item)).Scale;
+								classNode.Scale = item.Scale;
 								index++;
 								// ClassIndices must hold at least one entry per class item in the
 								// file, or this indexer throws and the load stops.
@@ -361,7 +361,7 @@ namespace AttributeEditing
 						classItem = new ClassItem();
 						classItem.Name = current.Text;
 						classItem.Shapes = ((DiagramEditor)control).Shapes;
-						classItem.Scale = ((DiagramPanel)((DiagramEditor)control)).Zoom;
+						classItem.Scale = ((DiagramEditor)control).Zoom;
 						list.Add(classItem);
 						continue;
 					}
@@ -373,7 +373,7 @@ namespace AttributeEditing
 						classItem = new ClassItem();
 						classItem.Name = current.Text;
 						classItem.Shapes = ((ClassDiagramNode)current).Elements;
-						classItem.Scale = ((BaseTreeNode)((ClassDiagramNode)current)).Scale;
+						classItem.Scale = current.Scale;
 						list.Add(classItem);
 						continue;
 					}
@@ -381,9 +381,9 @@ namespace AttributeEditing
 			}
 			DiagramFile diagramFile = new DiagramFile();
 			diagramFile.SaveDiagram(filePath, project.Text, list);
-			foreach (object current2 in project.Nodes)
+			foreach (object child in project.Nodes)
 			{
-				((ClassDiagramNode)((TreeNode)current2)).IsModified = false;
+				((ClassDiagramNode)child).IsModified = false;
 			}
 		}
 		private List<ProjectNode> GetProjectNodes()
@@ -404,33 +404,33 @@ namespace AttributeEditing
 		/// </summary>
 		private List<ProjectNode> GetModifiedProjects(List<ProjectNode> projects, out string names)
 		{
-			List<ProjectNode> list = new List<ProjectNode>();
-			List<string> list2 = new List<string>();
+			List<ProjectNode> modified = new List<ProjectNode>();
+			List<string> modifiedNames = new List<string>();
 			names = "";
 			foreach (ProjectNode current in projects)
 			{
-				foreach (object current2 in current.Nodes)
+				foreach (object child in current.Nodes)
 				{
-					if (((BaseTreeNode)current2).IsModified)
+					if (((BaseTreeNode)child).IsModified)
 					{
-						list.Add(current);
-						list2.Add(current.Text);
+						modified.Add(current);
+						modifiedNames.Add(current.Text);
 						break;
 					}
 				}
 			}
-			foreach (string current3 in list2)
+			foreach (string name in modifiedNames)
 			{
 				if (names == "")
 				{
-					names = current3;
+					names = name;
 				}
 				else
 				{
-					names = names + "\r\n" + current3;
+					names = names + "\r\n" + name;
 				}
 			}
-			return list;
+			return modified;
 		}
 		public ProjectNode GetSelectedProject()
 		{
@@ -480,40 +480,40 @@ namespace AttributeEditing
 		/// </summary>
 		public DialogResult ConfirmSaveAll()
 		{
-			string empty = string.Empty;
+			string names = string.Empty;
 			if (this.ProjectModified != null)
 			{
 				this.ProjectModified();
 			}
-			List<ProjectNode> list = this.GetProjectNodes();
-			List<ProjectNode> list2 = this.GetModifiedProjects(list, out empty);
+			List<ProjectNode> projects = this.GetProjectNodes();
+			List<ProjectNode> modifiedProjects = this.GetModifiedProjects(projects, out names);
 			DialogResult result;
-			if (list2.Count == 0)
+			if (modifiedProjects.Count == 0)
 			{
 				result = DialogResult.Yes;
 			}
 			else
 			{
-				DialogResult dialogResult = MessageBox.Show("以下のプロジェクトへの変更を保存しますか？\r\n" + empty, "TorreRix", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk);
+				DialogResult dialogResult = MessageBox.Show("以下のプロジェクトへの変更を保存しますか？\r\n" + names, "TorreRix", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk);
 				if (dialogResult == DialogResult.Yes)
 				{
-					bool flag = false;
-					foreach (ProjectNode current in list2)
+					bool saveFailed = false;
+					foreach (ProjectNode current in modifiedProjects)
 					{
 						try
 						{
 							if (!this.SaveProject(current))
 							{
-								flag = true;
+								saveFailed = true;
 							}
 						}
 						catch (Exception ex)
 						{
 							MessageBox.Show(ex.Message, "TorreRix", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-							flag = true;
+							saveFailed = true;
 						}
 					}
-					if (flag)
+					if (saveFailed)
 					{
 						result = DialogResult.Cancel;
 						return result;

@@ -33,7 +33,7 @@ namespace AttributeEditing
 		/// <summary>
 		/// 入力のレイジーイベントで必要
 		/// </summary>
-		private DataGridViewTextBoxEditingControl txt;
+		private DataGridViewTextBoxEditingControl editingTextBox;
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
 		private System.Windows.Forms.ToolStripMenuItem tsMenuDelete;
@@ -61,33 +61,33 @@ namespace AttributeEditing
 		/// <summary>
 		/// 言語に応じた型名の変換を生成
 		/// </summary>
-		protected TypeNameMapper CreateStrategy(OutputLanguage.Kind paramType)
+		protected TypeNameMapper CreateStrategy(OutputLanguage.Kind language)
 		{
 			// An unlisted language leaves the mapper null, and callers then skip type-name
 			// conversion.
 			TypeNameMapper mapper = null;
 
-			if(paramType == OutputLanguage.Kind.Cpp)
+			if(language == OutputLanguage.Kind.Cpp)
 			{
 				mapper = new CppTypeMapper();
 			}
-			else if(paramType == OutputLanguage.Kind.CppString)
+			else if(language == OutputLanguage.Kind.CppString)
 			{
 				mapper = new CppStringTypeMapper();
 			}
-			else if(paramType == OutputLanguage.Kind.General)
+			else if(language == OutputLanguage.Kind.General)
 			{
 				mapper = new GeneralTypeMapper();
 			}
-			else if(paramType == OutputLanguage.Kind.Java)
+			else if(language == OutputLanguage.Kind.Java)
 			{
 				mapper = new JavaTypeMapper();
 			}
-			else if(paramType == OutputLanguage.Kind.Vba)
+			else if(language == OutputLanguage.Kind.Vba)
 			{
 				mapper = new VbaTypeMapper();
 			}
-			else if(paramType == OutputLanguage.Kind.VbScript)
+			else if(language == OutputLanguage.Kind.VbScript)
 			{
 				mapper = new VbScriptTypeMapper();
 			}
@@ -422,9 +422,9 @@ namespace AttributeEditing
 				string text = Clipboard.GetText();
 				this.BeginEdit(false);
 
-				if(txt != null)
+				if(editingTextBox != null)
 				{
-					txt.Text = text;
+					editingTextBox.Text = text;
 				}
 			}
 		}
@@ -601,13 +601,9 @@ namespace AttributeEditing
 			{
 				// Only the latest text editing control is kept; the handler is removed before
 				// adding so it is attached just once to a reused control.
-				if(txt != null)
-				{
-					txt = null;
-				}
-				txt = (DataGridViewTextBoxEditingControl)e.Control;
-				txt.PreviewKeyDown -= new PreviewKeyDownEventHandler(this.KeepCopyShortcut);
-				txt.PreviewKeyDown += new PreviewKeyDownEventHandler(this.KeepCopyShortcut);
+				editingTextBox = (DataGridViewTextBoxEditingControl)e.Control;
+				editingTextBox.PreviewKeyDown -= new PreviewKeyDownEventHandler(this.KeepCopyShortcut);
+				editingTextBox.PreviewKeyDown += new PreviewKeyDownEventHandler(this.KeepCopyShortcut);
 
 				return;
 			}

@@ -20,7 +20,7 @@ namespace ItemSettings
 		string parameterSummary;
 		private Button btnSave;
 		private Button btnEnd;
-		private ColumnDefinitionGrid paramItemDataGridView1;
+		private ColumnDefinitionGrid parameterGrid;
 
 		public string ParameterSummary
 		{
@@ -43,7 +43,7 @@ namespace ItemSettings
 		{
 			// CellEnter handling is unhooked only after the form is shown, once the grid is
 			// filled.
-			paramItemDataGridView1.UnhookCellEnter();
+			parameterGrid.UnhookCellEnter();
 		}
 		/// <summary>
 		///	表に値を設定
@@ -51,7 +51,7 @@ namespace ItemSettings
 		/// <param name="items"></param>
 		public void SetItems(List<ParameterModel> items)
 		{
-			paramItemDataGridView1.ShowRecords(items);
+			parameterGrid.ShowRecords(items);
 		}
 
 		/// <summary>
@@ -61,7 +61,7 @@ namespace ItemSettings
 		/// <param name="e"></param>
 		private void OnSaveClick(object sender, EventArgs e)
 		{
-			parameters = paramItemDataGridView1.ReadRecords();
+			parameters = parameterGrid.ReadRecords();
 
 			string typeName = "";
 			string paramName = "";
@@ -158,8 +158,8 @@ namespace ItemSettings
 		{
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnEnd = new System.Windows.Forms.Button();
-			this.paramItemDataGridView1 = new ColumnDefinitionGrid();
-			((System.ComponentModel.ISupportInitialize)(this.paramItemDataGridView1)).BeginInit();
+			this.parameterGrid = new ColumnDefinitionGrid();
+			((System.ComponentModel.ISupportInitialize)(this.parameterGrid)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// btnSave
@@ -185,26 +185,26 @@ namespace ItemSettings
 			this.btnEnd.Text = "閉じる";
 			this.btnEnd.UseVisualStyleBackColor = true;
 			// 
-			// paramItemDataGridView1
+			// parameterGrid
 			// 
-			this.paramItemDataGridView1.AllowUserToResizeRows = false;
-			this.paramItemDataGridView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.parameterGrid.AllowUserToResizeRows = false;
+			this.parameterGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.paramItemDataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-			this.paramItemDataGridView1.Location = new System.Drawing.Point(12, 12);
-			this.paramItemDataGridView1.Name = "paramItemDataGridView1";
-			this.paramItemDataGridView1.RowTemplate.Height = 21;
-			this.paramItemDataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-			this.paramItemDataGridView1.Size = new System.Drawing.Size(400, 262);
-			this.paramItemDataGridView1.TabIndex = 2;
+			this.parameterGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+			this.parameterGrid.Location = new System.Drawing.Point(12, 12);
+			this.parameterGrid.Name = "paramItemDataGridView1";
+			this.parameterGrid.RowTemplate.Height = 21;
+			this.parameterGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.parameterGrid.Size = new System.Drawing.Size(400, 262);
+			this.parameterGrid.TabIndex = 2;
 			// 
 			// frmParamSetting
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(424, 324);
-			this.Controls.Add(this.paramItemDataGridView1);
+			this.Controls.Add(this.parameterGrid);
 			this.Controls.Add(this.btnEnd);
 			this.Controls.Add(this.btnSave);
 			this.Name = "frmParamSetting";
@@ -212,7 +212,7 @@ namespace ItemSettings
 			this.Text = "引数設定画面";
 			this.Load += new System.EventHandler(this.OnFormLoad);
 			this.Shown += new System.EventHandler(this.OnFormShown);
-			((System.ComponentModel.ISupportInitialize)(this.paramItemDataGridView1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.parameterGrid)).EndInit();
 			this.ResumeLayout(false);
 
 		}
