@@ -59,7 +59,7 @@ namespace ItemSettings
             this.chkMethod1 = new System.Windows.Forms.CheckBox();
             this.btnClear = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
-            this.txtAdddItem = new System.Windows.Forms.TextBox();
+            this.txtAddItem = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.txtFileName = new System.Windows.Forms.TextBox();
@@ -144,7 +144,7 @@ namespace ItemSettings
             this.splitTop.Panel1.Controls.Add(this.pnlMethod);
             this.splitTop.Panel2.Controls.Add(this.btnClear);
             this.splitTop.Panel2.Controls.Add(this.label3);
-            this.splitTop.Panel2.Controls.Add(this.txtAdddItem);
+            this.splitTop.Panel2.Controls.Add(this.txtAddItem);
             this.splitTop.Panel2.Controls.Add(this.label2);
             this.splitTop.Panel2.Controls.Add(this.label1);
             this.splitTop.Panel2.Controls.Add(this.txtFileName);
@@ -186,7 +186,7 @@ namespace ItemSettings
             this.cbPropertyEx5.TabIndex = 5;
             this.cbPropertyEx5.Text = "Sealed";
             this.cbPropertyEx5.UseVisualStyleBackColor = true;
-            this.cbPropertyEx5.Click += new System.EventHandler(this.chkPropertyKyouChk_Click);
+            this.cbPropertyEx5.Click += new System.EventHandler(this.chkProperty_Click);
             // 
             // cbPropertyEx4
             // 
@@ -197,7 +197,7 @@ namespace ItemSettings
             this.cbPropertyEx4.TabIndex = 3;
             this.cbPropertyEx4.Text = "Override";
             this.cbPropertyEx4.UseVisualStyleBackColor = true;
-            this.cbPropertyEx4.Click += new System.EventHandler(this.chkPropertyKyouChk_Click);
+            this.cbPropertyEx4.Click += new System.EventHandler(this.chkProperty_Click);
             // 
             // cbPropertyEx3
             // 
@@ -208,7 +208,7 @@ namespace ItemSettings
             this.cbPropertyEx3.TabIndex = 2;
             this.cbPropertyEx3.Text = "Abstract";
             this.cbPropertyEx3.UseVisualStyleBackColor = true;
-            this.cbPropertyEx3.Click += new System.EventHandler(this.chkPropertyKyouChk_Click);
+            this.cbPropertyEx3.Click += new System.EventHandler(this.chkProperty_Click);
             // 
             // cbPropertyEx2
             // 
@@ -219,7 +219,7 @@ namespace ItemSettings
             this.cbPropertyEx2.TabIndex = 1;
             this.cbPropertyEx2.Text = "Virtual";
             this.cbPropertyEx2.UseVisualStyleBackColor = true;
-            this.cbPropertyEx2.Click += new System.EventHandler(this.chkPropertyKyouChk_Click);
+            this.cbPropertyEx2.Click += new System.EventHandler(this.chkProperty_Click);
             // 
             // cbPropertyEx1
             // 
@@ -230,7 +230,7 @@ namespace ItemSettings
             this.cbPropertyEx1.TabIndex = 0;
             this.cbPropertyEx1.Text = "Static";
             this.cbPropertyEx1.UseVisualStyleBackColor = true;
-            this.cbPropertyEx1.Click += new System.EventHandler(this.chkPropertyKyouChk_Click);
+            this.cbPropertyEx1.Click += new System.EventHandler(this.chkProperty_Click);
             // 
             // tabControl1
             // 
@@ -437,7 +437,7 @@ namespace ItemSettings
             this.chkMember4.TabIndex = 4;
             this.chkMember4.Text = "New";
             this.chkMember4.UseVisualStyleBackColor = true;
-            this.chkMember4.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
+            this.chkMember4.Click += new System.EventHandler(this.chkMember_Click);
             // 
             // chkMember5
             // 
@@ -448,7 +448,7 @@ namespace ItemSettings
             this.chkMember5.TabIndex = 3;
             this.chkMember5.Text = "Violatile";
             this.chkMember5.UseVisualStyleBackColor = true;
-            this.chkMember5.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
+            this.chkMember5.Click += new System.EventHandler(this.chkMember_Click);
             // 
             // chkMember3
             // 
@@ -459,7 +459,7 @@ namespace ItemSettings
             this.chkMember3.TabIndex = 2;
             this.chkMember3.Text = "Const";
             this.chkMember3.UseVisualStyleBackColor = true;
-            this.chkMember3.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
+            this.chkMember3.Click += new System.EventHandler(this.chkMember_Click);
             // 
             // chkMember2
             // 
@@ -470,7 +470,7 @@ namespace ItemSettings
             this.chkMember2.TabIndex = 1;
             this.chkMember2.Text = "Readonly";
             this.chkMember2.UseVisualStyleBackColor = true;
-            this.chkMember2.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
+            this.chkMember2.Click += new System.EventHandler(this.chkMember_Click);
             // 
             // chkMember1
             // 
@@ -481,7 +481,7 @@ namespace ItemSettings
             this.chkMember1.TabIndex = 2;
             this.chkMember1.Text = "Static";
             this.chkMember1.UseVisualStyleBackColor = true;
-            this.chkMember1.Click += new System.EventHandler(this.chkMemberKyouChk_Click);
+            this.chkMember1.Click += new System.EventHandler(this.chkMember_Click);
             // 
             // pnlMethod
             // 
@@ -515,7 +515,7 @@ namespace ItemSettings
             this.chkMethod5.TabIndex = 5;
             this.chkMethod5.Text = "Internal";
             this.chkMethod5.UseVisualStyleBackColor = true;
-            this.chkMethod5.Click += new System.EventHandler(this.chkMethodKyouChk_Click);
+            this.chkMethod5.Click += new System.EventHandler(this.chkMethod_Click);
             // 
             // chkMethod4
             // 
@@ -526,7 +526,7 @@ namespace ItemSettings
             this.chkMethod4.TabIndex = 3;
             this.chkMethod4.Text = "Override";
             this.chkMethod4.UseVisualStyleBackColor = true;
-            this.chkMethod4.Click += new System.EventHandler(this.chkMethodKyouChk_Click);
+            this.chkMethod4.Click += new System.EventHandler(this.chkMethod_Click);
             // 
             // chkMethod3
             // 
@@ -537,7 +537,7 @@ namespace ItemSettings
             this.chkMethod3.TabIndex = 2;
             this.chkMethod3.Text = "Abstract";
             this.chkMethod3.UseVisualStyleBackColor = true;
-            this.chkMethod3.Click += new System.EventHandler(this.chkMethodKyouChk_Click);
+            this.chkMethod3.Click += new System.EventHandler(this.chkMethod_Click);
             // 
             // chkMethod2
             // 
@@ -548,7 +548,7 @@ namespace ItemSettings
             this.chkMethod2.TabIndex = 1;
             this.chkMethod2.Text = "Virtual";
             this.chkMethod2.UseVisualStyleBackColor = true;
-            this.chkMethod2.Click += new System.EventHandler(this.chkMethodKyouChk_Click);
+            this.chkMethod2.Click += new System.EventHandler(this.chkMethod_Click);
             // 
             // chkMethod1
             // 
@@ -559,7 +559,7 @@ namespace ItemSettings
             this.chkMethod1.TabIndex = 0;
             this.chkMethod1.Text = "Static";
             this.chkMethod1.UseVisualStyleBackColor = true;
-            this.chkMethod1.Click += new System.EventHandler(this.chkMethodKyouChk_Click);
+            this.chkMethod1.Click += new System.EventHandler(this.chkMethod_Click);
             // 
             // btnClear
             // 
@@ -580,15 +580,15 @@ namespace ItemSettings
             this.label3.TabIndex = 8;
             this.label3.Text = "ファイル";
             // 
-            // txtAdddItem
+            // txtAddItem
             // 
-            this.txtAdddItem.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtAdddItem.Location = new System.Drawing.Point(7, 61);
-            this.txtAdddItem.Multiline = true;
-            this.txtAdddItem.Name = "txtAdddItem";
-            this.txtAdddItem.Size = new System.Drawing.Size(482, 39);
-            this.txtAdddItem.TabIndex = 5;
-            this.txtAdddItem.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtAdddItem_KeyDown);
+            this.txtAddItem.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtAddItem.Location = new System.Drawing.Point(7, 61);
+            this.txtAddItem.Multiline = true;
+            this.txtAddItem.Name = "txtAdddItem";
+            this.txtAddItem.Size = new System.Drawing.Size(482, 39);
+            this.txtAddItem.TabIndex = 5;
+            this.txtAddItem.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtAddItem_KeyDown);
             // 
             // label2
             // 
@@ -626,7 +626,7 @@ namespace ItemSettings
             this.btnFileSelect.TabIndex = 1;
             this.btnFileSelect.Text = "…";
             this.btnFileSelect.UseVisualStyleBackColor = true;
-            this.btnFileSelect.Click += new System.EventHandler(this.tsbtnoFile_Click);
+            this.btnFileSelect.Click += new System.EventHandler(this.btnFileSelect_Click);
             // 
             // rtbCode
             // 
@@ -712,7 +712,7 @@ namespace ItemSettings
         private System.Windows.Forms.RichTextBox rtbCode;
         private System.Windows.Forms.OpenFileDialog ofdFile;
         private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.TextBox txtAdddItem;
+        private System.Windows.Forms.TextBox txtAddItem;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ErrorProvider errorProvider1;
         private System.Windows.Forms.Label label3;

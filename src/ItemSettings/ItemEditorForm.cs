@@ -102,9 +102,9 @@ namespace ItemSettings
             ModifierRulesBase modifierRules = new ModifierRules();
 
             // メンバ変数修飾子取得
-            List<string> columnNameMemberModifierList = modifierRules.GetFieldModifiers();
+            List<string> fieldModifiers = modifierRules.GetFieldModifiers();
             int idx = 0;
-            foreach ( string columnName in columnNameMemberModifierList )
+            foreach ( string columnName in fieldModifiers )
             {
                 idx++;
                 if ( idx == 1 )
@@ -135,9 +135,9 @@ namespace ItemSettings
             }
 
             // プロパティ修飾子取得
-            List<string> columnNamePropertyModifierNameList = modifierRules.GetMethodModifiers();
+            List<string> propertyModifiers = modifierRules.GetPropertyModifiers();
             idx = 0;
-            foreach ( string columnName in columnNamePropertyModifierNameList )
+            foreach ( string columnName in propertyModifiers )
             {
                 idx++;
                 if ( idx == 1 )
@@ -168,9 +168,9 @@ namespace ItemSettings
             }
 
             // メソッド修飾子取得
-            List<string> columnNameList = modifierRules.GetPropertyModifiers();
+            List<string> methodModifiers = modifierRules.GetMethodModifiers();
             idx = 0;
-            foreach ( string columnName in columnNameList )
+            foreach ( string columnName in methodModifiers )
             {
                 idx++;
                 if ( idx == 1 )
@@ -394,10 +394,10 @@ namespace ItemSettings
         {
             // Each grid's total counts its left offset and row header, so the result is measured
             // from the panel edge, e.g. 3 + 41 + columns 500 = 544.
-            int memberdGridWidth = dataMemberName.Left + dataMemberName.RowHeadersWidth;
+            int memberGridWidth = dataMemberName.Left + dataMemberName.RowHeadersWidth;
             foreach (DataGridViewColumn column in dataMemberName.Columns)
             {
-                memberdGridWidth += column.Width;
+                memberGridWidth += column.Width;
             }
 
             int propertyGridWidth = dataProperty.Left + dataProperty.RowHeadersWidth;
@@ -413,13 +413,13 @@ namespace ItemSettings
             }
 
             int rt = 0;
-            if (memberdGridWidth < propertyGridWidth)
+            if (memberGridWidth < propertyGridWidth)
             {
                 rt = propertyGridWidth;
             }
             else
             {
-                rt = memberdGridWidth;
+                rt = memberGridWidth;
             }
 
             if ( rt < methodGridWidth )
@@ -435,7 +435,7 @@ namespace ItemSettings
         /// The configured folder is preferred; otherwise the folder of the current file; an empty
         /// start folder is used when that file is gone.
         /// </summary>
-        private void tsbtnoFile_Click(object sender, EventArgs e)
+        private void btnFileSelect_Click(object sender, EventArgs e)
         {
             if (Directory.Exists(AppSettings.CodeFolder))
             {
@@ -478,7 +478,7 @@ namespace ItemSettings
         private void btnClear_Click(object sender, EventArgs e)
         {
             this.txtFileName.Text = "";
-            this.txtAdddItem.Text = "";
+            this.txtAddItem.Text = "";
             this.rtbCode.Text = "";
             AppSettings.CodeFileName = "";
         }
@@ -540,12 +540,12 @@ namespace ItemSettings
         /// <summary>
         /// Enter passes the text on and keeps focus in the box for the next entry.
         /// </summary>
-        private void txtAdddItem_KeyDown(object sender, KeyEventArgs e)
+        private void txtAddItem_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
             {
-                this.addItemEvent(txtAdddItem.Text);
-                txtAdddItem.Select();
+                this.addItemEvent(txtAddItem.Text);
+                txtAddItem.Select();
             }
         }
 
@@ -595,7 +595,7 @@ namespace ItemSettings
                 dataMemberName.CurrentCell = dataMemberName[1, dataMemberName.Rows.Count - 2];
             }
             // 追加した宣言は、Enterの改行が入った後で消して次の入力に備える
-            this.BeginInvoke((MethodInvoker)delegate { txtAdddItem.Clear(); });
+            this.BeginInvoke((MethodInvoker)delegate { txtAddItem.Clear(); });
         }
 
         /// <summary>
@@ -697,10 +697,10 @@ namespace ItemSettings
                 words.Add(item);
             }
 
-            this.propertyPropertyCheckEvent(words);
+            this.propertyCheckEvent(words);
         }
 
-        private void propertyPropertyCheckEvent(List<string> words)
+        private void propertyCheckEvent(List<string> words)
         {
             // プロパティ修飾子取得
             cbPropertyEx1.Checked = false;
@@ -791,7 +791,7 @@ namespace ItemSettings
 
         #region コントロールチェッククリックイベント
 
-        private void chkMemberKyouChk_Click(object sender, EventArgs e)
+        private void chkMember_Click(object sender, EventArgs e)
         {
             // Nothing is done unless a real row is selected.
             if (dataMemberName.SelectedRows == null || dataMemberName.SelectedRows.Count == 0 || dataMemberName.Rows.Count == 0)
@@ -810,13 +810,13 @@ namespace ItemSettings
             // grid uses column 8 and the method grid column 7.
             string memberValue = (string)dataMemberName.Rows[rowIndex].Cells[6].Value;
 
-            ModifierRules am = new ModifierRules();
+            ModifierRules rules = new ModifierRules();
 
             CheckBox cb = (CheckBox)sender;
 
             if (cb.Checked)
             {
-                string message = am.ValidateFieldModifiers(cb.Text, memberValue);
+                string message = rules.ValidateFieldModifiers(cb.Text, memberValue);
                 if (!string.IsNullOrEmpty(message))
                 {
                     // A rejected modifier is unchecked again and the message is shown by the error
@@ -836,7 +836,7 @@ namespace ItemSettings
 
         }
 
-        private void chkPropertyKyouChk_Click(object sender, EventArgs e)
+        private void chkProperty_Click(object sender, EventArgs e)
         {
             if (dataProperty.SelectedRows == null || dataProperty.SelectedRows.Count == 0 || dataProperty.Rows.Count == 0)
             {
@@ -851,14 +851,14 @@ namespace ItemSettings
 
             string propertyValue = (string)dataProperty.Rows[rowIndex].Cells[8].Value;
             
-            ModifierRules am = new ModifierRules();
+            ModifierRules rules = new ModifierRules();
 
             CheckBox cb = (CheckBox)sender;
 
             if ( cb.Checked ) 
             {
                 // The check runs only when a box is turned on; turning one off is always accepted.
-                string message = am.ValidateMethodModifiers( cb.Text , propertyValue );
+                string message = rules.ValidatePropertyModifiers( cb.Text , propertyValue );
                 if (!string.IsNullOrEmpty(message))
                 {
                     cb.Checked = !cb.Checked;
@@ -874,7 +874,7 @@ namespace ItemSettings
 
         }
 
-        private void chkMethodKyouChk_Click(object sender, EventArgs e)
+        private void chkMethod_Click(object sender, EventArgs e)
         {
             if (dataMethodName.SelectedRows == null || dataMethodName.SelectedRows.Count == 0 || dataMethodName.Rows.Count == 0)
             {
@@ -889,7 +889,7 @@ namespace ItemSettings
             
             string methodValue = (string)dataMethodName.Rows[rowIndex].Cells[7].Value;
             
-            ModifierRules am = new ModifierRules();
+            ModifierRules rules = new ModifierRules();
 
             CheckBox cb = (CheckBox)sender;
 
@@ -897,7 +897,7 @@ namespace ItemSettings
             {
                 // The current cell value, before this click, is what the new modifier is checked
                 // against.
-                string message = am.ValidatePropertyModifiers( cb.Text , methodValue );
+                string message = rules.ValidateMethodModifiers( cb.Text , methodValue );
                 if (!string.IsNullOrEmpty(message))
                 {
                     cb.Checked = !cb.Checked;
@@ -1130,7 +1130,7 @@ namespace ItemSettings
                 return;
             }
 
-            this.propertyPropertyCheckEvent(checkList);
+            this.propertyCheckEvent(checkList);
         }
 
         private void propertyRowAdded(int rowIndex)

@@ -8,9 +8,9 @@ namespace ClassDiagramEditor.Tests
     {
         private static void Type(ItemSettings.ItemEditorForm editor, string line)
         {
-            TextBox box = (TextBox)Harness.Get(editor, "txtAdddItem");
+            TextBox box = (TextBox)Harness.Get(editor, "txtAddItem");
             box.Text = line;
-            Harness.Call(editor, "txtAdddItem_KeyDown", box, new KeyEventArgs(Keys.Enter));
+            Harness.Call(editor, "txtAddItem_KeyDown", box, new KeyEventArgs(Keys.Enter));
         }
 
         [Fact]
