@@ -569,7 +569,7 @@ namespace AttributeEditing
 			return result;
 		}
 		/// <summary>
-		/// Only tabs marked dirty are removed here, and the flag is cleared first. ProjectClosed is
+		/// Only open tabs are removed here, and the flag is cleared first. ProjectClosed is
 		/// raised while the node is still in the tree.
 		/// </summary>
 		private void RemoveProject(ProjectNode project)
@@ -577,9 +577,9 @@ namespace AttributeEditing
 			foreach (object current in project.Nodes)
 			{
 				DocumentTab tab = (DocumentTab)((BaseTreeNode)current).Tag;
-				if (tab != null && tab.IsDirty)
+				if (tab != null && tab.IsOpen)
 				{
-					tab.IsDirty = false;
+					tab.IsOpen = false;
 					((System.Windows.Forms.TabControl)tab.Parent).TabPages.Remove(tab);
 				}
 			}
@@ -650,9 +650,9 @@ namespace AttributeEditing
 				else
 				{
 					DocumentTab oldTab = (DocumentTab)e.Node.Tag;
-					// A dirty tab is only brought to the front, so its unsaved edits are not
-					// replaced by a new tab.
-					if (oldTab.IsDirty)
+					// An open tab is only brought to the front, so its edits are not replaced by a
+					// new tab.
+					if (oldTab.IsOpen)
 					{
 						this.tabControl.SelectedTab = oldTab;
 						return;
@@ -777,9 +777,9 @@ namespace AttributeEditing
 			{
 				this.Nodes.Remove(classNode);
 				DocumentTab tab = (DocumentTab)classNode.Tag;
-				if (tab != null && tab.IsDirty)
+				if (tab != null && tab.IsOpen)
 				{
-					tab.IsDirty = false;
+					tab.IsOpen = false;
 					((System.Windows.Forms.TabControl)tab.Parent).TabPages.Remove(tab);
 				}
 			}

@@ -15,9 +15,9 @@ namespace Controls
         /// タブ数変更のデリゲート
         /// </summary>
         /// <param name="tabCount"></param>
-        public delegate void TabSelectedHandler(int tabCount);
+        public delegate void TabCountChangedHandler(int tabCount);
 
-        public event TabSelectedHandler TabCountChanged;
+        public event TabCountChangedHandler TabCountChanged;
         private System.ComponentModel.IContainer components;
 
         public DiagramTabs()

@@ -13,7 +13,7 @@ namespace Controls
         /// <summary>
         /// タイトル、物名、論名、座標を表示する領域のデリゲートです
         /// </summary>
-        public delegate void DisplayTypeChangedHandler(bool isButsuri);
+        public delegate void DisplayTypeChangedHandler(bool isPhysicalName);
 
         private System.ComponentModel.IContainer components;
         private ToolStripButton physicalNameButton;
@@ -160,7 +160,7 @@ namespace Controls
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager @as = new System.ComponentModel.ComponentResourceManager(typeof(DisplayTypeStrip));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DisplayTypeStrip));
             this.physicalNameButton = new System.Windows.Forms.ToolStripButton();
             this.logicalNameButton = new System.Windows.Forms.ToolStripButton();
             this.SuspendLayout();
@@ -168,7 +168,7 @@ namespace Controls
             // toolStripButton1
             // 
             this.physicalNameButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.physicalNameButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton1.Image")));
+            this.physicalNameButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton1.Image")));
             this.physicalNameButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.physicalNameButton.Name = "toolStripButton1";
             this.physicalNameButton.Size = new System.Drawing.Size(23, 22);
@@ -178,7 +178,7 @@ namespace Controls
             // toolStripButton2
             // 
             this.logicalNameButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.logicalNameButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton2.Image")));
+            this.logicalNameButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton2.Image")));
             this.logicalNameButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.logicalNameButton.Name = "toolStripButton2";
             this.logicalNameButton.Size = new System.Drawing.Size(23, 22);

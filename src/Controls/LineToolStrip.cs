@@ -176,7 +176,7 @@ namespace Controls
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager @as = new System.ComponentModel.ComponentResourceManager(typeof(LineToolStrip));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LineToolStrip));
             this.associationButton = new System.Windows.Forms.ToolStripButton();
             this.compositionButton = new System.Windows.Forms.ToolStripButton();
             this.aggregationButton = new System.Windows.Forms.ToolStripButton();
@@ -189,7 +189,7 @@ namespace Controls
             // toolStripButton1
             // 
             this.associationButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.associationButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton1.Image")));
+            this.associationButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton1.Image")));
             this.associationButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.associationButton.Name = "toolStripButton1";
             this.associationButton.Size = new System.Drawing.Size(23, 22);
@@ -198,7 +198,7 @@ namespace Controls
             // toolStripButton2
             // 
             this.compositionButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.compositionButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton2.Image")));
+            this.compositionButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton2.Image")));
             this.compositionButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.compositionButton.Name = "toolStripButton2";
             this.compositionButton.Size = new System.Drawing.Size(23, 22);
@@ -207,7 +207,7 @@ namespace Controls
             // toolStripButton3
             // 
             this.aggregationButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.aggregationButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton3.Image")));
+            this.aggregationButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton3.Image")));
             this.aggregationButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.aggregationButton.Name = "toolStripButton3";
             this.aggregationButton.Size = new System.Drawing.Size(23, 22);
@@ -216,7 +216,7 @@ namespace Controls
             // toolStripButton4
             // 
             this.generalizationButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.generalizationButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton4.Image")));
+            this.generalizationButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton4.Image")));
             this.generalizationButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.generalizationButton.Name = "toolStripButton4";
             this.generalizationButton.Size = new System.Drawing.Size(23, 20);
@@ -225,7 +225,7 @@ namespace Controls
             // toolStripButton5
             // 
             this.realizationButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.realizationButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton5.Image")));
+            this.realizationButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton5.Image")));
             this.realizationButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.realizationButton.Name = "toolStripButton5";
             this.realizationButton.Size = new System.Drawing.Size(23, 23);
@@ -234,7 +234,7 @@ namespace Controls
             // toolStripButton6
             // 
             this.dependencyButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.dependencyButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton6.Image")));
+            this.dependencyButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton6.Image")));
             this.dependencyButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.dependencyButton.Name = "toolStripButton6";
             this.dependencyButton.Size = new System.Drawing.Size(23, 23);
@@ -243,7 +243,7 @@ namespace Controls
             // toolStripButton7
             // 
             this.commentButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.commentButton.Image = ((System.Drawing.Image)(@as.GetObject("toolStripButton7.Image")));
+            this.commentButton.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton7.Image")));
             this.commentButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.commentButton.Name = "toolStripButton7";
             this.commentButton.Size = new System.Drawing.Size(23, 23);

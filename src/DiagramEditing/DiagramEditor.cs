@@ -43,7 +43,7 @@ namespace DiagramEditing {
         /// <summary>
         /// デバイスコンテキストへのアクセス用オブジェクト
         /// </summary>
-        public Graphics Canvas2 {
+        public Graphics CanvasGraphics {
             set {
                 this.Canvas = value;
             }
@@ -83,7 +83,7 @@ namespace DiagramEditing {
         /// <summary>
         /// 選択図形を削除する
         /// </summary>
-        public void RemoveSelectedLine() {
+        public void RemoveSelectedShapes() {
 
             // 選択図形に削除の印を付ける
             foreach (Comments.ScaledShape shape in Shapes) {
@@ -375,9 +375,9 @@ namespace DiagramEditing {
 
                 // Up moves the selected row up; any other key moves it down.
                 if (e.KeyCode == System.Windows.Forms.Keys.Up) {
-                    ((Comments.BoxShape)this.SelectedElements[0]).MoveUp();
+                    box.MoveUp();
                 } else {
-                    ((Comments.BoxShape)this.SelectedElements[0]).MoveDown();
+                    box.MoveDown();
                 }
                 this.Dirty = true;
 

@@ -48,8 +48,8 @@ namespace DiagramEditing
         /// <summary>
         /// 図更新フラグイベントデリゲート
         /// </summary>
-        /// <param name="durtyFlag"></param>
-        public delegate void DirtyChangedHandler(bool durtyFlag);
+        /// <param name="dirtyFlag"></param>
+        public delegate void DirtyChangedHandler(bool dirtyFlag);
 
         /// <summary>
         /// コンテキストメニューイベント
@@ -239,8 +239,8 @@ namespace DiagramEditing
                 // Shown as a whole percentage padded to three characters, e.g. 1.5 gives " 150%"
                 // and 0.8 gives "080%" because of the "#00" format.
                 float zoom = ZoomFactor * 100;
-                string zoom_format = zoom.ToString("#00");
-                zoomText = string.Format("{0, 3}", zoom_format) + "%";
+                string zoomFormat = zoom.ToString("#00");
+                zoomText = string.Format("{0, 3}", zoomFormat) + "%";
                 // Open text editors are closed because their positions were computed for the old
                 // zoom.
                 this.CloseEditors();
@@ -416,13 +416,13 @@ namespace DiagramEditing
         {
             System.Drawing.Image img = BeginPaint();
             Painter.DrawAll(Canvas, ZoomFactor);
-            Pen draw_pn = new Pen(Brushes.DarkGray, 1);//点線で表示する
-            draw_pn.DashStyle = DashStyle.Dash;
+            Pen pen = new Pen(Brushes.DarkGray, 1);//点線で表示する
+            pen.DashStyle = DashStyle.Dash;
             // Preview size matches the box created in PlacingRectangle mode (100 by 130 scaled by
             // zoom).
-            SizeF cl_size = ToLogicalSize(100, 130);
-            Canvas.DrawRectangle(draw_pn, x, y, cl_size.Width, cl_size.Height);
-            draw_pn.Dispose();
+            SizeF size = ToLogicalSize(100, 130);
+            Canvas.DrawRectangle(pen, x, y, size.Width, size.Height);
+            pen.Dispose();
             EndPaint(img);
         }
 
@@ -430,13 +430,13 @@ namespace DiagramEditing
         {
             System.Drawing.Image img = BeginPaint();
             Painter.DrawAll(Canvas, ZoomFactor);
-            Pen draw_pn = new Pen(Brushes.DarkGray, 1);//点線で表示する
-            draw_pn.DashStyle = DashStyle.Dash;
+            Pen pen = new Pen(Brushes.DarkGray, 1);//点線で表示する
+            pen.DashStyle = DashStyle.Dash;
             // Preview size matches the ellipse item created in PlacingEllipse mode (160 by 80
             // scaled by zoom).
-            SizeF cl_size = ToLogicalSize(160, 80);
-            Canvas.DrawRectangle(draw_pn, x, y, cl_size.Width, cl_size.Height);
-            draw_pn.Dispose();
+            SizeF size = ToLogicalSize(160, 80);
+            Canvas.DrawRectangle(pen, x, y, size.Width, size.Height);
+            pen.Dispose();
             EndPaint(img);
         }
 
@@ -503,7 +503,7 @@ namespace DiagramEditing
         /// For comment items a multi-line editor is opened on first call and repositioned on later
         /// calls, and its text is copied into the item before resizing.
         /// </summary>
-        public void Diagram(int x, int y)
+        public void ResizeActiveShape(int x, int y)
         {
             System.Drawing.Image img = BeginPaint();
             if (activeShape is Comments.CommentItem)
@@ -541,7 +541,7 @@ namespace DiagramEditing
                 // The source shape is never highlighted as a target.
                 if (!el.Equals(sourceShape))
                 {
-                    ((Comments.ScaledShape)el).IsHighlighted = true;
+                    el.IsHighlighted = true;
                 }
             }
             Painter.DrawAll(Canvas, ZoomFactor);
@@ -619,10 +619,10 @@ namespace DiagramEditing
         {
             System.Drawing.Image img = BeginPaint();
             Painter.DrawAll(Canvas, ZoomFactor);
-            Pen draw_pn = new Pen(Brushes.DarkGray, 1);//点線で表示する
-            draw_pn.DashStyle = DashStyle.Dash;
-            Canvas.DrawRectangle(draw_pn, GetSelectionRectangle(x, y));
-            draw_pn.Dispose();
+            Pen pen = new Pen(Brushes.DarkGray, 1);//点線で表示する
+            pen.DashStyle = DashStyle.Dash;
+            Canvas.DrawRectangle(pen, GetSelectionRectangle(x, y));
+            pen.Dispose();
             EndPaint(img);
         }
 
@@ -682,17 +682,17 @@ namespace DiagramEditing
 
         public float GetMaxElementWidth()
         {
-            float maxH = 0;
+            float maxWidth = 0;
             foreach (Comments.ShapeBase el in Painter.Items)
             {
-                float defH = ((Comments.ScaledShape)el).ScaledWidth;
+                float width = el.ScaledWidth;
                 // Uses <= so the result is the largest width, or 0 when there are no items.
-                if (maxH <= defH)
+                if (maxWidth <= width)
                 {
-                    maxH = defH;
+                    maxWidth = width;
                 }
             }
-            return maxH;
+            return maxWidth;
         }
 
         /// <summary>
@@ -762,9 +762,9 @@ namespace DiagramEditing
         public void OnMouseDown(object sender, MouseEventArgs e)
         {
             // Mouse position plus scroll offset gives the point in the scrolled content.
-            Point draw_point = new Point(0, 0);
-            draw_point.X = e.X + scrollPanel.HorizontalScroll.Value;
-            draw_point.Y = e.Y + scrollPanel.VerticalScroll.Value;
+            Point point = new Point(0, 0);
+            point.X = e.X + scrollPanel.HorizontalScroll.Value;
+            point.Y = e.Y + scrollPanel.VerticalScroll.Value;
 
             if (e.Button == MouseButtons.Left)
             {
@@ -776,7 +776,7 @@ namespace DiagramEditing
                     CloseEditors();
 
                     // 描画位置にオブジェクトが存在するか確認
-                    activeShape = Painter.SelectAt(draw_point.X, draw_point.Y, ZoomFactor);
+                    activeShape = Painter.SelectAt(point.X, point.Y, ZoomFactor);
                     if (activeShape == null)
                     {
                         // 描画位置にオブジェクトが存在しない場合
@@ -799,7 +799,7 @@ namespace DiagramEditing
                         CloseEditors();
 
                         // 描画位置にオブジェクトが存在するか確認
-                        Comments.ShapeBase box = Painter.SelectAt(draw_point.X, draw_point.Y, ZoomFactor);
+                        Comments.ShapeBase box = Painter.SelectAt(point.X, point.Y, ZoomFactor);
                         if (box == null)
                         {
                             // 描画位置にオブジェクトが存在しない場合
@@ -809,7 +809,7 @@ namespace DiagramEditing
 
                         // 描画位置にオブジェクトが存在する場合
                         // オブジェクトを選択状態に設定して、要素リストに設定
-                        ((Comments.ScaledShape)box).IsSelected = true;
+                        box.IsSelected = true;
                         SelectedElements.Add(box);
                         CurrentMode = PanelMode.Selecting;
                         RenderAll();
@@ -818,13 +818,13 @@ namespace DiagramEditing
 
                     // CTRLキー押下状態以外の場合
                     // 描画位置にクラス情報が存在するか、線情報が存在するか、何も存在しないか確認
-                    Comments.ShapeBase el = Painter.SelectAt(draw_point.X, draw_point.Y, ZoomFactor);
-                    Connectors.Connector li = Painter.FindHandleAt(draw_point.X, draw_point.Y);
+                    Comments.ShapeBase el = Painter.SelectAt(point.X, point.Y, ZoomFactor);
+                    Connectors.Connector li = Painter.FindHandleAt(point.X, point.Y);
                     bool selectingFlag = false;
                     // Editors stay open only when clicking a shape that is already selected.
-                    foreach (Comments.ScaledShape dp_el in SelectedElements)
+                    foreach (Comments.ScaledShape selected in SelectedElements)
                     {
-                        if ((object)dp_el == (object)el)
+                        if (selected == el)
                         {
                             selectingFlag = true;
                             break;
@@ -844,25 +844,25 @@ namespace DiagramEditing
                     {
                         // クラス図面が存在する場合
                         CurrentMode = PanelMode.Selecting;
-                        if (((Comments.ScaledShape)el).IsSelected == false)
+                        if (el.IsSelected == false)
                         {
-                            ((Comments.ScaledShape)el).IsSelected = true;
+                            el.IsSelected = true;
                             SelectedElements.Add(el);
                         }
                         if (el is Comments.BoxShape)
                         {
-                            ((Comments.BoxShape)el).SelectAt(Canvas, ((Comments.ScaledShape)el).BaseTop, draw_point.Y);
+                            ((Comments.BoxShape)el).SelectAt(Canvas, el.BaseTop, point.Y);
                             if (ActiveInlineEditor != null)
                             {
-                                Rendering.DiagramItem ii = ((Comments.BoxShape)el).GetSelectedItem();
-                                if (ii != null)
+                                Rendering.DiagramItem item = ((Comments.BoxShape)el).GetSelectedItem();
+                                if (item != null)
                                 {
-                                    ActiveInlineEditor.SetText(ii.Text);
-                                    ActiveInlineEditor.Top = (int)ii.Top;
+                                    ActiveInlineEditor.SetText(item.Text);
+                                    ActiveInlineEditor.Top = (int)item.Top;
                                 }
                             }
                         }
-                        BeginDragPreview(draw_point.X, draw_point.Y);
+                        BeginDragPreview(point.X, point.Y);
                     }
                     else
                     {
@@ -876,7 +876,7 @@ namespace DiagramEditing
                             li.IsSelected = true;
                             // The line is selected either way, but dragging is enabled only when a
                             // handle is hit.
-                            if (li.HitTestHandle(draw_point.X, draw_point.Y) != DiagramEnums.HitKind.None)
+                            if (li.HitTestHandle(point.X, point.Y) != DiagramEnums.HitKind.None)
                             {
                                 CurrentMode = PanelMode.Interacting;
                             }
@@ -886,8 +886,8 @@ namespace DiagramEditing
                         {
                             // 線が存在しない場合
                             // 範囲選択状態に設定
-                            dragStart = new Point(draw_point.X, draw_point.Y);
-                            BeginDragPreview(draw_point.X, draw_point.Y);
+                            dragStart = new Point(point.X, point.Y);
+                            BeginDragPreview(point.X, point.Y);
                             CurrentMode = PanelMode.RubberBand;
                         }
                     }
@@ -899,9 +899,9 @@ namespace DiagramEditing
                     // クラス図面ボタン押下状態で図面コントロールにマウスボタンが押下された
                     // クラス図面描画状態に設定
                     CurrentMode = PanelMode.Idle;
-                    SizeF cl_size = ToLogicalSize(100, 130);
-                    Comments.BoxShape el = new Comments.BoxShape(draw_point.X, draw_point.Y,
-                        cl_size.Width, cl_size.Height, ZoomFactor, renderSettings);
+                    SizeF size = ToLogicalSize(100, 130);
+                    Comments.BoxShape el = new Comments.BoxShape(point.X, point.Y,
+                        size.Width, size.Height, ZoomFactor, renderSettings);
                     Painter.Add(el);
                     Dirty = true;
                     RenderAll();
@@ -913,9 +913,9 @@ namespace DiagramEditing
                     // IFクラス図面ボタン押下状態で図面コントロールにマウスボタンが押下された
                     // クラス図面描画状態に設定
                     CurrentMode = PanelMode.Idle;
-                    SizeF if_size = ToLogicalSize(160, 80);
-                    Comments.CommentItem el = new Comments.CommentItem(draw_point.X, draw_point.Y,
-                        if_size.Width, if_size.Height, ZoomFactor, renderSettings);
+                    SizeF size = ToLogicalSize(160, 80);
+                    Comments.CommentItem el = new Comments.CommentItem(point.X, point.Y,
+                        size.Width, size.Height, ZoomFactor, renderSettings);
                     Painter.Add(el);
                     Dirty = true;
                     RenderAll();
@@ -926,8 +926,8 @@ namespace DiagramEditing
                 {
                     // データクラス図面ボタン押下状態で図面コントロールにマウスボタンが押下された
                     // ドラッグ開始点の座標を記録（マウスアップと同じくスクロール分を含む）
-                    dragStart = new Point(draw_point.X, draw_point.Y);
-                    RenderActiveElement(draw_point.X, draw_point.Y);
+                    dragStart = new Point(point.X, point.Y);
+                    RenderActiveElement(point.X, point.Y);
                     CurrentMode = PanelMode.MovingShape;
                     return;
                 }
@@ -936,8 +936,8 @@ namespace DiagramEditing
             {
                 // 右クリックの場合
                 // 描画位置にクラス情報が存在するか、線情報が存在するか、何も存在しないか確認
-                Comments.ShapeBase el = Painter.SelectAt(draw_point.X, draw_point.Y, ZoomFactor);
-                Connectors.Connector li = Painter.FindHandleAt(draw_point.X, draw_point.Y);
+                Comments.ShapeBase el = Painter.SelectAt(point.X, point.Y, ZoomFactor);
+                Connectors.Connector li = Painter.FindHandleAt(point.X, point.Y);
 
                 if (el != null)
                 {
@@ -976,9 +976,9 @@ namespace DiagramEditing
         /// <param name="e"></param>
         public void OnMouseUp(object sender, MouseEventArgs e)
         {
-            Point draw_point = new Point(0, 0);
-            draw_point.X = e.X + scrollPanel.HorizontalScroll.Value;
-            draw_point.Y = e.Y + scrollPanel.VerticalScroll.Value;
+            Point point = new Point(0, 0);
+            point.X = e.X + scrollPanel.HorizontalScroll.Value;
+            point.Y = e.Y + scrollPanel.VerticalScroll.Value;
 
             // Both Editing and Selecting end by drawing the selection and returning to Idle.
             if (CurrentMode == PanelMode.Editing ||
@@ -994,8 +994,8 @@ namespace DiagramEditing
                 // データクラス図面ドラッグ中の場合
                 // 初期状態に戻して、クラス図面を配置
                 CurrentMode = PanelMode.Idle;
-                int dragX = dragStart.X - draw_point.X;
-                int dragY = dragStart.Y - draw_point.Y;
+                int dragX = dragStart.X - point.X;
+                int dragY = dragStart.Y - point.Y;
                 // Nothing is committed when the pointer ends where it started.
                 if (dragX == 0 && dragY == 0)
                 {
@@ -1006,7 +1006,7 @@ namespace DiagramEditing
             else if (CurrentMode == PanelMode.Connecting)
             {
                 // 格納されたクラス間を結ぶ線を描画中の場合
-                CreateConnection(draw_point.X, draw_point.Y);
+                CreateConnection(point.X, point.Y);
                 CurrentMode = PanelMode.Idle;
             }
             else if (CurrentMode == PanelMode.Interacting)
@@ -1019,7 +1019,7 @@ namespace DiagramEditing
             {
                 // 複数クラス選択開始時の場合
                 // 範囲選択クラス図面を再描画してステータスを初期に戻す
-                SelectInRectangle(draw_point.X, draw_point.Y);
+                SelectInRectangle(point.X, point.Y);
                 CurrentMode = PanelMode.Idle;
             }
         }
@@ -1031,36 +1031,36 @@ namespace DiagramEditing
         /// <param name="e"></param>
         public void OnPanelMouseMove(object sender, MouseEventArgs e)
         {
-            Point draw_point = new Point(e.X + scrollPanel.HorizontalScroll.Value, e.Y + scrollPanel.VerticalScroll.Value);
+            Point point = new Point(e.X + scrollPanel.HorizontalScroll.Value, e.Y + scrollPanel.VerticalScroll.Value);
 
             switch (CurrentMode)
             {
                 case PanelMode.Connecting:
-                    DrawConnectionLine(draw_point.X, draw_point.Y);
+                    DrawConnectionLine(point.X, point.Y);
                     break;
                 case PanelMode.Selecting:
                     if (e.Button == MouseButtons.Left)
                     {
-                        RenderDragPreview(draw_point.X, draw_point.Y);
+                        RenderDragPreview(point.X, point.Y);
                         Dirty = true;
                     }
                     break;
                 case PanelMode.MovingShape:
-                    Diagram(draw_point.X, draw_point.Y);
+                    ResizeActiveShape(point.X, point.Y);
                     Dirty = true;
                     break;
                 case PanelMode.Interacting:
-                    MoveSelectedLine(draw_point.X, draw_point.Y);
+                    MoveSelectedLine(point.X, point.Y);
                     Dirty = true;
                     break;
                 case PanelMode.RubberBand:
-                    DrawSelectionRectangle(draw_point.X, draw_point.Y);
+                    DrawSelectionRectangle(point.X, point.Y);
                     break;
                 case PanelMode.PlacingRectangle:
-                    DrawRectanglePreview(draw_point.X, draw_point.Y);
+                    DrawRectanglePreview(point.X, point.Y);
                     break;
                 case PanelMode.PlacingEllipse:
-                    DrawWidePreview(draw_point.X, draw_point.Y);
+                    DrawWidePreview(point.X, point.Y);
                     break;
                 case PanelMode.Idle:
                 case PanelMode.Relocating:
@@ -1068,7 +1068,7 @@ namespace DiagramEditing
                     PanelMode hoverMode = PanelMode.Idle;
                     foreach (Comments.ShapeBase el in SelectedElements)
                     {
-                        DiagramEnums.LineType handle = el.HitTestHandle(draw_point.X, draw_point.Y, ZoomFactor);
+                        DiagramEnums.LineType handle = el.HitTestHandle(point.X, point.Y, ZoomFactor);
                         if (handle != DiagramEnums.LineType.Solid)
                         {
                             activeShape = el;
@@ -1091,13 +1091,13 @@ namespace DiagramEditing
         public void OnPanelDoubleClick(object sender, EventArgs e)
         {
             Point client = scrollPanel.PointToClient(Control.MousePosition);
-            Point draw_point = new Point(client.X + scrollPanel.HorizontalScroll.Value, client.Y + scrollPanel.VerticalScroll.Value);
+            Point point = new Point(client.X + scrollPanel.HorizontalScroll.Value, client.Y + scrollPanel.VerticalScroll.Value);
 
-            Comments.ShapeBase shape = Painter.HitTest(draw_point.X, draw_point.Y);
+            Comments.ShapeBase shape = Painter.HitTest(point.X, point.Y);
             if (shape is Comments.BoxShape)
             {
                 Comments.BoxShape box = (Comments.BoxShape)shape;
-                if (box.HitTest(draw_point.X, draw_point.Y, ZoomFactor) != DiagramEnums.Orientation2.Vertical)
+                if (box.HitTest(point.X, point.Y, ZoomFactor) != DiagramEnums.Orientation2.Vertical)
                 {
                     return;
                 }
@@ -1146,22 +1146,22 @@ namespace DiagramEditing
             }
 
             // Assumes the first selected element is a BoxShape; the cast throws otherwise.
-            Comments.BoxShape el_Cls = (Comments.BoxShape)SelectedElements[0];
+            Comments.BoxShape box = (Comments.BoxShape)SelectedElements[0];
             int hScroll = scrollPanel.HorizontalScroll.Value;
             int vScroll = scrollPanel.VerticalScroll.Value;
 
             // 表示可能かチェック
-            Rendering.DiagramItem el = el_Cls.GetSelectedItem();
+            Rendering.DiagramItem el = box.GetSelectedItem();
             this.CloseEditors();
             if (el != null)
             {
                 // 単語リストコントロールの設定
                 ActiveInlineEditor = new ColumnInput();
-                ActiveInlineEditor.SetValidator(el_Cls);
+                ActiveInlineEditor.SetValidator(box);
                 ActiveInlineEditor.Parent = this;
                 // Places the editor 10 pixels past the box's right side, corrected for horizontal
                 // scroll.
-                ActiveInlineEditor.Left = (int)(el_Cls.BaseLeft + ((Comments.ScaledShape)el_Cls).BaseRight + 10 - hScroll);
+                ActiveInlineEditor.Left = (int)(box.BaseLeft + box.BaseRight + 10 - hScroll);
                 ActiveInlineEditor.Top = (int)el.Top;
                 ActiveInlineEditor.SetText(el.Text);
                 ActiveInlineEditor.BringToFront();
@@ -1169,7 +1169,7 @@ namespace DiagramEditing
                 ActiveInlineEditor.Show();
                 ActiveInlineEditor.FocusText();
                 // The handler removes itself and disposes the editor once text is submitted.
-                ActiveInlineEditor.Submitted += new ColumnInput.SubmitHandler(DirtyChanged);
+                ActiveInlineEditor.Submitted += new ColumnInput.SubmitHandler(OnInlineEditorSubmitted);
 
             }
         }
@@ -1178,9 +1178,9 @@ namespace DiagramEditing
         /// 図面コントロール上に単語リストを表示する(Instance未設定時からのコールバック)
         /// </summary>
         /// <param name="text"></param>
-        public void DirtyChanged(string text)
+        public void OnInlineEditorSubmitted(string text)
         {
-            ActiveInlineEditor.Submitted -= new ColumnInput.SubmitHandler(DirtyChanged);
+            ActiveInlineEditor.Submitted -= new ColumnInput.SubmitHandler(OnInlineEditorSubmitted);
             ActiveInlineEditor.Dispose();
             ActiveInlineEditor = null;
             Dirty = true;
@@ -1193,7 +1193,7 @@ namespace DiagramEditing
         /// <param name="item">クラス図面</param>
         private void ShowMultiLineInput(Comments.CommentItem item)
         {
-            float pentagonOffset = Preferences.LayoutConstants.DefaultScale;
+            float resolutionScale = Preferences.LayoutConstants.DefaultScale;
             float hScroll = scrollPanel.HorizontalScroll.Value;
             float vScroll = scrollPanel.VerticalScroll.Value;
             List<string> strList = item.Lines;
@@ -1202,12 +1202,12 @@ namespace DiagramEditing
             multiLineInput.Parent = this;
             // Insets are 5 and 10 times zoom times the layout scale, so the editor sits inside the
             // item at any zoom.
-            multiLineInput.Left = (int)(item.BaseLeft + 5 * (ZoomFactor) * pentagonOffset - hScroll);
-            multiLineInput.Top = (int)(((Comments.ScaledShape)item).BaseTop + 5 * (ZoomFactor) * pentagonOffset - vScroll);
+            multiLineInput.Left = (int)(item.BaseLeft + 5 * (ZoomFactor) * resolutionScale - hScroll);
+            multiLineInput.Top = (int)(item.BaseTop + 5 * (ZoomFactor) * resolutionScale - vScroll);
             // The width also subtracts the item's line height.
-            multiLineInput.Width = (int)(((Comments.ScaledShape)item).BaseRight - 5 * (ZoomFactor) * pentagonOffset - attrSize);
-            multiLineInput.Height = (int)(item.BaseBottom - 10 * ZoomFactor * pentagonOffset);
-            multiLineInput.SetTextAndStyle(strList, renderSettings.BoldFont, ((Comments.ScaledShape)item).FillColor);
+            multiLineInput.Width = (int)(item.BaseRight - 5 * (ZoomFactor) * resolutionScale - attrSize);
+            multiLineInput.Height = (int)(item.BaseBottom - 10 * ZoomFactor * resolutionScale);
+            multiLineInput.SetTextAndStyle(strList, renderSettings.BoldFont, item.FillColor);
             multiLineInput.BringToFront();
             multiLineInput.Show();
         }
@@ -1218,16 +1218,16 @@ namespace DiagramEditing
         /// <param name="item">クラス図面</param>
         private void UpdateMultiLineInput(Comments.CommentItem item)
         {
-            float pentagonOffset = Preferences.LayoutConstants.DefaultScale;
+            float resolutionScale = Preferences.LayoutConstants.DefaultScale;
             float hScroll = scrollPanel.HorizontalScroll.Value;
             float vScroll = scrollPanel.VerticalScroll.Value;
             float attrSize = item.LineHeight;
             // Hidden during resize; its current lines are written back into the item.
             multiLineInput.Visible = false;
-            multiLineInput.Left = (int)(item.BaseLeft + 5 * (ZoomFactor) * pentagonOffset - hScroll);
-            multiLineInput.Top = (int)(((Comments.ScaledShape)item).BaseTop + 5 * (ZoomFactor) * pentagonOffset - vScroll);
-            multiLineInput.Width = (int)(((Comments.ScaledShape)item).BaseRight - 5 * (ZoomFactor) * pentagonOffset - attrSize);
-            multiLineInput.Height = (int)(item.BaseBottom - 10 * ZoomFactor * pentagonOffset);
+            multiLineInput.Left = (int)(item.BaseLeft + 5 * (ZoomFactor) * resolutionScale - hScroll);
+            multiLineInput.Top = (int)(item.BaseTop + 5 * (ZoomFactor) * resolutionScale - vScroll);
+            multiLineInput.Width = (int)(item.BaseRight - 5 * (ZoomFactor) * resolutionScale - attrSize);
+            multiLineInput.Height = (int)(item.BaseBottom - 10 * ZoomFactor * resolutionScale);
 
             List<string> strList = multiLineInput.GetLines();
             item.Lines = strList;
@@ -1265,25 +1265,25 @@ namespace DiagramEditing
         /// <param name="delta">マウスホイール位置</param>
         public void AdjustZoom(int delta)
         {
-            float tmpDd = ZoomFactor;
+            float zoom = ZoomFactor;
             if (delta < 0)
             {
                 // 負の値は、マウスホイールダウン
-                if (tmpDd <= 4.0)
+                if (zoom <= 4.0)
                 {
-                    tmpDd = ZoomFactor + 0.1f;
+                    zoom = ZoomFactor + 0.1f;
                 }
             }
             else
             {
                 // 正の値は、マウスホイールアップ
-                if (0.8 <= tmpDd)
+                if (0.8 <= zoom)
                 {
-                    tmpDd = ZoomFactor - 0.1f;
+                    zoom = ZoomFactor - 0.1f;
                 }
             }
             // Through Zoom, so settings, scroll size, centre and zoom text follow.
-            Zoom = tmpDd;
+            Zoom = zoom;
         }
 
         /// <summary>
@@ -1366,7 +1366,7 @@ namespace DiagramEditing
         {
             if (activeShape != null)
             {
-                ((Comments.ScaledShape)activeShape).IsSelected = false;
+                activeShape.IsSelected = false;
                 activeShape.Refresh();
             }
 
@@ -1446,7 +1446,7 @@ namespace DiagramEditing
         /// イメージに対して補間
         /// (※子供クラス専用　親クラスからしか呼ばない様に)
         /// </summary>
-        public void Components(Graphics graphics, float scale)
+        public void DrawForPrint(Graphics graphics, float scale)
         {
             try
             {

@@ -9,15 +9,15 @@ namespace DocumentTabs {
     public class DocumentTab : TabPage {
         private UmlEditor.TreeNodes.ClassDiagramNode document;
         private DiagramEditing.DiagramEditor editor;
-        private bool isDirty = true;
+        private bool isOpen = true;
         private DiagramEditing.DiagramEditor currentView;
 
-        public bool IsDirty {
+        public bool IsOpen {
             get {
-                return isDirty;
+                return isOpen;
             }
             set {
-                isDirty = value;
+                isOpen = value;
             }
         }
 
@@ -42,14 +42,14 @@ namespace DocumentTabs {
             currentView = (DiagramEditing.DiagramEditor)editor.Clone();
             editor.DirtyFlagChanged += new DiagramEditing.DiagramPanel.DirtyChangedHandler(OnDirtyChanged);
             Controls.Add(view);
-            isDirty = true;
+            isOpen = true;
             // Requires SetDocument to have run first, since document is cast and read here.
-            UpdateTitle(((UmlEditor.TreeNodes.BaseTreeNode)document).IsModified);
+            UpdateTitle(document.IsModified);
         }
 
         public void CopyViewState(DiagramEditing.DiagramEditor source) {
             editor.Shapes = source.Shapes;
-            isDirty = true;
+            isOpen = true;
         }
 
         public void RefreshCurrentView() {
@@ -64,7 +64,7 @@ namespace DocumentTabs {
         }
 
         public void RefreshTitle() {
-            UpdateTitle(((UmlEditor.TreeNodes.BaseTreeNode)document).IsModified);
+            UpdateTitle(document.IsModified);
         }
 
         private void UpdateTitle(bool modified) {
@@ -81,7 +81,7 @@ namespace DocumentTabs {
         }
 
         private void OnDirtyChanged(bool modified) {
-            ((UmlEditor.TreeNodes.BaseTreeNode)document).IsModified = modified;
+            document.IsModified = modified;
             UpdateTitle(modified);
         }
 

@@ -61,8 +61,8 @@ namespace Preferences
             // A null resolver keeps external entities and DTDs from being fetched.
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(sFilePath);
-            // Item(1) expects the XML declaration first and the Settings element second, as Labels
-            // writes them.
+            // Item(1) expects the XML declaration first and the Settings element second, as
+            // SaveSettings writes them.
             XmlNode xmlNode = xmlDoc.ChildNodes.Item(1);
             Dictionary<string, string> dicResult = new Dictionary<string, string>();
 
@@ -146,7 +146,7 @@ namespace Preferences
         /// <summary>
         /// XMLファイルにセーブ
         /// </summary>
-        public void Labels()
+        public void SaveSettings()
         {
             string sFilePath = System.Windows.Forms.Application.StartupPath + "\\MySettings.settings";
 

@@ -35,19 +35,19 @@ namespace Preferences
             //現行版のファイルを調べる場合
             try
             {
-                var perspectivepath = folder + @"\VisualProperty.settings";
+                var path = folder + @"\VisualProperty.settings";
 
-                if (!(new FileInfo(perspectivepath).Exists))
+                if (!(new FileInfo(path).Exists))
                 {
                     return;
                 }
 
-                var perdoc = new XmlDocument();
-                perdoc.XmlResolver = null;
-                perdoc.Load(perspectivepath);
+                var doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.Load(path);
                 Int32 i = 0;
                 // Item(1) skips the XML declaration that SaveToFolder writes first.
-                XmlNode set = perdoc.ChildNodes.Item(1);
+                XmlNode set = doc.ChildNodes.Item(1);
 
                 //最左位置
                 MainLeft = ParseInt(set.ChildNodes[i].InnerText);
@@ -124,9 +124,9 @@ namespace Preferences
 
         public void SaveToFolder(String folder)
         {
-            var perspectivepath = folder + @"\VisualProperty.settings";
+            var path = folder + @"\VisualProperty.settings";
 
-            var writer = new XmlTextWriter(perspectivepath, Encoding.UTF8);
+            var writer = new XmlTextWriter(path, Encoding.UTF8);
             writer.Formatting = Formatting.Indented;
 
             writer.WriteStartDocument();

@@ -49,7 +49,7 @@ namespace Preferences
         }
 
         /// <summary>オン・オフ</summary>
-        public enum AboutForm : int
+        public enum OnOff : int
         {
             Off = 0,
             On = 1,

@@ -79,9 +79,9 @@ namespace Preferences
             // Fewer than three parts throws, and alpha is always 255.
             if (text == "") { return Color.White; }
 
-            string[] sakusei = text.Split(new char[] { ',' });
+            string[] parts = text.Split(new char[] { ',' });
 
-            return Color.FromArgb(Convert.ToByte(sakusei[0]), Convert.ToByte(sakusei[1]), Convert.ToByte(sakusei[2]));
+            return Color.FromArgb(Convert.ToByte(parts[0]), Convert.ToByte(parts[1]), Convert.ToByte(parts[2]));
         }
         /// <summary>
         /// 文字列を真偽値に
@@ -107,9 +107,9 @@ namespace Preferences
         {
             // The font is expected as "name,size,style", matching FormatFont. The size has a dot
             // as its decimal mark whatever the culture, so it never adds a comma to the split.
-            string[] sakusei = text.Split(new char[] { ',' });
+            string[] parts = text.Split(new char[] { ',' });
 
-            return new Font(sakusei[0], Single.Parse(sakusei[1], CultureInfo.InvariantCulture), (System.Drawing.FontStyle)Int32.Parse(sakusei[2]));
+            return new Font(parts[0], Single.Parse(parts[1], CultureInfo.InvariantCulture), (System.Drawing.FontStyle)Int32.Parse(parts[2]));
         }
         /// <summary>
         /// 整数型を４文字の１６進数の文字列に
@@ -133,12 +133,12 @@ namespace Preferences
         /// </summary>
         public static string FormatFont(Font font)
         {
-            string mojiretsu = font.Name;
-            float siz = font.Size;
+            string name = font.Name;
+            float size = font.Size;
             int style = (int)font.Style;
 
 
-            return mojiretsu + "," + siz.ToString(CultureInfo.InvariantCulture) + "," + style.ToString();
+            return name + "," + size.ToString(CultureInfo.InvariantCulture) + "," + style.ToString();
         }
     }
     #region 列挙

@@ -13,11 +13,11 @@ namespace TextDemo
 
         private void AboutForm_Load(object sender, EventArgs e)
         {
-            Assembly asembly = System.Reflection.Assembly.GetExecutingAssembly();
+            Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
 
-            string major = asembly.GetName().Version.Major.ToString();
-            string minor = asembly.GetName().Version.Minor.ToString();
-            string revision = asembly.GetName().Version.Revision.ToString();
+            string major = assembly.GetName().Version.Major.ToString();
+            string minor = assembly.GetName().Version.Minor.ToString();
+            string revision = assembly.GetName().Version.Revision.ToString();
             lblVersion.Text = major + "." + minor + "." + revision;
         }
 

@@ -116,7 +116,7 @@ namespace TextDemo
             // Applies the tab and close-button visibility rule for the tabs present now. The
             // selection handler then sets mpanel to the selected tab's editor, or to null when no
             // tab is selected.
-            this.NewTab_display_position_change_width_upper_lower(this.tabControl.TabPages.Count);
+            this.OnTabCountChanged(this.tabControl.TabPages.Count);
             this.tabControl_SelectedIndexChanged(this.tabControl, null);
 
             //表示タイプ設定
@@ -139,13 +139,13 @@ namespace TextDemo
             this.printPreviewDialog1.Document = printDocument1;
 
             //表示位置
-            this.Display_position_change_width_set_process();
+            this.RestoreWindowBounds();
         }
 
         /// <summary>
         /// 表示位置の設定を行う。
         /// </summary>
-        private void Display_position_change_width_set_process()
+        private void RestoreWindowBounds()
         {
             AppSettings2 u = new AppSettings2();
             // Reads the saved window bounds and splitter position into the static fields of
@@ -224,7 +224,7 @@ namespace TextDemo
             AppSettings2.MainSplitterDistance = this.splitContainer1.SplitterDistance;
 
             // Saves the bounds and splitter position captured above, which
-            // Display_position_change_width_set_process reads at the next start-up.
+            // RestoreWindowBounds reads at the next start-up.
             try
             {
                 AppSettings2 u = new AppSettings2();
@@ -240,7 +240,7 @@ namespace TextDemo
             try
             {
                 AppSettings s = new AppSettings();
-                s.Labels();
+                s.SaveSettings();
             }
             catch (Exception ex)
             {
@@ -268,7 +268,7 @@ namespace TextDemo
                 {
                     if (this.mpanel != null)
                     {
-                        this.mpanel.RemoveSelectedLine();
+                        this.mpanel.RemoveSelectedShapes();
                     }
                 }
                 else if (e.KeyCode == Keys.Return)
@@ -372,32 +372,32 @@ namespace TextDemo
             System.Drawing.Rectangle rec = e.PageBounds;
 
             //描画する図面の最大幅を取得する
-            float top_anti_max_x = mpanel.GetMaxElementWidth();
+            float maxWidth = mpanel.GetMaxElementWidth();
 
             //描画倍率計算値 ページ幅 / (図面の最大幅 + 余白)
-            float bairitu = Convert.ToSingle(rec.Width) / ((float)(top_anti_max_x + 150));
+            float scale = Convert.ToSingle(rec.Width) / ((float)(maxWidth + 150));
 
             // The scale is capped at 1 so small diagrams print at their actual size. For example,
             // 850 / (1550 + 150) = 0.5, while 850 / (500 + 150) is held at 1.
-            if (bairitu >= 1)
+            if (scale >= 1)
             {
-                bairitu = 1;
+                scale = 1;
             }
 
             // The resize, canvas and zoom changes below are made on the Clone result rather than
             // on mpanel.
-            DiagramEditor S = (DiagramEditor)this.mpanel.Clone();
+            DiagramEditor copy = (DiagramEditor)this.mpanel.Clone();
 
-            S.ResizeCanvas(2000, 1500);
-            S.ApplyDrawStyle();
+            copy.ResizeCanvas(2000, 1500);
+            copy.ApplyDrawStyle();
 
 
             // Draws directly onto the page's Graphics at the computed scale.
-            S.Canvas2 = e.Graphics;
-            S.Zoom = bairitu;
+            copy.CanvasGraphics = e.Graphics;
+            copy.Zoom = scale;
 
-            S.Components(e.Graphics, bairitu);
-            S.Dispose();
+            copy.DrawForPrint(e.Graphics, scale);
+            copy.Dispose();
         }
 
 
@@ -466,13 +466,13 @@ namespace TextDemo
             // ZoomText must be a number followed by one character, which is cut off before
             // parsing. The value goes up to the next multiple of 10 percent, e.g. "125%" gives 120
             // + 10 = 130, so 1.3.
-            float _per = ((int)Math.Floor((float.Parse(this.mpanel.ZoomText.Substring(0, this.mpanel.ZoomText.Length - 1)) / 10)) * 10 + 10) / 100.00f;
+            float zoom = ((int)Math.Floor((float.Parse(this.mpanel.ZoomText.Substring(0, this.mpanel.ZoomText.Length - 1)) / 10)) * 10 + 10) / 100.00f;
 
-            if (_per == 0)
+            if (zoom == 0)
             {
                 return;
             }
-            this.zoomingToolStrip1.ZoomValue = _per;
+            this.zoomingToolStrip1.ZoomValue = zoom;
         }
 
         /// <summary>
@@ -490,9 +490,9 @@ namespace TextDemo
             }
             // Steps down the same way: "125%" gives 120 - 10 = 110 (1.1), and "130%" gives 120
             // (1.2).
-            float _per = ((int)Math.Floor((float.Parse(this.mpanel.ZoomText.Substring(0, this.mpanel.ZoomText.Length - 1)) / 10)) * 10 - 10) / 100.00f;
+            float zoom = ((int)Math.Floor((float.Parse(this.mpanel.ZoomText.Substring(0, this.mpanel.ZoomText.Length - 1)) / 10)) * 10 - 10) / 100.00f;
 
-            this.zoomingToolStrip1.ZoomValue = _per;
+            this.zoomingToolStrip1.ZoomValue = zoom;
         }
 
 
@@ -509,30 +509,30 @@ namespace TextDemo
         }
 
         /// <summary>
-        /// 線分コンボレクトインデックス変更処理。
+        /// 線の種類変更処理。
         /// </summary>
-        /// <param name="dwLineType">The dw line type.</param>
-        private void lineToolStrip1_SelectedLineIndexChanged(LineToolStrip.LineStyle dwLineType)
+        /// <param name="style">The selected line style.</param>
+        private void lineToolStrip1_LineStyleChanged(LineToolStrip.LineStyle style)
         {
             // The enum passes through its int value, so LineToolStrip.LineStyle and
             // DiagramPanel.LineKind must keep matching numbers.
-            int kyori = Convert.ToInt32(dwLineType);
+            int kind = Convert.ToInt32(style);
 
             if (this.mpanel != null)
             {
-                this.mpanel.LineType = (DiagramEditing.DiagramPanel.LineKind)kyori;
+                this.mpanel.LineType = (DiagramEditing.DiagramPanel.LineKind)kind;
             }
         }
 
         /// <summary>
-        /// 前面表示トグル変更処理。
+        /// 表示タイプ変更処理。
         /// </summary>
-        /// <param name="pageForeword">前面表示するかどうか。</param>
-        private void SetPageForwardToggle(bool pageForeword)
+        /// <param name="isPhysicalName">物理名で表示するかどうか。</param>
+        private void OnNameModeChanged(bool isPhysicalName)
         {
             // Stored in the static setting that the constructor reads to choose the initial
             // display-type button.
-            AppSettings.ClassDiagramButuri = pageForeword;
+            AppSettings.ClassDiagramButuri = isPhysicalName;
             if (this.mpanel != null)
             {
                 this.mpanel.RefreshCanvas();
@@ -557,9 +557,9 @@ namespace TextDemo
             {
                 DocumentTab t = (DocumentTab)e.Tag;
 
-                // btnTabPageClose_Click sets IsDirty to false when it removes a tab, so a tab in
+                // btnTabPageClose_Click sets IsOpen to false when it removes a tab, so a tab in
                 // that state is added back to the tab control.
-                if (t.IsDirty == false)
+                if (t.IsOpen == false)
                 {
                     this.tabControl.TabPages.Add(t);
                 }
@@ -624,10 +624,10 @@ namespace TextDemo
         /// <summary>
         /// タブ追加・タブ削除処理。
         /// </summary>
-        /// <param name="TabPageCount">The tab page count.</param>
-        private void NewTab_display_position_change_width_upper_lower(int TabPageCount)
+        /// <param name="tabPageCount">The tab page count.</param>
+        private void OnTabCountChanged(int tabPageCount)
         {
-            if (TabPageCount != 0)
+            if (tabPageCount != 0)
             {
                 this.btnTabPageClose.Visible = true;
 
@@ -699,7 +699,7 @@ namespace TextDemo
             // its editor again.
             DocumentTab tab = (DocumentTab)prjFile.Tag;
 
-            tab.IsDirty = false;
+            tab.IsOpen = false;
             DiagramEditor ope = (DiagramEditor)tab.Controls[0];
 
             // The current zoom is stored in the node's Scale for tree_NodeSelected to restore.
@@ -986,7 +986,7 @@ namespace TextDemo
             this.tabControl.Size = new Size(371, 358);
             this.tabControl.TabIndex = 0;
             this.tabControl.Visible = false;
-            this.tabControl.TabCountChanged += new DiagramTabs.TabSelectedHandler(this.NewTab_display_position_change_width_upper_lower);
+            this.tabControl.TabCountChanged += new DiagramTabs.TabCountChangedHandler(this.OnTabCountChanged);
             this.tabControl.SelectedIndexChanged += new EventHandler(this.tabControl_SelectedIndexChanged);
             // 
             // toolStrip1
@@ -1023,7 +1023,7 @@ namespace TextDemo
             this.displayTypeToolStrip1.Name = "displayTypeToolStrip1";
             this.displayTypeToolStrip1.Size = new Size(58, 25);
             this.displayTypeToolStrip1.TabIndex = 2;
-            this.displayTypeToolStrip1.NameModeChanged += new DisplayTypeStrip.DisplayTypeChangedHandler(this.SetPageForwardToggle);
+            this.displayTypeToolStrip1.NameModeChanged += new DisplayTypeStrip.DisplayTypeChangedHandler(this.OnNameModeChanged);
             // 
             // lineToolStrip1
             // 
@@ -1034,7 +1034,7 @@ namespace TextDemo
             this.lineToolStrip1.Size = new Size(173, 25);
             this.lineToolStrip1.TabIndex = 0;
             this.lineToolStrip1.Text = "lineToolStrip1";
-            this.lineToolStrip1.LineStyleChanged += new LineToolStrip.LineStyleChangedHandler(this.lineToolStrip1_SelectedLineIndexChanged);
+            this.lineToolStrip1.LineStyleChanged += new LineToolStrip.LineStyleChangedHandler(this.lineToolStrip1_LineStyleChanged);
             // 
             // printPreviewDialog1
             // 

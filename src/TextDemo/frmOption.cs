@@ -33,8 +33,8 @@ namespace TextDemo {
 			this.folderViewModel.LoadSettings();
 			this.fontViewModel.LoadSettings();
 
-			((option.OptionViewModelBase)folderViewModel).Changed += new TextDemo.option.OptionViewModelBase.ChangedHandler(this.OnValueChanged);
-			((option.OptionViewModelBase)fontViewModel).Changed += new TextDemo.option.OptionViewModelBase.ChangedHandler(this.OnValueChanged);
+			this.folderViewModel.Changed += new TextDemo.option.OptionViewModelBase.ChangedHandler(this.OnValueChanged);
+			this.fontViewModel.Changed += new TextDemo.option.OptionViewModelBase.ChangedHandler(this.OnValueChanged);
 		}
 
 		/// <summary>表示時イベント</summary>
