@@ -146,7 +146,7 @@ namespace Preferences
     {
         #region 列挙
         /// <summary>
-        /// 行追加か要素追加か
+        /// 画面表示（Primary）か印刷（Secondary）か
         /// </summary>
         public enum Mode
         {
