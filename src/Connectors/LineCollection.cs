@@ -391,8 +391,8 @@ namespace Connectors
         /// <param name="settings">切り取る画面</param>
         public LineCollection CreateCopy(RenderSettings settings)
         {
-            // Every outgoing and own line is cloned against the given settings, so the copy shares no
-            // Connector objects with this collection.
+            // Every outgoing and incoming line is cloned against the given settings, so the copy
+            // shares no Connector objects with this collection.
             List<Connector> copiedOutgoing = new List<Connector>();
             foreach (Connector connector in outgoing)
             {
