@@ -194,10 +194,10 @@ namespace AttributeEditing
                 //データ型名を取得する。
                 if (this.nameConverter != null)
                 {
-                    string l_dataType = System.Convert.ToString(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue);
-                    string l_converted = this.nameConverter.Map(l_dataType);
+                    string dataType = System.Convert.ToString(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue);
+                    string converted = this.nameConverter.Map(dataType);
                     // Setting Value writes the converted name over what the user typed.
-                    this[e.ColumnIndex, e.RowIndex].Value = l_converted;
+                    this[e.ColumnIndex, e.RowIndex].Value = converted;
                 }
             }
         }
