@@ -150,13 +150,13 @@ namespace Controls
             var end = this.Width - thumbWidth;
             
             // A 6-pixel tick at the centre marks zoom 1.
-            var vT = pt.Y - 3;
-            var vB = pt.Y + 3;
+            var tickTop = pt.Y - 3;
+            var tickBottom = pt.Y + 3;
             //  針の線
             var pen = this.Enabled ? EnabledPen : DisabledPen;
             // スライダの基盤描画
             g.DrawLine(pen, start, pt.Y, end, pt.Y);
-            g.DrawLine(pen, pt.X, vT, pt.X, vB);
+            g.DrawLine(pen, pt.X, tickTop, pt.X, tickBottom);
             // スライダのトラックバー描画
             if (this.Enabled)
             {
