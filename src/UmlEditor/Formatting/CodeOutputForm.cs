@@ -59,7 +59,7 @@ namespace UmlEditor.Formatting {
 						fileName = folder + "\\" + className + "_" + suffix.ToString() + ".cs";
 					}
 
-					//(2)StreamWriterオブジェクトの作成
+					//StreamWriterオブジェクトの作成
 					using (StreamWriter sw = new StreamWriter(fileName, false)) {
 						sw.WriteLine(code);
 					}
