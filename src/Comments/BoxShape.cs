@@ -535,7 +535,7 @@ namespace Comments {
 				}
 			}
 
-			// 3. メソッドを走査する
+			// メソッドを走査する
 			foreach (Model.MethodSignature method in this.methods) {
 				methodIndex++;
 
