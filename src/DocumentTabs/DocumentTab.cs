@@ -43,7 +43,7 @@ namespace DocumentTabs {
             editor.DirtyFlagChanged += new DiagramEditing.DiagramPanel.DirtyChangedHandler(OnDirtyChanged);
             Controls.Add(view);
             isOpen = true;
-            // Requires SetDocument to have run first, since document is cast and read here.
+            // Requires SetDocument to have run first, since document is read here.
             UpdateTitle(document.IsModified);
         }
 
